@@ -1,0 +1,62 @@
+using System;
+using System.Windows.Forms;
+using System.IO;
+
+namespace AutoMailer
+{
+    public partial class frmTemplatePreview : Form
+    {
+        public string selectedHTML;
+
+        public frmTemplatePreview()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Prefixes every "images/" in the text, so foldername must end with a separator.
+        /// </summary>
+        private string ConvertImages(string foldername, string originalText)
+        {
+            string newText="";
+
+            //Return modified text
+            newText = originalText.Replace("images/", foldername + "images/");
+            return newText;
+        }
+        private void frmTemplatePreview_Load(object sender, EventArgs e)
+        {
+            string execFolder = Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath);
+            DirectoryInfo di = new DirectoryInfo(execFolder + "\\\\" + "Templates" + "\\\\" + selectedHTML + "\\");
+            // Template "Promo" is read from Templates\Promo\Promo.html.
+            string msgPath = di + selectedHTML + ".html";
+
+            // Read the message contents
+            StreamReader sr = new StreamReader(msgPath);
+            string strmsg = sr.ReadToEnd();
+
+            //Point relative image links in the html template at the template folder
+            strmsg = ConvertImages(execFolder + "\\" + "Templates" + "\\" + selectedHTML + "\\", strmsg);
+
+            // Close the file
+            sr.Close();
+
+            Application.DoEvents();
+
+            // DocumentText has no base folder, so images load only through the full paths written
+            // in above.
+            HTMLPreview.DocumentText = strmsg;
+
+            Application.DoEvents();
+        }
+
+        private void frmTemplatePreview_Resize(object sender, EventArgs e)
+        {
+            HTMLPreview.Left = 10;
+            HTMLPreview.Top = 10;
+            // Form Width and Height include borders and title bar, hence the 50-pixel allowance.
+            HTMLPreview.Width = this.Width-50;
+            HTMLPreview.Height = this.Height-50;
+        }
+    }
+}
