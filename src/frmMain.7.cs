@@ -750,7 +750,7 @@ namespace AutoMailer
             bool eror = false;
             try
             {
-                XmlTextReader reader = new XmlTextReader("https://sendgrid.com/api/blocks.get.xml?api_user=" + Username + "&api_key=" + Password + "&date=1");
+                XmlTextReader reader = new XmlTextReader(SendgridApi + "blocks.get.xml?api_user=" + Username + "&api_key=" + Password + "&date=1");
                 reader.WhitespaceHandling = WhitespaceHandling.Significant;
                 reader.DtdProcessing = DtdProcessing.Ignore;
 
@@ -860,7 +860,7 @@ namespace AutoMailer
             bool eror = false;
             try
             {
-                XmlTextReader reader = new XmlTextReader("https://sendgrid.com/api/bounces.get.xml?api_user=" + Username + "&api_key=" + Password + "&date=1");
+                XmlTextReader reader = new XmlTextReader(SendgridApi + "bounces.get.xml?api_user=" + Username + "&api_key=" + Password + "&date=1");
                 reader.WhitespaceHandling = WhitespaceHandling.Significant;
                 reader.DtdProcessing = DtdProcessing.Ignore;
 

@@ -50,7 +50,7 @@ namespace AutoMailer
 
             try
             {
-                XmlTextReader reader = new XmlTextReader(@"https://sendgrid.com/api/invalidemails.get.xml?api_user=" + Username + "&api_key=" + Password + "&date=1");
+                XmlTextReader reader = new XmlTextReader(SendgridApi + "invalidemails.get.xml?api_user=" + Username + "&api_key=" + Password + "&date=1");
                 reader.WhitespaceHandling = WhitespaceHandling.Significant;
                 // DTDs are ignored and no resolver is set, so the reader fetches nothing beyond
                 // the response itself.
@@ -187,7 +187,7 @@ namespace AutoMailer
 
             try
             {
-                XmlTextReader reader = new XmlTextReader(@"https://sendgrid.com/api/spamreports.get.xml?api_user=" + Username + "&api_key=" + Password + "&date=1");
+                XmlTextReader reader = new XmlTextReader(SendgridApi + "spamreports.get.xml?api_user=" + Username + "&api_key=" + Password + "&date=1");
                 reader.WhitespaceHandling = WhitespaceHandling.Significant;
                 reader.DtdProcessing = DtdProcessing.Ignore;
                 reader.XmlResolver = null;
@@ -288,7 +288,7 @@ namespace AutoMailer
 
             try
             {
-                XmlTextReader reader = new XmlTextReader(@"https://sendgrid.com/api/unsubscribes.get.xml?api_user=" + Username + "&api_key=" + Password + "&date=1");
+                XmlTextReader reader = new XmlTextReader(SendgridApi + "unsubscribes.get.xml?api_user=" + Username + "&api_key=" + Password + "&date=1");
                 reader.WhitespaceHandling = WhitespaceHandling.Significant;
                 reader.DtdProcessing = DtdProcessing.Ignore;
                 reader.XmlResolver = null;
