@@ -107,6 +107,7 @@ namespace AutoMailer
             string localdir = System.IO.Path.GetDirectoryName(Application.ExecutablePath);
             string tempdir = localdir + "\\\\Messages\\\\" + sender.ToString();
             OpenMessage(@tempdir);
+            CurrentOpenProject = tempdir;
             UpdateWizard(0,true);
             
             this.panelMessage.Visible = true;

@@ -840,10 +840,9 @@ namespace AutoMailer
                 string str1 = "";
                 string str2 = "";
                 int groupnum = 0;
-                // The loop runs only while a tag start sits past index 0, so a tag at the very
-                // start of the text is not handled. Any exception is shown and logged, and the
-                // text is returned with only the replacements made so far.
-                while (a > 0)
+                // Any exception is shown and logged, and the text is returned with only the
+                // replacements made so far.
+                while (a >= 0)
                 {
                     str1 = textStr.Substring(a + 2, b - (a + 2));
                     if (str1.IndexOf("RANDOM") >= 0)
@@ -896,9 +895,8 @@ namespace AutoMailer
         }
 
         /// <summary>
-        /// Reports whether any RANDOM tag names a group missing from wordlistgroup. messageStr is
-        /// overwritten for each tag, so it ends up holding the Found / Not Found line for the last
-        /// RANDOM tag only.
+        /// Reports whether any RANDOM tag names a group missing from wordlistgroup. A Found / Not
+        /// Found line is added to messageStr for each RANDOM tag.
         /// </summary>
         private bool CheckMergeRandomData(string content, ref string messageStr)
         {
@@ -913,7 +911,7 @@ namespace AutoMailer
             bool flag3 = false;
             try
             {
-                while (a > 0)
+                while (a >= 0)
                 {
                     str1 = textStr.Substring(a + 2, b - (a + 2));
                     if (str1.IndexOf("RANDOM") >= 0)
@@ -930,13 +928,13 @@ namespace AutoMailer
                         }
                         if (flag2 == false)
                         {
-                            messageStr = (str1 + "- Not Found" + System.Environment.NewLine);
+                            messageStr += (str1 + "- Not Found" + System.Environment.NewLine);
                             // flag3 stays true once any tag fails, so the result is true if at
                             // least one group was not found.
                             flag3 = true;
                         }
                         else
-                            messageStr = (str1 + "- Found" + System.Environment.NewLine);
+                            messageStr += (str1 + "- Found" + System.Environment.NewLine);
                     }
                     a = textStr.IndexOf("%_", a + 1);
                     b = textStr.IndexOf("_%", a + 2);

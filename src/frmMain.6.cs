@@ -262,6 +262,7 @@ namespace AutoMailer
                     // The chosen name is used as given, with no extension added.
                     string openfile = projectpath + "\\\\Messages\\\\" + openMsgdlg.FileName;
                     OpenMessage(openfile);
+                    CurrentOpenProject = openfile;
                     UpdateWizard(0, true);
                     //Show To Message Form
                     this.panelMessage.Visible = true;
@@ -280,6 +281,8 @@ namespace AutoMailer
             try {
                 this.txtSubject.Text = "Message Subject";
                 this.txtAttachment.Items.Clear();
+                this.lstAttachment.Items.Clear();
+                CurrentOpenProject = "";
                 // Index 1 selects plain text; index 0 would be HTML.
                 cmbHTML.SelectedIndex = 1;
                 HTMLEditor.DocumentText = "";

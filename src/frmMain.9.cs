@@ -810,7 +810,7 @@ namespace AutoMailer
                 lstAttachment.Items.Clear();
                 HTMLEditor.Top = txtSubject.Top + txtSubject.Height + 15;
                 HTMLEditor.Height = panelMessage.Height - statusStrip2.Height - HTMLEditor.Top - 10;
-                textEditorControl1.Width = HTMLEditor.Top;
+                textEditorControl1.Top = HTMLEditor.Top;
                 textEditorControl1.Height = HTMLEditor.Height;
                 lblAttach.Visible = false; txtAttachment.Visible = false;
                 ChangeAllowWebBrowserDrop();
