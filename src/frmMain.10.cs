@@ -165,8 +165,8 @@ namespace AutoMailer
                     lstview_recipients.SelectedItems.Clear();
 
                     // The search picks up after the last match, so each click moves to the next
-                    // matching row. The search text and each cell are both lowercased before they
-                    // are compared.
+                    // matching row. Without Match case the search text and each cell are both
+                    // lowercased before they are compared.
                     for (int i = CurrentFindIndex; i < lstview_recipients.Items.Count; i++)
                     {
                         for (int j = 0; j < chkColumns.Items.Count; j++)
@@ -185,9 +185,9 @@ namespace AutoMailer
                                         if (chkWholeWord.Checked == true && chkMatchCase.Checked == false)
                                             foundItem = (lstview_recipients.Items[i].Text.ToLower() == txt);
                                         if (chkWholeWord.Checked == false && chkMatchCase.Checked == true)
-                                            foundItem = (lstview_recipients.Items[i].Text.ToLower().Contains(txt));
+                                            foundItem = (lstview_recipients.Items[i].Text.Contains(txtSearchtext.Text));
                                         if (chkWholeWord.Checked == true && chkMatchCase.Checked == true)
-                                            foundItem = (lstview_recipients.Items[i].Text.ToLower().Contains(txt));
+                                            foundItem = (lstview_recipients.Items[i].Text == txtSearchtext.Text);
                                     }
 
                                 }
@@ -200,9 +200,9 @@ namespace AutoMailer
                                         if (chkWholeWord.Checked == true && chkMatchCase.Checked == false)
                                             foundItem = (lstview_recipients.Items[i].SubItems[j].Text.ToLower() == txt);
                                         if (chkWholeWord.Checked == false && chkMatchCase.Checked == true)
-                                            foundItem = (lstview_recipients.Items[i].SubItems[j].Text.ToLower().Contains(txt));
+                                            foundItem = (lstview_recipients.Items[i].SubItems[j].Text.Contains(txtSearchtext.Text));
                                         if (chkWholeWord.Checked == true && chkMatchCase.Checked == true)
-                                            foundItem = (lstview_recipients.Items[i].SubItems[j].Text.ToLower().Contains(txt));
+                                            foundItem = (lstview_recipients.Items[i].SubItems[j].Text == txtSearchtext.Text);
                                     }
 
                                 }

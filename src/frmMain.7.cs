@@ -137,9 +137,9 @@ namespace AutoMailer
                 }
                 else
                 {
-                    // Append mode compares this file's column count plus one with the columns
-                    // already shown. Answering No returns before any rows are added.
-                    if (cols + 1 != lstview_recipients.Columns.Count)
+                    // Append mode compares this file's column count with the columns already
+                    // shown. Answering No returns before any rows are added.
+                    if (cols != lstview_recipients.Columns.Count)
                         if (MessageBox.Show("The mailing list that you want to load does not match with the previously loaded mailing list! Do you want to continue?", "Recipient", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == System.Windows.Forms.DialogResult.No)
                             return;
                 }
