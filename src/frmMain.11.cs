@@ -673,6 +673,8 @@ namespace AutoMailer
                 frm.wordlist2d = wordlist2d;
                 frm.maxitemno = maxitemno;
                 frm.totalgroup = totalgroup;
+                frm.deliveryOption = DeliveryOption;
+                frm.DeliveryTimeout = DeliveryTimeout;
                 string outMessage;
                 if (cmbHTML.SelectedIndex == 0)
                     outMessage = HTMLEditor.Document.Body.OuterHtml;

@@ -213,6 +213,7 @@ namespace AutoMailer
                     this.AttemptsSend = s.AttemptsSend;
                     this.TotalMessagePerhour = s.TotalMessagePerhour;
                     this.UseDomainThrottle = s.UseDomainThrottle;
+                    this.DeliveryOption = s.DeliveryOption;
 
                     UpdateSettings();
 

@@ -661,11 +661,6 @@ namespace AutoMailer
                                             PrevBad = AttemptsCount;
                                         }
                                         smtpclient[mailServerIndex].SendAsyncCancel();
-                                        lstMonitor.Items[i].UseItemStyleForSubItems = false;
-                                        lstMonitor.Items[i].SubItems[2].ForeColor = Color.Black;
-                                        lstMonitor.Items[i].ForeColor = Color.Black;
-                                        lstMonitor.Items[i].SubItems[2].Text = "";
-                                        lstMonitor.Items[i].SubItems[3].Text = "";
                                         goto abc1;
                                     }
 
@@ -782,7 +777,6 @@ namespace AutoMailer
                             btnRetry.Visible = (AttemptsCount > 0 ? true : false);
                             pictureBox1.Visible = false;
                             btnError.Enabled = true;
-                            LogSending(SenderName, SenderEmail, AttemptsCount, GoodCount, TotalCount);
 
                         }
                         catch (Exception ex)
@@ -797,10 +791,12 @@ namespace AutoMailer
                         btnPause.Enabled = false;
                         btnStopSend.Enabled = false;
                         btnStartSend.Enabled = true;
+                        btnPreview.Enabled = true;
                         toolbarSendemail.Enabled = true;
                         toolbarTest.Enabled = true;
                         toolbarEditor.Enabled = true;
                         toolbarrecipient.Enabled = true;
+                        toolbarFiltering.Enabled = true;
                         sendMailToolStripMenuItem.Enabled = true;
                         sendTestMessageToolStripMenuItem1.Enabled = true;
                         sendSelectedToolStripMenuItem1.Enabled = true;

@@ -568,11 +568,6 @@ namespace AutoMailer
                                             PrevBad = TotalBad1;
                                         }
 
-                                        lstMonitor.Items[i].UseItemStyleForSubItems = false;
-                                        lstMonitor.Items[i].SubItems[2].ForeColor = Color.Black;
-                                        lstMonitor.Items[i].ForeColor = Color.Black;
-                                        lstMonitor.Items[i].SubItems[2].Text = "";
-                                        lstMonitor.Items[i].SubItems[3].Text = "";
                                         goto ExitSending;
                                     }
                                     
@@ -612,7 +607,7 @@ namespace AutoMailer
                                                     {
                                                         if (PauseSendingFlag)
                                                         {
-                                                            stopatitem = i;
+                                                            stopatitem = i + 1;
                                                             PrevGood = TotalGood1;
                                                             PrevBad = TotalBad1;
                                                         }
@@ -694,7 +689,6 @@ namespace AutoMailer
 
                             pictureBox1.Visible = false;
                             btnError.Enabled = true;
-                            LogSending(SenderName, SenderEmail, TotalBad1, TotalGood1, TotalCount);
 
 
                         }
@@ -717,6 +711,7 @@ namespace AutoMailer
                         toolbarTest.Enabled = true;
                         toolbarEditor.Enabled = true;
                         toolbarrecipient.Enabled = true;
+                        toolbarFiltering.Enabled = true;
                         sendMailToolStripMenuItem.Enabled = true;
                         sendTestMessageToolStripMenuItem1.Enabled = true;
                         sendSelectedToolStripMenuItem1.Enabled = true;

@@ -136,6 +136,8 @@ namespace AutoMailer
                 frm.smtppassword = listsmtpserver[servno[0]].SmtpPassword;
                 frm.smtpport = listsmtpserver[servno[0]].SmtpPort;
                 frm.UserAuth = checkBoxUseAuth.Checked;
+                frm.deliveryOption = DeliveryOption;
+                frm.DeliveryTimeout = DeliveryTimeout;
                 // Index 0 of cmbHTML means HTML; any other index sends the body's plain text.
                 frm.HTMLFlag = (cmbHTML.SelectedIndex == 0 ? true : false);
                 string outputmessage = null;

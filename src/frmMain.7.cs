@@ -282,6 +282,7 @@ namespace AutoMailer
             try
             {
                 string[] idnlist = new string[0];
+                string[] idnrow = new string[0];
                 //reorganize the listview
                 int ctr = 0;
 
@@ -293,17 +294,19 @@ namespace AutoMailer
                     if (lstMonitor.Items[i].SubItems[2].Text != "Sent") // not sent
                     {
                         Redim(ref idnlist, ctr + 1);
+                        Redim(ref idnrow, ctr + 1);
                         idnlist[ctr] = lstMonitor.Items[i].SubItems[1].Text;
+                        idnrow[ctr] = lstMonitor.Items[i].Text;
                         ctr++;
                     }
                 }
                 lstMonitor.Items.Clear();
 
-                // The retry list is renumbered from 1, with status columns cleared and the image
-                // reset to index 1.
+                // Each retried row keeps its own number, which ConvertMergeData uses to find the
+                // recipient's data; status columns are cleared and the image reset to index 1.
                 for (int i = 0; i < ctr; i++)
                 { 
-                    ListViewItem item1 = new ListViewItem((i+1).ToString());
+                    ListViewItem item1 = new ListViewItem(idnrow[i]);
                     item1.SubItems.Add(idnlist[i]);
                     item1.SubItems.Add("");
                     item1.SubItems.Add("");

@@ -1001,6 +1001,8 @@ namespace AutoMailer
                 frm.wordlist2d = this.wordlist2d;
                 frm.maxitemno = maxitemno;
                 frm.totalgroup = totalgroup;
+                frm.deliveryOption = DeliveryOption;
+                frm.DeliveryTimeout = DeliveryTimeout;
 
                 string s;
                 // Selection 0 means HTML, which sends the body markup. Otherwise only the body's
