@@ -476,7 +476,9 @@ namespace AutoMailer
             Application.DoEvents();
             // All five lists are downloaded before the first filter runs. DirectoryInfo.ToString
             // gives back the path it was built from, which already ends in separators, so adding
-            // the file name gives the full path of each downloaded file.
+            // the file name gives the full path of each downloaded file. The filters compare the
+            // mailing list's own address column.
+            ReturnEmailAddressColumn(lstMaillingList);
             FilterBlocked(SourceDir + "blocked.CSV");
 
             this.lblFilter.Text = "Filtering Bounces Email List ...";

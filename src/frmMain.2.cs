@@ -238,8 +238,8 @@ namespace AutoMailer
 						{
 							if (lstview_recipients.Items.Count > 0)
 							{
-								// emailaddresscol is a field that the Filter methods read to pick
-								// the address column. It is assigned here only when sorting.
+								// emailaddresscol is a field that the Filter methods also read to
+								// pick the address column.
 								emailaddresscol = ReturnEmailAddressColumn(lstview_recipients);
 								Sorting(emailaddresscol, lstview_recipients, OrderType);
 							}
@@ -270,8 +270,8 @@ namespace AutoMailer
 
 		/// <summary>
 		/// Same parsing and column rules as Readrecipient, but for lstMaillingList, which is always
-		/// cleared first. It does not sort and does not set emailaddresscol. The filters run on
-		/// this list with whatever column index was last assigned.
+		/// cleared first. It does not sort and does not set emailaddresscol; the filters find this
+		/// list's address column before they run.
 		/// </summary>
 		private void ReadFromCSV(string filename, int RowTitleOpt)
 		{

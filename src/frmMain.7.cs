@@ -444,6 +444,7 @@ namespace AutoMailer
             {
                 DisabledFilterButtons();
                 listBox3.Items.Clear();
+                ReturnEmailAddressColumn(lstMaillingList);
                 FilterBounces(bouncesFName);
                 EnabledFilterButtons();
             }
