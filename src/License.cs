@@ -174,7 +174,7 @@ namespace AutoMailer
             }
         }
 
-        private bool DeleteRegistryKey(string KeyName, string ValueName)
+        internal static bool DeleteRegistryKey(string KeyName, string ValueName)
         {
             try
             {
@@ -192,7 +192,7 @@ namespace AutoMailer
                 return false;
             }
         }
-        private string ReadRegistryKey(string KeyName, string ValueName, string secretkey)
+        internal static string ReadRegistryKey(string KeyName, string ValueName, string secretkey)
         {
             string rString = "";
             try
@@ -224,7 +224,7 @@ namespace AutoMailer
             }
             return rString;
         }
-        public void Redim(ref string[] origArray, int desiredSize)
+        public static void Redim(ref string[] origArray, int desiredSize)
         {
             string[] newArray = new string[desiredSize];
             Array.Copy(origArray, newArray, origArray.Length);
@@ -259,7 +259,7 @@ namespace AutoMailer
             }
             return serialnumber;
         }
-        private List<string> GetMacAddress()
+        internal static List<string> GetMacAddress()
         {
             List<string> sMac = new List<string>();
             long maxSpeed = -1;

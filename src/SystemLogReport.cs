@@ -88,6 +88,27 @@ namespace AutoMailer
 				lstTemp.Height = lstSystemLog.Height;
 				lstTemp.Width = lstSystemLog.Width;
 
+				if (logs == null)
+				{
+					// Given Report instead of logs: one row per address with its send status, and
+					// no file behind it to filter or delete from.
+					columnHeader2.Text = "       Email Address";
+					columnHeader3.Text = "Status";
+					columnHeader3.Width = 400;
+					columnHeader1.Text = "";
+					foreach (SendingReport r in Report)
+					{
+						ListViewItem item1 = new ListViewItem(r.EmailAddress);
+						item1.SubItems.Add(r.Status);
+						lstSystemLog.Items.Add(item1);
+					}
+					lblTotal.Text = "Total entries: " + lstSystemLog.Items.Count.ToString();
+					option_ViewSelected.Enabled = false;
+					btnApply.Enabled = false;
+					btnClearAll.Enabled = false;
+					return;
+				}
+
 				ListViewItem[] items = new ListViewItem[logs.Length];
 				int j = 0;
 

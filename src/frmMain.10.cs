@@ -617,7 +617,7 @@ namespace AutoMailer
         {
             try
             {
-                EmailErrorReport ErrorReport = new EmailErrorReport();
+                SystemLogReport ErrorReport = new SystemLogReport();
 
                 string item;
                 System.IO.StreamReader savefile = new StreamReader(LogSendingEmailError);

@@ -7,7 +7,7 @@ using System.IO;
 using System.Web;
 using System.Reflection;
 using System.Runtime.InteropServices;
-using AutoMailer.Code;
+using static AutoMailer.License;
 using System.Drawing;
 using System.Diagnostics;
 using System.Xml;
@@ -222,9 +222,9 @@ namespace AutoMailer
         {
             try
             {
-                frmReports report = new frmReports();
+                SystemLogReport report = new SystemLogReport();
                 // Monitor columns: subitem 1 holds the address and subitem 2 the status.
-                report.Report = new frmReports.SendingReport[lstMonitor.Items.Count];
+                report.Report = new SystemLogReport.SendingReport[lstMonitor.Items.Count];
                 for (int i = 0; i < lstMonitor.Items.Count; i++)
                 {
                     report.Report[i].EmailAddress = lstMonitor.Items[i].SubItems[1].Text;

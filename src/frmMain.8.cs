@@ -408,7 +408,7 @@ namespace AutoMailer
 
                 sr.Close();
 
-                frmReports frm = new frmReports();
+                SystemLogReport frm = new SystemLogReport();
                 frm.logs = new string[loglist.Count];
                 loglist.CopyTo(frm.logs);
                 frm.Text = "View System Logs";
