@@ -620,7 +620,7 @@ namespace AutoMailer
         {
             try
             {
-                EmailErrorReport ErrorReport = new EmailErrorReport();
+                SystemLogReport ErrorReport = new SystemLogReport();
 
                 string item;
                 System.IO.StreamReader savefile = new StreamReader(LogSendingEmailError);
