@@ -411,6 +411,8 @@ namespace AutoMailer
                 SystemLogReport frm = new SystemLogReport();
                 frm.logs = new string[loglist.Count];
                 loglist.CopyTo(frm.logs);
+                frm.FileName = LogFileName;
+                frm.SystemErrorLogFileName = LogSystemErrorFileName;
                 frm.Text = "View System Logs";
                 frm.ShowDialog();
             }
