@@ -738,7 +738,7 @@ namespace AutoMailer
             this.sendSelectedToolStripMenuItem.Name = "sendSelectedToolStripMenuItem"; this.sendSelectedToolStripMenuItem.Text = "Send to Checked"; this.sendSelectedToolStripMenuItem.Click += this.sendSelectedToolStripMenuItem_Click;
             this.chkSelectAll.Name = "chkSelectAll"; this.chkSelectAll.Text = "Select all"; this.chkSelectAll.AutoSize = true; this.chkSelectAll.Location = new Point(160, 54); this.chkSelectAll.Visible = false; this.chkSelectAll.CheckedChanged += this.chkSelectAll_CheckedChanged;
             this.splitContainer1.Name = "splitContainer1"; this.splitContainer1.Location = new Point(5, 75); this.splitContainer1.Size = new Size(150, 680); this.splitContainer1.Orientation = Orientation.Horizontal;
-            this.splitContainer1.SplitterDistance = 220; this.splitContainer1.Panel1.BackColor = sideBack; this.splitContainer1.Panel2.BackColor = sideBack; this.splitContainer1.Panel1.Name = "Panel1"; this.splitContainer1.Panel2.Name = "Panel2";
+            this.splitContainer1.SplitterDistance = 220; this.splitContainer1.Panel1.BackColor = sideBack; this.splitContainer1.Panel2.BackColor = sideBack;
             this.splitContainer1.Panel1.Controls.AddRange(new Control[] { this.btnImport, this.btnAppend, this.btnDeleteFromRep, this.btnAddNotes, this.btnProperties });
             this.splitContainer1.Panel2.Controls.AddRange(new Control[] { this.btnSendMail, this.btnSendTestMessage, this.btnSendSelected });
             this.btnImport.Name = "btnImport"; this.btnImport.Text = "Import Lists"; this.btnImport.Location = new Point(5, 5); this.btnImport.Size = new Size(138, 34);
@@ -826,7 +826,7 @@ namespace AutoMailer
             this.panel3.Controls.AddRange(new Control[] { this.label25, this.label26, this.lblMailingName, this.label27, this.lblTotalRecipients, this.label28, this.lblTotalMissed });
             this.label25.Name = "label25"; this.label25.Text = "Mailing List"; this.label25.Font = titleFont; this.label25.AutoSize = true; this.label25.Location = new Point(3, 3);
             this.label26.Name = "label26"; this.label26.Text = "Name:"; this.label26.AutoSize = true; this.label26.Location = new Point(3, 24);
-            this.lblMailingName.Name = "lblMailingName"; this.lblMailingName.Text = ""; this.lblMailingName.AutoSize = true; this.lblMailingName.Location = new Point(150, 24);
+            this.lblMailingName.Name = "lblMailingName"; this.lblMailingName.AutoSize = true; this.lblMailingName.Location = new Point(150, 24);
             this.label27.Name = "label27"; this.label27.Text = "Recipients:"; this.label27.AutoSize = true; this.label27.Location = new Point(3, 44);
             this.lblTotalRecipients.Name = "lblTotalRecipients"; this.lblTotalRecipients.Text = "0"; this.lblTotalRecipients.AutoSize = true; this.lblTotalRecipients.Location = new Point(150, 44);
             this.label28.Name = "label28"; this.label28.Text = "Listed but not in list:"; this.label28.AutoSize = true; this.label28.Location = new Point(3, 64);
@@ -896,9 +896,9 @@ namespace AutoMailer
             this.lblBad.Name = "lblBad"; this.lblBad.Text = "Bad (0)"; this.lblBad.AutoSize = true; this.lblBad.Location = new Point(5, 135);
             this.prgBad.Name = "prgBad"; this.prgBad.Location = new Point(5, 153); this.prgBad.Size = new Size(200, 18);
             this.label15.Name = "label15"; this.label15.Text = "Time spent:"; this.label15.AutoSize = true; this.label15.Location = new Point(5, 195);
-            this.lblSpentTime.Name = "lblSpentTime"; this.lblSpentTime.Text = ""; this.lblSpentTime.AutoSize = true; this.lblSpentTime.Location = new Point(85, 195);
+            this.lblSpentTime.Name = "lblSpentTime"; this.lblSpentTime.AutoSize = true; this.lblSpentTime.Location = new Point(85, 195);
             this.label16.Name = "label16"; this.label16.Text = "Time left:"; this.label16.AutoSize = true; this.label16.Location = new Point(5, 220);
-            this.lblLeftTime.Name = "lblLeftTime"; this.lblLeftTime.Text = ""; this.lblLeftTime.AutoSize = true; this.lblLeftTime.Location = new Point(85, 220);
+            this.lblLeftTime.Name = "lblLeftTime"; this.lblLeftTime.AutoSize = true; this.lblLeftTime.Location = new Point(85, 220);
             // Kept from earlier layouts; hidden (lstLogView is only cleared, checkBoxUseAuth feeds the test message)
             this.lstLogView.Name = "lstLogView"; this.lstLogView.Location = new Point(1025, 430); this.lstLogView.Size = new Size(215, 100); this.lstLogView.Visible = false;
             this.button1.Name = "button1"; this.button1.Text = "button1"; this.button1.Location = new Point(1025, 540); this.button1.Visible = false; this.button1.Click += this.button1_Click_1; this.button1.Click += this.button1_Click_2;
