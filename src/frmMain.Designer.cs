@@ -525,7 +525,7 @@ namespace AutoMailer
             this.tmrCheckTimeOut.Interval = 1000; this.tmrCheckTimeOut.Tick += this.tmrCheckTimeOut_Tick;
             this.tmrRetryInterval.Interval = 1000; this.tmrRetryInterval.Tick += this.tmrRetryInterval_Tick;
             this.tmrWait.Interval = 1000; this.tmrWait.Tick += this.tmrWait_Tick;
-            this.tmrCheckCom.Interval = 1000; this.tmrSocket.Interval = 1000;
+            this.tmrCheckCom.Interval = 1000; this.tmrSocket.Interval = 1000; this.tmrSocket.Tick += this.tmrSocket_Tick;
             this.printDialog1.Document = this.printDocument1; this.printPreviewDialog1.Document = this.printDocument1; this.printPreviewDialog1.Name = "printPreviewDialog1";
             this.openFileDialog1.FileName = "";
             // Main menu
