@@ -9,7 +9,6 @@ using System.ComponentModel;
 using System.Xml.Serialization;
 using System.Runtime.InteropServices;
 using ICSharpCode.TextEditor;
-using ICSharpCode.TextEditor.Document;
 using mshtml;
 using System.Security;
 using System.Security.Principal;

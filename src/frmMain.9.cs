@@ -10,7 +10,6 @@ using System.Net.Mail;
 using System.Web.Services;
 using System.Windows.Forms;
 using HtmlDocument = mshtml.HTMLDocument;
-using ICSharpCode.TextEditor.Highlighting;
 using Microsoft.Win32; 
 
 namespace AutoMailer
