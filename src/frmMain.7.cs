@@ -206,13 +206,14 @@ namespace AutoMailer
             {
                 // Collecting and waiting for finalizers before the final releases frees the
                 // wrappers of intermediate COM objects such as UsedRange and its Rows and Columns.
-                // Otherwise the Excel process can stay alive after Quit.
+                // Otherwise the Excel process can stay alive after Quit. Objects that are not COM
+                // objects (no Excel process behind them) have nothing to release.
                 GC.Collect();
                 GC.WaitForPendingFinalizers();
-                Marshal.FinalReleaseComObject(mySheets);
-                Marshal.FinalReleaseComObject(mySheet);
-                Marshal.FinalReleaseComObject(myWB);
-                Marshal.FinalReleaseComObject(myXLS);
+                if (Marshal.IsComObject(mySheets)) Marshal.FinalReleaseComObject(mySheets);
+                if (Marshal.IsComObject(mySheet)) Marshal.FinalReleaseComObject(mySheet);
+                if (Marshal.IsComObject(myWB)) Marshal.FinalReleaseComObject(myWB);
+                if (Marshal.IsComObject(myXLS)) Marshal.FinalReleaseComObject(myXLS);
                 myXLS = null;
             }
 
@@ -610,10 +611,10 @@ namespace AutoMailer
                 // COM objects such as UsedRange, so the Excel process can exit.
                 GC.Collect();
                 GC.WaitForPendingFinalizers();
-                Marshal.FinalReleaseComObject(mySheets);
-                Marshal.FinalReleaseComObject(mySheet);
-                Marshal.FinalReleaseComObject(myWB);
-                Marshal.FinalReleaseComObject(myXLS);
+                if (Marshal.IsComObject(mySheets)) Marshal.FinalReleaseComObject(mySheets);
+                if (Marshal.IsComObject(mySheet)) Marshal.FinalReleaseComObject(mySheet);
+                if (Marshal.IsComObject(myWB)) Marshal.FinalReleaseComObject(myWB);
+                if (Marshal.IsComObject(myXLS)) Marshal.FinalReleaseComObject(myXLS);
                 myXLS = null;
                 // The panel is hidden on every path, including the rethrow above.
                 panelLoading_Filter.Visible = false;

@@ -84,6 +84,7 @@ namespace AutoMailer
                 }
                 CurrentOpenProject = "";
 
+                ResizeForm();
                 StartListen();
 
                 if (WizardShow)

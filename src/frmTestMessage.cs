@@ -2,9 +2,7 @@ using System;
 using System.Net;
 using System.Net.Mail;
 using System.Windows.Forms;
-using QiHe.CodeLib;
 using QiHe.CodeLib.Net;
-using QiHe.Net;
 
 namespace AutoMailer
 {

@@ -2,7 +2,7 @@
 # Builds the program and its tests, then runs the tests under Mono (see README).
 set -eu
 cd "$(dirname "$0")/.."
-dotnet build tests/AutoMailer.Tests/AutoMailer.Tests.csproj -c Debug -nologo -v q
+dotnet build tests/AutoMailer.Tests/AutoMailer.Tests.csproj -c Debug -nologo -v q -clp:ErrorsOnly
 out=tests/AutoMailer.Tests/bin/Debug/net48
 cp ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.* "$out/"
 export MONO_IOMAP=all MONO_BROWSER_ENGINE=webkit DISPLAY="${DISPLAY:-:99}"

@@ -49,7 +49,26 @@ namespace Mono.WebKit
         public bool Initialized => throw new NotSupportedException();
         public IWindow Window => throw new NotSupportedException();
         public bool Offline { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
-        public INavigation Navigation => throw new NotSupportedException();
+        // Mono refreshes a control when it is shown: with one page and no history, there is
+        // nowhere to go and nothing to reload.
+        public INavigation Navigation { get; } = new NoNavigation();
+
+        private class NoNavigation : INavigation
+        {
+            public bool CanGoBack => false;
+            public bool CanGoForward => false;
+            public int HistoryCount => 0;
+            public bool Back() => false;
+            public bool Forward() => false;
+            public void Home() { }
+            public void Reload() { }
+            public void Reload(ReloadOption option) { }
+            public void Stop() { }
+            public void Go(int index) => throw new NotSupportedException();
+            public void Go(int index, bool relative) => throw new NotSupportedException();
+            public void Go(string url) => throw new NotSupportedException();
+            public void Go(string url, LoadFlags flags) => throw new NotSupportedException();
+        }
 
 #pragma warning disable 67 // never raised: nothing is shown or fetched
         public event NodeEventHandler KeyDown, KeyPress, KeyUp, MouseClick, MouseDoubleClick, MouseDown, MouseEnter, MouseLeave, MouseMove, MouseUp;

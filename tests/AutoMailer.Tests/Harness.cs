@@ -47,10 +47,30 @@ namespace AutoMailer.Tests
         /// <summary>Creates the main window and runs its load step, as Program.Main does.</summary>
         public static Form StartMain()
         {
+            // The single-copy check names a mutex that an earlier start in this process may
+            // still hold until it is collected.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
             Form main = (Form)Activator.CreateInstance(typeof(License).Assembly.GetType("AutoMailer.frmMain"));
             main.Show();
             Pump();
             return main;
+        }
+
+        /// <summary>
+        /// Closes the main window without its closing step (which ends the process) and frees
+        /// its port, so that the next test can start the program again.
+        /// </summary>
+        public static void Stop(Form main)
+        {
+            EventInfo closing = typeof(Form).GetEvent("FormClosing");
+            closing.RemoveEventHandler(main, Delegate.CreateDelegate(typeof(FormClosingEventHandler), main, "frmMain_FormClosing"));
+            Get<System.Net.Sockets.TcpListener>(main, "server").Stop();
+            Form wizard = Get<Form>(main, "frmwizards");
+            if (wizard != null)
+                wizard.Close();
+            main.Close();
+            main.Dispose();
         }
 
         public static void Pump(int milliseconds = 100)
