@@ -495,9 +495,11 @@ namespace AutoMailer
             {
                 string _MapFilePath = Path.GetDirectoryName(Application.ExecutablePath);
                 // The file name comes from the dialog and is resolved inside the MailingList
-                // folder next to the executable.
+                // folder next to the executable. As in btnAppend_Click, the extension picks the
+                // loader and the dialog gives the row-title option.
                 string fname = _MapFilePath + "\\\\MailingList\\\\" + dlgmessage.FileName;
-                Readrecipient(false, fname, false, 1, 1);
+                if (dlgmessage.FileName.Substring(dlgmessage.FileName.Length - 3, 3).ToUpper() == "CSV") Readrecipient(false, fname, false, 1, dlgmessage.RowTitleOpt);
+                else ProcessWorkbook(false, fname, false, 1, dlgmessage.RowTitleOpt);
             }
         }
 
@@ -719,6 +721,7 @@ namespace AutoMailer
                         lstview_recipients.Columns[0].Width = 200;
                     }                  
                     lstview_recipients.Items.Clear();
+                    toolStripRecipient_EmailNo.Text = lstview_recipients.Items.Count.ToString() + " email(s)";
                     DisableButtons_Recipient(false);       
                 }
             }
