@@ -823,6 +823,7 @@ namespace AutoMailer
                         }
                     }
                 }
+                reader.Close();
                 if (!(eror))
                 {
 
@@ -931,6 +932,7 @@ namespace AutoMailer
                         }
                     }
                 }
+                reader.Close();
                 if (!(eror))
                 {
 

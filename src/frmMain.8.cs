@@ -143,6 +143,7 @@ namespace AutoMailer
                         }
                     }
                 }
+                reader.Close();
 
                 if (Error == false)
                 {
@@ -252,6 +253,7 @@ namespace AutoMailer
                         }
                     }
                 }
+                reader.Close();
 
                 if (Error == false)
                 {
@@ -354,6 +356,7 @@ namespace AutoMailer
                         }
                     }
                 }
+                reader.Close();
 
                 if (Error == false)
                 {
