@@ -45,7 +45,7 @@ namespace AutoMailer
 
             // The file is overwritten in oldest-first order, the same order LoadRecentList reads
             // it back in.
-            StreamWriter savefile = new StreamWriter(Environment.CurrentDirectory + "\\Settings\\Recent.txt");
+            StreamWriter savefile = new StreamWriter(Environment.CurrentDirectory + "\\settings\\Recent.txt");
             foreach (string item in MRUlist)
             {
                 savefile.WriteLine(item);
@@ -62,7 +62,7 @@ namespace AutoMailer
            MRUlist.Clear();
            try
             {
-                    StreamReader savefile = new StreamReader(Environment.CurrentDirectory + "\\Settings\\Recent.txt");                    
+                    StreamReader savefile = new StreamReader(Environment.CurrentDirectory + "\\settings\\Recent.txt");                    
                     string item;
 
                     while ((item = savefile.ReadLine()) != null)
