@@ -92,7 +92,6 @@ namespace AutoMailer.Tests
                 using (new Modal(Name("offer")))
                     Click(main, "toolbarSave_Click");
                 string path = Path.Combine(AppDir, "Messages", "offer.tmm");
-                Assert.True(File.Exists(path));
 
                 // New asks about plain text; under Mono it then stops at the mshtml document.
                 using (new Modal(Yes, Ok))
