@@ -6,11 +6,13 @@ dotnet build tests/AutoMailer.Tests/AutoMailer.Tests.csproj -c Debug -nologo -v 
 out=tests/AutoMailer.Tests/bin/Debug/net48
 cp ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.* "$out/"
 export MONO_IOMAP=all MONO_BROWSER_ENGINE=webkit DISPLAY="${DISPLAY:-:99}"
+log=$(mktemp)
 set +e
-(cd "$out" && mono xunit.console.exe AutoMailer.Tests.dll -parallel none -noshadow) | tee /tmp/automailer-tests.log
+(cd "$out" && mono xunit.console.exe AutoMailer.Tests.dll -parallel none -noshadow) | tee "$log"
 rc=${PIPESTATUS[0]}
 set -e
-line=$(grep -E '^=== TEST EXECUTION SUMMARY|Total: [0-9]+' /tmp/automailer-tests.log | tail -n 1)
+line=$(grep -E 'Total: [0-9]+' "$log" | tail -n 1)
+rm -f "$log"
 total=$(echo "$line" | sed -nE 's/.*Total: ([0-9]+).*/\1/p'); total=${total:-0}
 failed=$(echo "$line" | sed -nE 's/.*Failed: ([0-9]+).*/\1/p'); failed=${failed:-0}
 errors=$(echo "$line" | sed -nE 's/.*Errors: ([0-9]+).*/\1/p'); errors=${errors:-0}
