@@ -65,6 +65,9 @@ namespace AutoMailer
                 ReadWordList(ReadLines(dirsettings + "randomlist.db"));
 
                 LoadRecentList();
+                // The recent messages stand above the separator and Exit, as SaveRecentFile lists them.
+                foreach (string item in MRUlist)
+                    fileToolStripMenuItem.DropDownItems.Insert(fileToolStripMenuItem.DropDownItems.Count - 2, new ToolStripMenuItem(item, null, new EventHandler(recentToolStripMenuItem_Click)));
 
                 lblSendFrom.Text = SenderEmail;
                 linkLabel1.Text = SenderName + " <" + SenderEmail + ">";

@@ -132,11 +132,10 @@ namespace AutoMailer.Tests
                 using (new Modal(Pick("news")))
                     Click(main, "openToolStripMenuItem1_Click");
                 Assert.Equal(new[] { "news.tmm" }, File.ReadAllLines(Path.Combine(AppDir, "settings", "Recent.txt")));
-                ToolStripItem recent = Get<ToolStripMenuItem>(main, "fileToolStripMenuItem").DropDownItems[0];
+                Stop(main);
+                main = StartMain();
+                ToolStripItem recent = Get<ToolStripMenuItem>(main, "fileToolStripMenuItem").DropDownItems[4];
                 Assert.Equal("news.tmm", recent.Text);
-
-                using (new Modal(No, Ok))
-                    Click(main, "toolbarNew_Click");
                 recent.PerformClick();
                 Assert.Equal("Newsletter", Get<TextBox>(main, "txtSubject").Text);
                 Get<TextBox>(main, "txtSubject").Text = "Newsletter 2";
