@@ -50,19 +50,22 @@ namespace Mono.WebKit
         public IWindow Window => throw new NotSupportedException();
         public bool Offline { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
         // Mono refreshes a control when it is shown: with one page and no history, there is
-        // nowhere to go and nothing to reload.
-        public INavigation Navigation { get; } = new NoNavigation();
+        // nowhere to go; a reload keeps the page and reports it loaded again, since Mono drops
+        // its document until then.
+        public INavigation Navigation => new NoNavigation(this);
 
         private class NoNavigation : INavigation
         {
+            private readonly WebBrowser browser;
+            public NoNavigation(WebBrowser browser) { this.browser = browser; }
             public bool CanGoBack => false;
             public bool CanGoForward => false;
             public int HistoryCount => 0;
             public bool Back() => false;
             public bool Forward() => false;
             public void Home() { }
-            public void Reload() { }
-            public void Reload(ReloadOption option) { }
+            public void Reload() => browser.loadFinished?.Invoke(browser, new LoadFinishedEventArgs("about:blank"));
+            public void Reload(ReloadOption option) => Reload();
             public void Stop() { }
             public void Go(int index) => throw new NotSupportedException();
             public void Go(int index, bool relative) => throw new NotSupportedException();
