@@ -644,6 +644,7 @@ namespace AutoMailer
                 int_logs.CopyTo(ErrorReport.logs);
                 ErrorReport.Text = "Email Error Log";
                 ErrorReport.FileName = LogSendingEmailError;
+                ErrorReport.SystemErrorLogFileName = LogSystemErrorFileName;
                 ErrorReport.ShowDialog();
 
             }
