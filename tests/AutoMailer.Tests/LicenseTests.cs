@@ -1,4 +1,5 @@
 using Microsoft.Win32;
+using System;
 using System.Windows.Forms;
 using Xunit;
 using static AutoMailer.Tests.Harness;
@@ -12,18 +13,35 @@ namespace AutoMailer.Tests
         {
             Sta(() =>
             {
-                System.IO.Directory.CreateDirectory(System.IO.Path.Combine(AppDir, "settings"));
-                License license = new License();
-                license.Show();
+                CleanAppDir();
+                Form main = StartMain();
                 string[] parts = { "ABCDEFGHIJ", "KLMNOPQR", "STUVWXYZ", "123456", "789012" };
-                for (int i = 0; i < 5; i++)
-                    Get<TextBox>(license, "txtLicense" + (i + 1)).Text = parts[i];
+                Form shown = null;
                 Modal modal;
-                using (modal = new Modal(Ok))
-                    Click(license, "btnValidate_Click");
-                Assert.Contains("Invalid license key!", modal.Seen[0]);
+                // The key is typed and validated from the License window's own message loop; the
+                // refusal's message box takes the second answer, then the window is closed.
+                using (modal = new Modal(license => license.BeginInvoke(new Action(() =>
+                {
+                    shown = license;
+                    try
+                    {
+                        for (int i = 0; i < 5; i++)
+                            Get<TextBox>(license, "txtLicense" + (i + 1)).Text = parts[i];
+                        Click(license, "btnValidate_Click");
+                    }
+                    finally { license.Close(); }
+                })), Ok))
+                    Click(main, "registerToolStripMenuItem_Click");
+                Assert.Contains("Invalid license key!", modal.Seen[1]);
                 Assert.Null(Registry.GetValue("HKEY_CURRENT_USER\\MailerTest", "Secret", null));
-                license.Close();
+                // After the dialog the program reads the registration again and stays unregistered.
+                Assert.Equal("Thunder Mailer (Unregistered Version)", main.Text);
+                Assert.False(Get<bool>(main, "RegisteredLicense"));
+                Assert.Equal(0, Get<int>(main, "MaxEmailCount"));
+                // A closed dialog stays undisposed; disposing it now lets go of the message box
+                // it owns, whose finalizer would lay out its disposed controls when the run ends.
+                shown.Dispose();
+                Stop(main);
             });
         }
     }
