@@ -552,7 +552,7 @@ namespace AutoMailer
             this.userManualToolStripMenuItem.Name = "userManualToolStripMenuItem"; this.userManualToolStripMenuItem.Text = "&User Manual"; this.userManualToolStripMenuItem.Click += this.userManualToolStripMenuItem_Click;
             this.registerToolStripMenuItem.Name = "registerToolStripMenuItem"; this.registerToolStripMenuItem.Text = "&Register..."; this.registerToolStripMenuItem.Click += this.registerToolStripMenuItem_Click;
             this.toolStripMenuItem15.Name = "toolStripMenuItem15";
-            this.aboutThunderMailerToolStripMenuItem.Name = "aboutThunderMailerToolStripMenuItem"; this.aboutThunderMailerToolStripMenuItem.Text = "&About Thunder Mailer"; this.aboutThunderMailerToolStripMenuItem.Click += this.aboutThunderMailerToolStripMenuItem_Click;
+            this.aboutThunderMailerToolStripMenuItem.Name = "aboutThunderMailerToolStripMenuItem"; this.aboutThunderMailerToolStripMenuItem.Text = "&About AutoMailer"; this.aboutThunderMailerToolStripMenuItem.Click += this.aboutThunderMailerToolStripMenuItem_Click;
             // Main toolbar
             this.toolbarMain.Name = "toolbarMain"; this.toolbarMain.GripStyle = ToolStripGripStyle.Hidden;
             this.toolbarMain.Items.AddRange(new ToolStripItem[] { this.toolbarNew, this.toolbarOpen, this.toolbarSave, this.toolStripButton5, this.toolbarEditor, this.toolbarrecipient, this.toolbarFiltering, this.toolbarSendemail, this.toolbarTest, this.toolStripButton6,
@@ -950,7 +950,7 @@ namespace AutoMailer
             this.Controls.Add(this.btnMessage); this.Controls.Add(this.panelMailServer); this.Controls.Add(this.panelChecking);
             this.Controls.Add(this.panelMessage); this.Controls.Add(this.panelRecipient); this.Controls.Add(this.panelFiltering); this.Controls.Add(this.panelSendMail);
             this.Controls.Add(this.toolbarMain); this.Controls.Add(this.menuStrip1);
-            this.Icon = (Icon)resources.GetObject("$this.Icon"); this.MainMenuStrip = this.menuStrip1; this.Name = "frmMain"; this.Text = "Thunder Mailer";
+            this.Icon = (Icon)resources.GetObject("$this.Icon"); this.MainMenuStrip = this.menuStrip1; this.Name = "frmMain"; this.Text = "AutoMailer";
             this.StartPosition = FormStartPosition.CenterScreen; this.WindowState = FormWindowState.Maximized;
             this.Load += this.frmMain_Load; this.FormClosing += this.frmMain_FormClosing; this.Resize += this.frmMain_Resize;
             this.menuStrip1.ResumeLayout(false); this.menuStrip1.PerformLayout(); this.toolbarMain.ResumeLayout(false); this.toolbarMain.PerformLayout();

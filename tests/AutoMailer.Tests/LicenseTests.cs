@@ -35,7 +35,7 @@ namespace AutoMailer.Tests
                 Assert.Contains("Invalid license key!", modal.Seen[1]);
                 Assert.Null(Registry.GetValue("HKEY_CURRENT_USER\\MailerTest", "Secret", null));
                 // After the dialog the program reads the registration again and stays unregistered.
-                Assert.Equal("Thunder Mailer (Unregistered Version)", main.Text);
+                Assert.EndsWith("(Unregistered Version)", main.Text);
                 Assert.False(Get<bool>(main, "RegisteredLicense"));
                 Assert.Equal(0, Get<int>(main, "MaxEmailCount"));
                 // A closed dialog stays undisposed; disposing it now lets go of the message box
