@@ -49,20 +49,23 @@ namespace Mono.WebKit
         public bool Initialized => throw new NotSupportedException();
         public IWindow Window => throw new NotSupportedException();
         public bool Offline { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
-        // Mono refreshes a control when it is shown: with one page and no history, there is
-        // nowhere to go and nothing to reload.
-        public INavigation Navigation { get; } = new NoNavigation();
+        // Mono refreshes a control whenever it is shown or enabled (a modal window disables and
+        // re-enables its owner) and drops its document until the engine reports a load: with one
+        // page and no history, there is nowhere to go, and a reload shows the same page again.
+        public INavigation Navigation => new NoNavigation(this);
 
         private class NoNavigation : INavigation
         {
+            private readonly WebBrowser browser;
+            public NoNavigation(WebBrowser browser) { this.browser = browser; }
             public bool CanGoBack => false;
             public bool CanGoForward => false;
             public int HistoryCount => 0;
             public bool Back() => false;
             public bool Forward() => false;
             public void Home() { }
-            public void Reload() { }
-            public void Reload(ReloadOption option) { }
+            public void Reload() => browser.Show(browser.document.Text);
+            public void Reload(ReloadOption option) => Reload();
             public void Stop() { }
             public void Go(int index) => throw new NotSupportedException();
             public void Go(int index, bool relative) => throw new NotSupportedException();
