@@ -419,7 +419,6 @@ namespace AutoMailer
                                                     // actual errormessage goes only to the log.
                                                     if (mailsentstatus == false)
                                                     {
-                                                        smtpclient[mailServerIndex].SendAsyncCancel();
                                                         AttemptsCount = AttemptsCount + 1;
                                                         lstMonitor.Items[i].UseItemStyleForSubItems = false;
                                                         lstMonitor.Items[i].SubItems[2].ForeColor = Color.Red;
@@ -660,7 +659,6 @@ namespace AutoMailer
                                             PrevGood = GoodCount;
                                             PrevBad = AttemptsCount;
                                         }
-                                        smtpclient[mailServerIndex].SendAsyncCancel();
                                         goto abc1;
                                     }
 
