@@ -56,10 +56,10 @@ namespace AutoMailer.Tests
             {
                 CleanAppDir();
                 Form main = StartMain();
-                using (SmtpSink first = new SmtpSink("127.0.0.1", 25), second = new SmtpSink("127.0.0.2", 25))
+                using (SmtpSink first = new SmtpSink("127.0.0.1", 25), second = new SmtpSink("127.0.0.2", 25) { Refuse = "dan" })
                 {
                     Connect(main, false, 200, false, "127.0.0.1:25", "127.0.0.2:25");
-                    Prepare(main, "Ann", "Bob");
+                    Prepare(main, "Ann", "Bob", "Cid", "Dan");
                     Start(main);
                     List<string> report = new List<string>();
                     using (new Modal(form =>
@@ -69,10 +69,10 @@ namespace AutoMailer.Tests
                         Ok(form);
                     }))
                         Click(main, "btnError_Click");
-                    Assert.Equal(Delivery("ann", "Ann"), first.Messages.Select(Summary));
+                    Assert.Equal(Delivery("ann", "Ann").Concat(Delivery("cid", "Cid")), first.Messages.Select(Summary));
                     Assert.Equal(Delivery("bob", "Bob"), second.Messages.Select(Summary));
-                    Assert.Equal(new[] { "ann@example.test Sent", "bob@example.test Sent" }, report);
-                    Assert.Equal(new[] { "My Name\tmyemail@emailhost.com\t2\t0\t2" }, SentLog(main));
+                    Assert.Equal(new[] { "ann@example.test Sent", "bob@example.test Sent", "cid@example.test Sent", "dan@example.test SMTP user name, password or port incorrect" }, report);
+                    Assert.Equal(new[] { "My Name\tmyemail@emailhost.com\t4\t1\t3" }, SentLog(main));
                 }
                 Stop(main);
             });
