@@ -12,13 +12,15 @@ namespace AutoMailer
          
         #region Private Methods
         /// <summary>
-        /// Rebuilds the whole File menu from disk, so it ends up holding only the recent entries, a
-        /// separator and Exit. A path already in the list keeps its old place and is not moved to
+        /// Rebuilds the recent entries of the File menu from disk, between Save As... and the
+        /// separator above Exit. A path already in the list keeps its old place and is not moved to
         /// the newest end.
         /// </summary>
         private void SaveRecentFile(string path)
         {
-            this.fileToolStripMenuItem.DropDownItems.Clear();
+            int firstrecent = this.fileToolStripMenuItem.DropDownItems.IndexOf(this.saveAsToolStripMenuItem) + 1;
+            while (this.fileToolStripMenuItem.DropDownItems.Count - 2 > firstrecent)
+                this.fileToolStripMenuItem.DropDownItems.RemoveAt(firstrecent);
             // Reloading first makes the queue match Recent.txt before the new path is added.
             LoadRecentList();
             if (!MRUlist.Contains(path))
@@ -34,14 +36,8 @@ namespace AutoMailer
             foreach (string item in MRUlist)
             {
                 ToolStripMenuItem recentitem = new ToolStripMenuItem(item, null, new EventHandler(recentToolStripMenuItem_Click));
-                this.fileToolStripMenuItem.DropDownItems.Add(recentitem);
+                this.fileToolStripMenuItem.DropDownItems.Insert(this.fileToolStripMenuItem.DropDownItems.Count - 2, recentitem);
             }
-
-            ToolStripSeparator seperator2 = new ToolStripSeparator();
-            this.fileToolStripMenuItem.DropDownItems.Add(seperator2);
-
-            ToolStripMenuItem exititem = new ToolStripMenuItem("Exit", null, new EventHandler(exitToolStripMenuItem_Click));
-            this.fileToolStripMenuItem.DropDownItems.Add(exititem);
 
             // The file is overwritten in oldest-first order, the same order LoadRecentList reads
             // it back in.

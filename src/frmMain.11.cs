@@ -167,7 +167,7 @@ namespace AutoMailer
         {
             openFileDialog1.Multiselect = true;
             openFileDialog1.FileName = "";
-            openFileDialog1.Filter = "CSV (*.CSV)|*.CSV|Excel Files (*.XLS)|*.XLS";
+            openFileDialog1.Filter = "CSV (*.CSV)|*.CSV;*.csv|Excel Files (*.XLS)|*.XLS;*.xls";
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
 
@@ -177,10 +177,9 @@ namespace AutoMailer
                     try
                     {
                         string SourceF;
-                        // Keeps the part after the last backslash, e.g. "C:\Lists\Clients.CSV"
-                        // gives "Clients.CSV", which is lowercased next to "clients.csv". With no
-                        // backslash, LastIndexOf returns -1 and the whole string is kept.
-                        SourceF = openFileDialog1.FileNames[i].Substring(openFileDialog1.FileNames[i].LastIndexOf("\\") + 1, openFileDialog1.FileNames[i].Length - openFileDialog1.FileNames[i].LastIndexOf("\\") - 1);
+                        // Keeps the file name, e.g. "C:\Lists\Clients.CSV" gives "Clients.CSV",
+                        // which is lowercased next to "clients.csv".
+                        SourceF = Path.GetFileName(openFileDialog1.FileNames[i]);
                         SourceF = SourceF.ToLower();
                         // The extension is taken as the last three characters ("clients.csv" gives
                         // "csv"). A renamed copy gets the same extension.

@@ -301,6 +301,7 @@ namespace AutoMailer
                                             sRecipientHtml = ConvertMergeRandomData(sRecipientHtml);
                                             email.Body = sRecipientHtml;
                                         }
+                                        email.Subject = ConvertMergeRandomData(ConvertMergeData(txtSubject.Text, (Convert.ToInt32(lstMonitor.Items[i].Text)) - 1));
 
                                         email.To.Clear();
                                         email.To.Add(email1);

@@ -149,8 +149,6 @@ namespace AutoMailer
 
 
 
-                            // The subject is not run through merge conversion, so every recipient
-                            // gets the same text.
                             Msg.Subject = this.txtSubject.Text;
 
                             Msg.From = new MailAddress(SenderEmail, SenderName);
@@ -275,6 +273,7 @@ namespace AutoMailer
                                             Msg.Body = sMessage;
 
                                         }
+                                        Msg.Subject = ConvertMergeRandomData(ConvertMergeData(this.txtSubject.Text, Convert.ToInt32(lstMonitor.Items[i].Text) - 1));
                                         // To is cleared before the current address is added
                                         // because Msg is shared across the loop. Without the
                                         // clear, each send would go to every earlier recipient
@@ -989,6 +988,14 @@ namespace AutoMailer
 					string appstartupPath= System.IO.Path.GetDirectoryName( System.Windows.Forms.Application.ExecutablePath);
 
 					string tempFileName = appstartupPath + "\\\\Messages\\\\" + dlgMessage.FileName;
+					// The dialog's Delete removes the message and its key file, as the editor's Open does.
+					if (dlgMessage.deleteflag)
+					{
+						System.IO.File.Delete(tempFileName);
+						System.IO.File.Delete(tempFileName.Substring(0, tempFileName.Length - 4) + "-key.prj");
+						MessageBox.Show("You have deleted the saved message \"" + dlgMessage.FileName.Substring(0, dlgMessage.FileName.Length - 4) + "\"", "Delete Message", MessageBoxButtons.OK, MessageBoxIcon.Information);
+						return;
+					}
 
 					OpenMessage(tempFileName);
 
@@ -1056,14 +1063,10 @@ namespace AutoMailer
 				
 						for (int i = 0; i < lstAttachment.Items.Count; i++)
 						{
-							int intPos;
 							string s = lstAttachment.Items[i].ToString();
 
-							// With no backslash, LastIndexOf returns -1 and the whole string is
-							// used. Example: "C:\docs\a.pdf" gives "a.pdf".
-							intPos = s.LastIndexOf("\\");
-
-							string strShortName = s.Substring(intPos + 1, s.Length - intPos - 1);
+							// Example: "C:\docs\a.pdf" gives "a.pdf".
+							string strShortName = Path.GetFileName(s);
 
 							ListViewItem lstItem = new ListViewItem();
 							lstItem.Text = strShortName;

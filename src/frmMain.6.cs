@@ -263,6 +263,14 @@ namespace AutoMailer
                     string projectpath = Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath);
                     // The chosen name is used as given, with no extension added.
                     string openfile = projectpath + "\\\\Messages\\\\" + openMsgdlg.FileName;
+                    // The dialog's Delete removes the message and its key file, as the editor's Open does.
+                    if (openMsgdlg.deleteflag)
+                    {
+                        File.Delete(openfile);
+                        File.Delete(openfile.Substring(0, openfile.Length - 4) + "-key.prj");
+                        MessageBox.Show("You have deleted the saved message \"" + openMsgdlg.FileName.Substring(0, openMsgdlg.FileName.Length - 4) + "\"", "Delete Message", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        return;
+                    }
                     OpenMessage(openfile);
                     CurrentOpenProject = openfile;
                     UpdateWizard(0, true);

@@ -764,7 +764,7 @@ namespace AutoMailer
                 bool notFoundFile = false;
                 string filename = "";
                 string displayfilename = "";
-                string Ext;
+                bool written = false;
 
                 // The dialog repeats until a name is accepted or cancelled. Declining to overwrite
                 // brings it back with the previous name prefilled through FileTitle.
@@ -786,8 +786,6 @@ namespace AutoMailer
                             string AppPath = System.IO.Path.GetDirectoryName(Application.ExecutablePath);
 
                             displayfilename = frm.FileName.Substring(frm.FileName.LastIndexOf("\\") + 1, frm.FileName.Length - frm.FileName.LastIndexOf("\\") - 1);
-
-                            Ext = displayfilename.Substring(displayfilename.Length - 3, 3);
 
                             // ".csv" is always appended to the typed name, and the file goes under
                             // the MailingList folder beside the executable.
@@ -845,6 +843,7 @@ namespace AutoMailer
                                 }
 
                                 sw.Close();
+                                written = true;
                             }
                         }
                     }
@@ -852,6 +851,10 @@ namespace AutoMailer
                     {
                         notFoundFile = true;
                     }
+
+                    // The sender properties are asked for only once the list is written.
+                    if (!written)
+                        continue;
 
                     RecipientProperties frm2 = new RecipientProperties();
 

@@ -581,7 +581,7 @@ namespace AutoMailer
                 string ImportLists = "";
                 openFileDialog1.Multiselect = true;
                 openFileDialog1.FileName = "";
-                openFileDialog1.Filter = "CSV (*.CSV)|*.CSV|Excel Files (*.XLS)|*.XLS";
+                openFileDialog1.Filter = "CSV (*.CSV)|*.CSV;*.csv|Excel Files (*.XLS)|*.XLS;*.xls";
                 if (openFileDialog1.ShowDialog() == DialogResult.OK)
                 {
                     string _MapFilePath = Path.GetDirectoryName(Application.ExecutablePath);
@@ -589,9 +589,8 @@ namespace AutoMailer
                     {
                         try
                         {
-                            // This takes the file name after the last backslash, so the file is
-                            // stored under the same name in MailingList.
-                            string fn = openFileDialog1.FileNames[i].Substring(openFileDialog1.FileNames[i].LastIndexOf("\\") + 1, openFileDialog1.FileNames[i].Length - openFileDialog1.FileNames[i].LastIndexOf("\\") - 1);
+                            // The file is stored under its own name in MailingList.
+                            string fn = Path.GetFileName(openFileDialog1.FileNames[i]);
                             if (System.IO.File.Exists(_MapFilePath + "\\\\MailingList\\\\" + fn))
                             {
                                 // An existing list is overwritten only if the user answers Yes.

@@ -84,13 +84,14 @@ namespace AutoMailer
         {
             try
             {
-                openFileDialog1.Title = "Add Attachment";
-                openFileDialog1.Filter = "All Files (*.*)|*.*";
-                openFileDialog1.FileName = "";
-                openFileDialog1.Multiselect = true;
-                if (openFileDialog1.ShowDialog() == DialogResult.OK)
+                // A dialog of its own, so that the shared openFileDialog1 keeps its title and mode.
+                OpenFileDialog attachDialog = new OpenFileDialog();
+                attachDialog.Title = "Add Attachment";
+                attachDialog.Filter = "All Files (*.*)|*.*";
+                attachDialog.Multiselect = true;
+                if (attachDialog.ShowDialog() == DialogResult.OK)
                 {
-                    foreach (string file in openFileDialog1.FileNames)
+                    foreach (string file in attachDialog.FileNames)
                         AttachFile(file);
                     ShowAttachments();
                     UpdateWizard(0, true);

@@ -132,6 +132,7 @@ namespace AutoMailer.Tests
                 using (new Modal(Pick("news")))
                     Click(main, "openToolStripMenuItem1_Click");
                 Assert.Equal(new[] { "news.tmm" }, File.ReadAllLines(Path.Combine(AppDir, "settings", "Recent.txt")));
+                Assert.Equal(new[] { "&New", "&Open...", "&Save", "Save &As...", "news.tmm", "", "Exit" }, Get<ToolStripMenuItem>(main, "fileToolStripMenuItem").DropDownItems.Cast<ToolStripItem>().Select(item => item.Text));
                 Stop(main);
                 main = StartMain();
                 ToolStripItem recent = Get<ToolStripMenuItem>(main, "fileToolStripMenuItem").DropDownItems[4];
@@ -153,6 +154,15 @@ namespace AutoMailer.Tests
                     Assert.Equal("You have deleted the saved message \"news\"", modal.Seen[1]);
                 }
                 Assert.False(File.Exists(path));
+
+                // The open dialog's Delete from the main toolbar deletes too, and opens nothing.
+                using (new Modal(Name("news")))
+                    Click(main, "toolbarSave_Click");
+                Get<TextBox>(main, "txtSubject").Text = "Unsaved";
+                using (new Modal(form => { Get<ListBox>(form, "lstFiles").SelectedIndex = 0; Click(form, "btnDelete_Click"); }, Ok))
+                    Click(main, "toolbarOpen_Click");
+                Assert.False(File.Exists(path));
+                Assert.Equal("Unsaved", Get<TextBox>(main, "txtSubject").Text);
                 Stop(main);
             });
         }

@@ -127,13 +127,12 @@ namespace AutoMailer.Tests
                 string source = Path.Combine(Path.GetTempPath(), "recipient-import");
                 Directory.CreateDirectory(source);
                 File.WriteAllText(Path.Combine(source, "semi.csv"), "Email;Name\nzed@example.com;Zed\n");
-                // Types the name into Mono's file dialog and presses Open. The program takes the
-                // name after the last backslash, as a Windows file dialog gives it.
+                // Types the path into Mono's file dialog, as Mono gives it, and presses Open.
                 Action<Form> chooseFile = form =>
                 {
                     FileDialog dialog = Get<FileDialog>(form, "owner");
                     BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
-                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(dialog)).Text = source + "\\semi.csv";
+                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(dialog)).Text = Path.Combine(source, "semi.csv");
                     ((Button)typeof(FileDialog).GetField("openSaveButton", flags).GetValue(dialog)).PerformClick();
                 };
                 Action<Form> semicolon = form =>
@@ -333,6 +332,17 @@ namespace AutoMailer.Tests
                     Click(main, "toolRecipient_save_Click");
                 Assert.Equal(new[] { "Email,Name", "bob@example.com,Bob", "alice@example.com,Alice" }, File.ReadAllLines(Path.Combine(ListDir, "saved.csv")));
                 Assert.Equal(new[] { "saved.csv;Sam;sam@example.com;Acme" }, File.ReadAllLines(Path.Combine(AppDir, "settings", "recipientprop.db")));
+
+                // Declining to overwrite asks for a name again, and a Cancel there: no sender properties are asked for.
+                using (Modal modal = new Modal(Fill("txtName", "saved"), No))
+                {
+                    Click(main, "toolRecipient_save_Click");
+                    Assert.Equal(3, modal.Seen.Count);
+                }
+                Assert.Single(File.ReadAllLines(Path.Combine(AppDir, "settings", "recipientprop.db")));
+                using (new Modal(Fill("txtName", "ab")))
+                    Click(main, "toolRecipient_save_Click");
+                Assert.True(File.Exists(Path.Combine(ListDir, "ab.csv")));
 
                 Open(main, "saved.csv", true);
                 Assert.Equal(new[] { "Email", "Name" }, Columns(main));

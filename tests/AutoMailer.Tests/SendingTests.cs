@@ -193,7 +193,7 @@ namespace AutoMailer.Tests
                         }
                     }
                     // A test message merges no recipient's data.
-                    Assert.Equal(entries.Select(e => "RCPT TO:<test@example.test>\r\n<body><p>Dear %_COL_Name_%</p></body>"), exchanger.Messages.Select(Summary));
+                    Assert.Equal(entries.Select(e => "RCPT TO:<test@example.test>\r\nSubject: Hello %_COL_Name_%\r\n<body><p>Dear %_COL_Name_%</p></body>"), exchanger.Messages.Select(Summary));
                 }
                 Stop(main);
             });
@@ -233,7 +233,7 @@ namespace AutoMailer.Tests
             string list = Path.Combine(AppDir, "MailingList", "list.csv");
             File.WriteAllLines(list, new[] { "Email,Name" }.Concat(names.Select(n => n.ToLower() + "@example.test," + n)));
             Call(main, "Readrecipient", true, list, false, 0, 1);
-            Get<TextBox>(main, "txtSubject").Text = "Hello";
+            Get<TextBox>(main, "txtSubject").Text = "Hello %_COL_Name_%";
             Get<WebBrowser>(main, "HTMLEditor").DocumentText = "<html><body><p>Dear %_COL_Name_%</p></body></html>";
             Pump();
             Click(main, "sendMailToolStripMenuItem_Click");
@@ -269,17 +269,18 @@ namespace AutoMailer.Tests
             }
         }
 
-        /// <summary>What a server should get for one recipient: its RCPT line and greeting.</summary>
+        /// <summary>What a server should get for one recipient: its RCPT line, subject and greeting.</summary>
         static string[] Delivery(string address, string name)
         {
-            return new[] { "RCPT TO:<" + address + "@example.test>\r\n<body><p>Dear " + name + "</p></body>" };
+            return new[] { "RCPT TO:<" + address + "@example.test>\r\nSubject: Hello " + name + "\r\n<body><p>Dear " + name + "</p></body>" };
         }
 
-        /// <summary>A message's RCPT lines and its body.</summary>
+        /// <summary>A message's RCPT lines, its subject line and its body.</summary>
         static string Summary(string message)
         {
             string[] parts = message.Split(new[] { "\r\n\r\n" }, 2, StringSplitOptions.None);
-            return parts[0].Substring(0, parts[0].IndexOf("Date:")) + parts[1].Trim();
+            string subject = parts[0].Split(new[] { "\r\n" }, StringSplitOptions.None).First(line => line.StartsWith("Subject: "));
+            return parts[0].Substring(0, parts[0].IndexOf("Date:")) + subject + "\r\n" + parts[1].Trim();
         }
 
         static string[] Column(Form main, int column)
