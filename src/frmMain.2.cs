@@ -982,6 +982,13 @@ namespace AutoMailer
 					// Wizard
 					outputFile.WriteLine("wizardshow:");
 					outputFile.WriteLine(WizardShow);
+					// Filter files
+					outputFile.WriteLine("Filter:");
+					outputFile.WriteLine(blockedFName);
+					outputFile.WriteLine(bouncesFName);
+					outputFile.WriteLine(invalidFName);
+					outputFile.WriteLine(spamFName);
+					outputFile.WriteLine(unsubscribeFName);
 				}
 				// Close comes before EncryptFile so every line is flushed and the file handle is
 				// released before that path is opened again.

@@ -544,6 +544,7 @@ namespace AutoMailer
                 frm.unsubscribeFName = this.unsubscribeFName;
                 frm.stepbystepcriteria = this.stepbystepCriteria;
                 frm.showfiltercriteria = this.displayCriteria;
+                FillMailServers();
                 frm.mailserver = MailServer;
                 frm.mailserverUserName = MailServerUserName;
                 frm.mailserverPassword = MailServerPassword;

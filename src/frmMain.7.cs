@@ -450,6 +450,47 @@ namespace AutoMailer
                 EnabledFilterButtons();
             }
         }
+
+        /// <summary>
+        /// The Mail Servers panel's other lists, as Bounces: filters the mailing list against the
+        /// file chosen in Filter Files, when it exists, listing its entries in the given box.
+        /// </summary>
+        private void FilterFromFile(string fileName, ListBox entries, Action<string> filter)
+        {
+            if (File.Exists(fileName))
+            {
+                DisabledFilterButtons();
+                entries.Items.Clear();
+                ReturnEmailAddressColumn(lstMaillingList);
+                filter(fileName);
+                EnabledFilterButtons();
+            }
+        }
+
+        private void btnBlockedEmails_Click(object sender, EventArgs e)
+        {
+            FilterFromFile(blockedFName, listBox2, FilterBlocked);
+        }
+
+        private void btnInvalidEmails_Click(object sender, EventArgs e)
+        {
+            FilterFromFile(invalidFName, listBox4, FilterInvalid);
+        }
+
+        private void btnSpamreports_Click(object sender, EventArgs e)
+        {
+            FilterFromFile(spamFName, listBox5, FilterSpam);
+        }
+
+        private void btnUnsubscribes_Click(object sender, EventArgs e)
+        {
+            FilterFromFile(unsubscribeFName, listBox6, FilterUnsubscribe);
+        }
+
+        private void btnCloseDownload_Click(object sender, EventArgs e)
+        {
+            panelMailServer.Visible = false;
+        }
         
         /// <summary>
         /// Always replaces the mailing list contents; unlike ProcessWorkbook, this method has no
@@ -738,6 +779,7 @@ namespace AutoMailer
             panelMailServer.Top = (this.Height - panelMailServer.Height) / 2;
 
             lstMailServer.Items.Clear();
+            FillMailServers();
             for (int i = 0; i < MailServer.Length; i++)
                 lstMailServer.Items.Add(MailServer[i]);
 
@@ -747,8 +789,8 @@ namespace AutoMailer
         
 
         /// <summary>
-        /// Returns true when the service answered with a message element. Exceptions are only
-        /// logged, so a failed download returns false unless such an element was already seen.
+        /// Returns true when the service answered with a message element, or when the download
+        /// failed; a failure is reported and logged.
         /// </summary>
         private bool DownloadSendgridBlocked(string Username, string Password)
         {
@@ -852,14 +894,16 @@ namespace AutoMailer
             }
             catch (Exception err)
             {
+                MessageBox.Show("Error downloading blocked emails: " + err.Message, "Error downloading", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                eror = true;
                 SystemErrorLogWrite("DownloadSendgridBlocked: " + err.StackTrace.ToString());
             }
             return eror;
         }
 
         /// <summary>
-        /// Returns true when the service answered with an error element. Exceptions are only
-        /// logged, so a failed download returns false unless such an element was already seen.
+        /// Returns true when the service answered with an error element, or when the download
+        /// failed; a failure is reported and logged.
         /// </summary>
         private bool DownloadSendgridBounces(string Username, string Password)
         {
@@ -961,6 +1005,8 @@ namespace AutoMailer
             }
             catch (Exception Err)
             {
+                MessageBox.Show("Error downloading bounces emails: " + Err.Message, "Error downloading", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                eror = true;
                 SystemErrorLogWrite("DownloadSendgridBounces: " + Err.StackTrace.ToString());
             }
             return eror;

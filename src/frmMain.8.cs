@@ -41,8 +41,9 @@ namespace AutoMailer
 
         /// <summary>
         /// Fetches the invalid-address list from SendGrid as XML and, unless the reply holds an
-        /// &lt;error&gt; element, overwrites settings\invalidemail.CSV with it. Returns true only
-        /// when the service reported an error. In that case the existing CSV is left as it was.
+        /// &lt;error&gt; element, overwrites settings\invalidemail.CSV with it. Returns true when the
+        /// service reported an error or the download failed (reported and logged). In that case
+        /// the existing CSV is left as it was.
         /// </summary>
         private bool DownloadSendgridInvalid(string Username, string Password)
         {
@@ -172,6 +173,8 @@ namespace AutoMailer
             }
             catch (Exception ed)
             {
+                MessageBox.Show("Error downloading invalid emails: " + ed.Message, "Error downloading", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Error = true;
                 SystemErrorLogWrite("DownloadSendgridInvalid: " + ed.StackTrace.ToString());
             }
 
@@ -278,6 +281,8 @@ namespace AutoMailer
             }
             catch (Exception ed)
             {
+                MessageBox.Show("Error downloading spam reports: " + ed.Message, "Error downloading", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Error = true;
                 SystemErrorLogWrite("DownloadSendgridSpam: " + ed.StackTrace.ToString());
             }
 
@@ -381,6 +386,8 @@ namespace AutoMailer
             }
             catch (Exception ed)
             {
+                MessageBox.Show("Error downloading unsubscribe emails: " + ed.Message, "Error downloading", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Error = true;
                 SystemErrorLogWrite("DownloadSendgridUnsubscribes: " + ed.StackTrace.ToString());
             }
 

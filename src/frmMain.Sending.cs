@@ -87,6 +87,17 @@ namespace AutoMailer
         }
 
         /// <summary>
+        /// MailServer, MailServerUserName and MailServerPassword from the servers of the
+        /// connection settings, for the lists that show them.
+        /// </summary>
+        private void FillMailServers()
+        {
+            MailServer = listsmtpserver.ConvertAll(server => server.SmtpServer).ToArray();
+            MailServerUserName = listsmtpserver.ConvertAll(server => server.SmtpUserName).ToArray();
+            MailServerPassword = listsmtpserver.ConvertAll(server => server.SmtpPassword).ToArray();
+        }
+
+        /// <summary>
         /// Before a fresh run: clears every monitor row's status and date and gives it back its
         /// black colour and waiting icon. No row is added or removed.
         /// </summary>

@@ -106,6 +106,15 @@ namespace AutoMailer
                         WizardShow = Convert.ToBoolean(lines[i + 1]);
                         i += 1;
                     }
+                    else if (lines[i] == "Filter:")
+                    {
+                        blockedFName = lines[i + 1];
+                        bouncesFName = lines[i + 2];
+                        invalidFName = lines[i + 3];
+                        spamFName = lines[i + 4];
+                        unsubscribeFName = lines[i + 5];
+                        i += 5;
+                    }
                 }
             }
             catch (Exception ex)

@@ -96,6 +96,8 @@ namespace AutoMailer.Tests
                     Form main = StartMain();
                     File.WriteAllText(Path.Combine(AppDir, "MailingList", "customers.csv"), List);
                     ChooseSendgrid(main, "sgkey");
+                    Click(main, "toolbarDownload_Click");
+                    Assert.Equal(new object[] { "smtp.sendgrid.net" }, Get<ListBox>(main, "lstMailServer").Items.Cast<object>());
                     OpenList(main, "customers.csv", true);
                     using (Modal modal = new Modal())
                     {
@@ -124,18 +126,18 @@ namespace AutoMailer.Tests
         }
 
         [Fact]
-        public void AWrongKeyStopsTheFilteringWithTheErrorAndLeavesTheListWhole()
+        public void AWrongKeyOrAnUnreachableServiceStopsTheFilteringWithTheErrorAndLeavesTheListWhole()
         {
             Sta(() =>
             {
                 CleanAppDir();
+                Form main = StartMain();
+                File.WriteAllText(Path.Combine(AppDir, "MailingList", "customers.csv"), List);
+                ChooseSendgrid(main, "wrong");
+                OpenList(main, "customers.csv", true);
                 Process stub = StartSendgrid(DataDir());
                 try
                 {
-                    Form main = StartMain();
-                    File.WriteAllText(Path.Combine(AppDir, "MailingList", "customers.csv"), List);
-                    ChooseSendgrid(main, "wrong");
-                    OpenList(main, "customers.csv", true);
                     using (Modal modal = new Modal(Ok))
                     {
                         Click(main, "toolFiltering_Start_Click");
@@ -146,18 +148,25 @@ namespace AutoMailer.Tests
                     Assert.Equal("0", Label(main, "lblTotalBlocked"));
                     Assert.False(File.Exists(Path.Combine(AppDir, "settings", "blocked.CSV")));
                     Assert.True(Get<ToolStrip>(main, "toolstripFiltering").Enabled);
-                    Stop(main);
                 }
                 finally
                 {
                     stub.Kill();
                     stub.WaitForExit();
                 }
+
+                using (Modal modal = new Modal(Ok))
+                {
+                    Click(main, "toolFiltering_Start_Click");
+                    Assert.StartsWith("Error downloading blocked emails: ", modal.Seen.Single());
+                }
+                Assert.Equal(8, Get<ListView>(main, "lstMaillingList").Items.Count);
+                Stop(main);
             });
         }
 
         [Fact]
-        public void ABouncesFileChosenInTheFilterFilesRemovesItsValidAddresses()
+        public void FilesChosenInTheFilterFilesAreKeptAndTheMailServersButtonsRemoveTheirValidAddresses()
         {
             Sta(() =>
             {
@@ -166,10 +175,13 @@ namespace AutoMailer.Tests
                 File.WriteAllText(Path.Combine(AppDir, "MailingList", "customers.csv"), List);
                 string bounces = Path.Combine(AppDir, "settings", "my-bounces.csv");
                 File.WriteAllText(bounces, "\"bounce2@example.com\",\"5.1.1\"\nnot-an-address\nann@example.com\nnobody@example.com\n");
+                string blocked = Path.Combine(AppDir, "settings", "my-blocked.csv");
+                File.WriteAllText(blocked, "gus@example.com\n");
                 OpenList(main, "customers.csv", true);
                 using (new Modal(form =>
                 {
                     Get<TextBox>(form, "txtBounces").Text = bounces;
+                    Get<TextBox>(form, "txtBlocked").Text = blocked;
                     Click(form, "btnOK_Click");
                 }))
                     Click(main, "toolbarBadEmails_Click");
@@ -181,6 +193,15 @@ namespace AutoMailer.Tests
                 Assert.Equal("6", Label(main, "lblTotalRecipients"));
                 // Three valid addresses in the file, two of them removed.
                 Assert.Equal("1", Label(main, "lblTotalMissed"));
+
+                Get<Button>(main, "btnBlockedEmails").PerformClick();
+                Assert.Equal(new[] { "blocked1@example.com", "bounce1@example.com", "invalid1@example.com", "spam1@example.com", "unsub1@example.com" }, Column(main, 1));
+                Get<Button>(main, "btnCloseDownload").PerformClick();
+                Assert.False(Get<Panel>(main, "panelMailServer").Visible);
+                Stop(main);
+
+                main = StartMain();
+                Assert.Equal(new[] { blocked, bounces }, new[] { "blockedFName", "bouncesFName" }.Select(name => Get<string>(main, name)));
                 Stop(main);
             });
         }
