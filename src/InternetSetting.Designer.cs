@@ -280,6 +280,7 @@ namespace AutoMailer
             // 
             this.numMessagePerhour.Location = new System.Drawing.Point(376, 97);
             this.numMessagePerhour.Maximum = new decimal(new int[] { 1000000, 0, 0, 0 });
+            this.numMessagePerhour.Minimum = new decimal(new int[] { 2, 0, 0, 0 });
             this.numMessagePerhour.Name = "numMessagePerhour";
             this.numMessagePerhour.Size = new System.Drawing.Size(70, 20);
             this.numMessagePerhour.TabIndex = 5;

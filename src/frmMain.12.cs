@@ -399,7 +399,7 @@ namespace AutoMailer
                 mbody = "<HTML>" + htmldoc.body.outerHTML + "</HTML>";
                 string show_body;
 
-                show_body = ConvertMergeData(mbody, position);
+                show_body = ConvertMergeData(mbody, position, lstview_recipients);
                 show_body = ConvertMergeRandomData(show_body);
                 
   
@@ -466,7 +466,7 @@ namespace AutoMailer
 
                 string show_body;
                 
-                show_body = ConvertMergeData(mbody,0);
+                show_body = ConvertMergeData(mbody,0, lstview_recipients);
                 show_body = ConvertMergeRandomData(show_body);
                 
   

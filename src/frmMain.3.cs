@@ -495,6 +495,7 @@ namespace AutoMailer
                 lblMessageAttachment.Text = sp;
                 lblMessageAttachment.Visible = (sp != "") ? true : false;
                 lstMonitor.Items.Clear();
+                monitorList = lstview_recipients;
                 if (lstview_recipients.Items.Count > 0)
                 {
                     panelStartEnd.Enabled = true;
@@ -658,6 +659,7 @@ namespace AutoMailer
                 lblMessageAttachment.Text = sp;
                 lblMessageAttachment.Visible = (sp != "") ? true : false;
                 lstMonitor.Items.Clear();
+                monitorList = lstMaillingList;
                 if (lstMaillingList.Items.Count > 0)
                 {
                     panelStartEnd.Enabled = true;
@@ -770,6 +772,7 @@ namespace AutoMailer
                 lblMessageAttachment.Text = sp;
                 lblMessageAttachment.Visible = (sp != "") ? true : false;
                 lstMonitor.Items.Clear();
+                monitorList = lstview_recipients;
                 if (lstview_recipients.Items.Count > 0)
                 {
                     panelStartEnd.Enabled = true;

@@ -63,6 +63,7 @@ namespace AutoMailer
                 }
 
                 ReadWordList(ReadLines(dirsettings + "randomlist.db"));
+                monitorList = lstview_recipients;
 
                 LoadRecentList();
                 // The recent messages stand above the separator and Exit, as SaveRecentFile lists them.

@@ -136,26 +136,26 @@ namespace AutoMailer
         }
 
         /// <summary>
-        /// Replaces the merge tokens with the values of recipient row (0-based) of
-        /// lstview_recipients: "%_COL_title_%" with that column's cell, "%_EMAILADD_%" with the
-        /// row's address, the sender tokens with the sender fields and the date and time tokens
-        /// with now. "%_RANDOM_…_%" is left to ConvertMergeRandomData, and a row out of range
-        /// leaves the text as it is.
+        /// Replaces the merge tokens with the values of recipient row (0-based) of list, by
+        /// default the list the send monitor was filled from: "%_COL_title_%" with that column's
+        /// cell, "%_EMAILADD_%" with the row's address, the sender tokens with the sender fields
+        /// and the date and time tokens with now. "%_RANDOM_…_%" is left to
+        /// ConvertMergeRandomData, and a row out of range leaves the text as it is.
         /// </summary>
-        private string ConvertMergeData(string content, int row)
+        private string ConvertMergeData(string content, int row, ListView list = null)
         {
             string textStr = content;
             try
             {
-                if (row < 0 || row >= lstview_recipients.Items.Count)
+                list = list ?? monitorList;
+                if (row < 0 || row >= list.Items.Count)
                     return textStr;
 
-                ListViewItem item = lstview_recipients.Items[row];
-                string[] columns = GetColumnFromList(lstview_recipients.Columns.Count);
-                for (int j = 0; j < columns.Length; j++)
+                ListViewItem item = list.Items[row];
+                for (int j = 0; j < list.Columns.Count; j++)
                 {
                     string cell = (j < item.SubItems.Count) ? item.SubItems[j].Text : "";
-                    textStr = textStr.Replace("%_COL_" + columns[j] + "_%", cell);
+                    textStr = textStr.Replace("%_COL_" + list.Columns[j].Text.Trim() + "_%", cell);
                 }
 
                 // The address the send monitor takes: the first column if it is valid, otherwise
@@ -191,7 +191,8 @@ namespace AutoMailer
         }
 
         /// <summary>
-        /// True when a "%_COL_title_%" token names no column of lstview_recipients; adds the line
+        /// True when a "%_COL_title_%" token names no column of the list the send monitor was
+        /// filled from; adds the line
         /// "COL_title- Not Found" to messageStr for each such token.
         /// </summary>
         private bool CheckMergeData(string content, ref string messageStr)
@@ -199,7 +200,9 @@ namespace AutoMailer
             bool notfound = false;
             try
             {
-                List<string> columns = new List<string>(GetColumnFromList(lstview_recipients.Columns.Count));
+                List<string> columns = new List<string>();
+                foreach (ColumnHeader column in monitorList.Columns)
+                    columns.Add(column.Text.Trim());
                 int a = content.IndexOf("%_COL_");
                 while (a >= 0)
                 {

@@ -14,6 +14,12 @@ namespace AutoMailer
         private static bool mailSent;
 
         /// <summary>
+        /// The list the send monitor was filled from, whose rows its numbers count: the Filtering
+        /// panel's list after its Send to Monitor, else the Recipients Editor.
+        /// </summary>
+        private ListView monitorList;
+
+        /// <summary>
         /// SendAsync completion: mailsentstatus is true when the message went out (no error, not
         /// cancelled), errormessage holds the error text, and mailSent ends the wait.
         /// </summary>

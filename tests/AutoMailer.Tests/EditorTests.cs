@@ -264,7 +264,7 @@ namespace AutoMailer.Tests
                 Call(main, "Readrecipient", true, list, false, 0, 1);
 
                 string text = "%_RANDOM_Greeting_% %_COL_Name_% <%_EMAILADD_%> from %_SENDERNAME_%: %_COL_City_% %_RANDOM_Nope_%";
-                string merged = (string)Call(main, "ConvertMergeRandomData", (string)Call(main, "ConvertMergeData", text, 1));
+                string merged = (string)Call(main, "ConvertMergeRandomData", (string)Call(main, "ConvertMergeData", text, 1, null));
                 Assert.Equal("Hello Bob <bob@example.test> from My Name: %_COL_City_% %_RANDOM_Nope_%", merged);
 
                 string nl = Environment.NewLine;

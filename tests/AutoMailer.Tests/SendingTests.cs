@@ -107,6 +107,44 @@ namespace AutoMailer.Tests
         }
 
         [Fact]
+        public void AListFilteredAndSentToTheMonitorFromTheFilteringPanelGivesEachRecipientItsOwnRow()
+        {
+            Sta(() =>
+            {
+                CleanAppDir();
+                Form main = StartMain();
+                using (SmtpSink sink = new SmtpSink("127.0.0.1", 25))
+                {
+                    Connect(main, false, 200, false, "127.0.0.1:25");
+                    Prepare(main, "Zed");
+                    File.WriteAllLines(Path.Combine(AppDir, "MailingList", "filtered.csv"), new[] { "Email,Name", "ann@example.test,Ann", "bob@example.test,Bob", "cid@example.test,Cid" });
+                    string bounces = Path.Combine(AppDir, "settings", "bounces.csv");
+                    File.WriteAllText(bounces, "bob@example.test\n");
+                    using (new Modal(form =>
+                    {
+                        ListBox files = Get<ListBox>(form, "lstFiles");
+                        files.SelectedIndex = files.Items.IndexOf("filtered.csv");
+                        Get<CheckBox>(form, "chkRowTitle").Checked = true;
+                        Click(form, "btnOK_Click");
+                    }))
+                        Click(main, "toolFiltering_Open_Click");
+                    using (new Modal(form =>
+                    {
+                        Get<TextBox>(form, "txtBounces").Text = bounces;
+                        Click(form, "btnOK_Click");
+                    }))
+                        Click(main, "toolbarBadEmails_Click");
+                    Click(main, "btnBouncesEmail_Click");
+                    using (new Modal(Yes))
+                        Click(main, "toolFiltering_Transfer_Click");
+                    Start(main);
+                    Assert.Equal(Delivery("ann", "Ann").Concat(Delivery("cid", "Cid")), sink.Messages.Select(Summary));
+                }
+                Stop(main);
+            });
+        }
+
+        [Fact]
         public void TheFreeVersionSendsTheFirst100Of101RecipientsThenAsksToUpgrade()
         {
             Sta(() =>
