@@ -328,14 +328,14 @@ namespace AutoMailer
             rang.collapse(false);
             rang.select();
         }
-        private string[] GetColumnFromList(int column)
+        private string[] GetColumnFromList(int column, ListView list = null)
         {
             // The column count must not exceed the list's column count; otherwise the error is
             // shown and the remaining entries stay null.
             string[] str = new string[column];
             try {
                 for (int i = 0; i <= column - 1; i++) {
-                    str[i] = lstview_recipients.Columns[i].Text.Trim();
+                    str[i] = (list ?? lstview_recipients).Columns[i].Text.Trim();
                 }
             }
             catch (Exception ex) {

@@ -152,10 +152,11 @@ namespace AutoMailer
                     return textStr;
 
                 ListViewItem item = list.Items[row];
-                for (int j = 0; j < list.Columns.Count; j++)
+                string[] columns = GetColumnFromList(list.Columns.Count, list);
+                for (int j = 0; j < columns.Length; j++)
                 {
                     string cell = (j < item.SubItems.Count) ? item.SubItems[j].Text : "";
-                    textStr = textStr.Replace("%_COL_" + list.Columns[j].Text.Trim() + "_%", cell);
+                    textStr = textStr.Replace("%_COL_" + columns[j] + "_%", cell);
                 }
 
                 // The address the send monitor takes: the first column if it is valid, otherwise
@@ -200,9 +201,7 @@ namespace AutoMailer
             bool notfound = false;
             try
             {
-                List<string> columns = new List<string>();
-                foreach (ColumnHeader column in monitorList.Columns)
-                    columns.Add(column.Text.Trim());
+                List<string> columns = new List<string>(GetColumnFromList(monitorList.Columns.Count, monitorList));
                 int a = content.IndexOf("%_COL_");
                 while (a >= 0)
                 {
