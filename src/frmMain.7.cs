@@ -439,24 +439,17 @@ namespace AutoMailer
 
         private void btnBouncesEmail_Click(object sender, EventArgs e)
         {
-            // Filtering runs only when the bounces file exists, and the filter buttons are
-            // disabled while it runs.
-            if (File.Exists(bouncesFName))
-            {
-                DisabledFilterButtons();
-                listBox3.Items.Clear();
-                ReturnEmailAddressColumn(lstMaillingList);
-                FilterBounces(bouncesFName);
-                EnabledFilterButtons();
-            }
+            FilterFromFile(bouncesFName, listBox3, FilterBounces);
         }
 
         /// <summary>
-        /// The Mail Servers panel's other lists, as Bounces: filters the mailing list against the
-        /// file chosen in Filter Files, when it exists, listing its entries in the given box.
+        /// The Mail Servers panel's lists: filters the mailing list against the file chosen in
+        /// Filter Files, listing its entries in the given box.
         /// </summary>
         private void FilterFromFile(string fileName, ListBox entries, Action<string> filter)
         {
+            // Filtering runs only when the file exists, and the filter buttons are disabled while
+            // it runs.
             if (File.Exists(fileName))
             {
                 DisabledFilterButtons();
