@@ -988,12 +988,10 @@ namespace AutoMailer
 					string appstartupPath= System.IO.Path.GetDirectoryName( System.Windows.Forms.Application.ExecutablePath);
 
 					string tempFileName = appstartupPath + "\\\\Messages\\\\" + dlgMessage.FileName;
-					// The dialog's Delete removes the message and its key file, as the editor's Open does.
+					// The dialog's Delete removes the message, as the editor's Open does.
 					if (dlgMessage.deleteflag)
 					{
-						System.IO.File.Delete(tempFileName);
-						System.IO.File.Delete(tempFileName.Substring(0, tempFileName.Length - 4) + "-key.prj");
-						MessageBox.Show("You have deleted the saved message \"" + dlgMessage.FileName.Substring(0, dlgMessage.FileName.Length - 4) + "\"", "Delete Message", MessageBoxButtons.OK, MessageBoxIcon.Information);
+						DeleteSavedMessage(dlgMessage.FileName);
 						return;
 					}
 

@@ -263,12 +263,10 @@ namespace AutoMailer
                     string projectpath = Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath);
                     // The chosen name is used as given, with no extension added.
                     string openfile = projectpath + "\\\\Messages\\\\" + openMsgdlg.FileName;
-                    // The dialog's Delete removes the message and its key file, as the editor's Open does.
+                    // The dialog's Delete removes the message, as the editor's Open does.
                     if (openMsgdlg.deleteflag)
                     {
-                        File.Delete(openfile);
-                        File.Delete(openfile.Substring(0, openfile.Length - 4) + "-key.prj");
-                        MessageBox.Show("You have deleted the saved message \"" + openMsgdlg.FileName.Substring(0, openMsgdlg.FileName.Length - 4) + "\"", "Delete Message", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        DeleteSavedMessage(openMsgdlg.FileName);
                         return;
                     }
                     OpenMessage(openfile);

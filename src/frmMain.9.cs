@@ -860,6 +860,21 @@ namespace AutoMailer
             }
         }
 
+        /// <summary>
+        /// Deletes the saved message fileName and its key file from the Messages folder, as the
+        /// open dialog's Delete asks, and says so.
+        /// </summary>
+        private void DeleteSavedMessage(string fileName)
+        {
+            string messagesPath = Path.GetDirectoryName(Application.ExecutablePath) + "\\\\Messages\\\\";
+            // The companion key file is named by dropping the last four characters and
+            // appending "-key.prj", e.g. "news.prj" gives "news-key.prj".
+            string fkeyname = fileName.Substring(0, fileName.Length - 4) + "-key.prj";
+            System.IO.File.Delete(messagesPath + fileName);
+            System.IO.File.Delete(messagesPath + fkeyname);
+            MessageBox.Show("You have deleted the saved message \"" + fileName.Substring(0, fileName.Length - 4) + "\"", "Delete Message", MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
         private void toolOpen_Click(object sender, EventArgs e)
         {
             SaveMessageDialog dlgmessage = new SaveMessageDialog();
@@ -872,12 +887,7 @@ namespace AutoMailer
                 // deleteflag means the dialog was used to delete a saved message, not to open one.
                 if (dlgmessage.deleteflag)
                 {
-                    // The companion key file is named by dropping the last four characters and
-                    // appending "-key.prj", e.g. "news.prj" gives "news-key.prj".
-                    string fkeyname = dlgmessage.FileName.Substring(0, dlgmessage.FileName.Length - 4) + "-key.prj";
-                    System.IO.File.Delete(fname);
-                    System.IO.File.Delete(_MapFilePath + "\\\\Messages\\\\" + fkeyname);
-                    MessageBox.Show("You have deleted the saved message \"" + dlgmessage.FileName.Substring(0, dlgmessage.FileName.Length - 4) + "\"", "Delete Message", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    DeleteSavedMessage(dlgmessage.FileName);
                 }
                 else
                 {
