@@ -792,14 +792,7 @@ namespace AutoMailer
                     System.IO.File.WriteAllText(LogSystemErrorFileName, f);
                 }
 
-				// Newlines and tabs are removed so each entry stays on one tab-separated line.
-				string s = Message.Replace(System.Environment.NewLine, "");
-				s = s.Replace("\t", "");
-                s = s.Replace("\n", "");
-                
-				System.IO.StreamWriter log = System.IO.File.AppendText(LogSystemErrorFileName);
-				log.WriteLine(System.DateTime.Now.ToLongDateString() + "\t" + System.DateTime.Now.ToLongTimeString()  + "\t" + s);
-				log.Close();
+				AppendLogLine(LogSystemErrorFileName, Message);
 			}
 			catch(System.Exception ex)
 			{

@@ -24,19 +24,28 @@ namespace AutoMailer
         {
             try
             {
-                // Newlines and tabs are removed so each entry stays on one tab-separated line.
-                string s = Message.Replace(System.Environment.NewLine, "");
-                s = s.Replace("\t", "");
-                s = s.Replace("\n", "");
-
-                System.IO.StreamWriter log = System.IO.File.AppendText(LogFileName);
-                log.WriteLine(System.DateTime.Now.ToLongDateString() + "\t" + System.DateTime.Now.ToLongTimeString() + "\t" + s);
-                log.Close();
+                AppendLogLine(LogFileName, Message);
             }
             catch (System.Exception ex)
             {
                 MessageBox.Show(ex.Message, "System Log", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
+        }
+
+        /// <summary>
+        /// Appends "long date \t long time \t message" to the log fileName, as the system log and
+        /// the system error log keep their entries.
+        /// </summary>
+        private static void AppendLogLine(string fileName, string Message)
+        {
+            // Newlines and tabs are removed so each entry stays on one tab-separated line.
+            string s = Message.Replace(System.Environment.NewLine, "");
+            s = s.Replace("\t", "");
+            s = s.Replace("\n", "");
+
+            System.IO.StreamWriter log = System.IO.File.AppendText(fileName);
+            log.WriteLine(System.DateTime.Now.ToLongDateString() + "\t" + System.DateTime.Now.ToLongTimeString() + "\t" + s);
+            log.Close();
         }
 
         /// <summary>
