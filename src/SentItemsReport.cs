@@ -186,6 +186,7 @@ namespace AutoMailer
                         // logs must stay in step with the file, because
                         // option_ViewAll_CheckedChanged rebuilds the full list from it.
                         logs = new string[0];
+                        FilterByDate();
 
                         lblTotal.Text = "Total Entries: " + lstview_sent.Items.Count.ToString();
                         chkSelectAll.Checked = (lstview_sent.CheckedItems.Count > 0);
@@ -355,6 +356,7 @@ namespace AutoMailer
                         lblTotal.Text = "Total Entries: " + lstview_sent.Items.Count.ToString();
                         sw2.Close();
 
+                        FilterByDate();
                         chkSelectAll.Checked = (lstview_sent.CheckedItems.Count > 0);
                     }
                 }
@@ -366,15 +368,13 @@ namespace AutoMailer
                     if (MessageBox.Show("Are you sure to delete the selected system log?", "System Log Log", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
                     {
                         List<string> tmpDate = new List<string>();
-                        List<string> tmpCreator = new List<string>();
                         int counter = 0;
 
                         // Removing an item also drops it from CheckedItems. Stepping i back keeps
                         // it at 0, so each pass takes the first checked item that remains.
                         for (int i = 0; i < lstTemp.CheckedItems.Count; i++)
                         {
-                            tmpDate.Add(lstTemp.CheckedItems[i].Text);
-                            tmpCreator.Add(lstTemp.CheckedItems[i].SubItems[1].Text);
+                            tmpDate.Add(lstTemp.CheckedItems[i].Text + "\t" + lstTemp.CheckedItems[i].SubItems[1].Text);
                             lstTemp.CheckedItems[i].Remove();
                             i--;
                             counter++;
@@ -387,20 +387,19 @@ namespace AutoMailer
 
                         counter = 0;
 
-                        // Matching follows the same rule as Delete All: date and column-1 text are
-                        // each looked up separately among the removed rows.
+                        // A row is removed when its date and time equal those of a removed row;
+                        // each removed row takes away one such row.
                         for (int i = 0; i < lstview_sent.Items.Count; i++)
                         {
-                            if (tmpDate.Contains(lstview_sent.Items[i].Text))
-                                if (tmpCreator.Contains(lstview_sent.Items[i].SubItems[1].Text))
-                                {
-                                    lstview_sent.Items[i].Remove();
-                                    i--;
-                                    counter++;
+                            if (tmpDate.Remove(lstview_sent.Items[i].Text + "\t" + lstview_sent.Items[i].SubItems[1].Text))
+                            {
+                                lstview_sent.Items[i].Remove();
+                                i--;
+                                counter++;
 
-                                    if (counter % 100 == 0)
-                                        Application.DoEvents();
-                                }
+                                if (counter % 100 == 0)
+                                    Application.DoEvents();
+                            }
                         }
 
                         StreamWriter sw = new StreamWriter(FileName);
@@ -535,7 +534,11 @@ namespace AutoMailer
                 lstTemp.Visible = true;
                 lstview_sent.Visible = false;
 
+                // The box only shows whether any filtered row is ticked: its handler is held off
+                // so that the rows keep their own ticks.
+                chkSelectAll.CheckedChanged -= chkSelectAll_CheckedChanged;
                 chkSelectAll.Checked = (lstTemp.CheckedItems.Count > 0);
+                chkSelectAll.CheckedChanged += chkSelectAll_CheckedChanged;
                 lblTotal.Text = "Total Entries: " + lstTemp.Items.Count.ToString();
             }
         }

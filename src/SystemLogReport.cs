@@ -185,9 +185,11 @@ namespace AutoMailer
 				lstTemp.Visible = true;
 				lstSystemLog.Visible = false;
 
-				// option_ViewAll is already unchecked here, so the handler raised by this
-				// assignment acts on lstTemp.
+				// The box only shows whether any filtered row is ticked: its handler is held off
+				// so that the rows keep their own ticks.
+				chkSelectAll.CheckedChanged -= chkSelectAll_CheckedChanged;
 				chkSelectAll.Checked = (lstTemp.CheckedItems.Count > 0);
+				chkSelectAll.CheckedChanged += chkSelectAll_CheckedChanged;
 				lblTotal.Text = "Total entries: " + lstTemp.Items.Count.ToString();
 			}
 		}
@@ -318,6 +320,7 @@ namespace AutoMailer
 						}
 						lblTotal.Text = "Total Entries: " + lstSystemLog.Items.Count.ToString();
 						NSW.Close();
+						FilterByDate();
 						chkSelectAll.Checked = (lstSystemLog.CheckedItems.Count > 0);
 					}
 				}
@@ -329,12 +332,10 @@ namespace AutoMailer
 					if (MessageBox.Show("Are you sure to clear the selected system log?", "System Log", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
 					{
 						List<string> checkedItems = new List<string>();
-						List<string> checkedItems1 = new List<string>();
 						int i=0;
 						for (int k = 0; k < lstTemp.CheckedItems.Count; k++)
 						{
-							checkedItems.Add(lstTemp.CheckedItems[k].Text);
-							checkedItems1.Add(lstTemp.CheckedItems[k].SubItems[1].Text);
+							checkedItems.Add(lstTemp.CheckedItems[k].Text + "\t" + lstTemp.CheckedItems[k].SubItems[1].Text + "\t" + lstTemp.CheckedItems[k].SubItems[2].Text);
 							// Removing a checked item shrinks CheckedItems, so k-- keeps k at 0
 							// and the loop always takes the first remaining checked item until
 							// none are left.
@@ -349,17 +350,13 @@ namespace AutoMailer
 						i = 0;
 						for (int j = 0; j < lstSystemLog.Items.Count; j++)
 						{
-							// Date and time are looked up in two separate lists, so a row is
-							// removed when its date equals any deleted row's date and its time
-							// equals any deleted row's time, not necessarily from the same row.
-							if (checkedItems.Contains(lstSystemLog.Items[j].Text))
+							// A row is removed when its date, time and status equal those of a
+							// deleted row; each deleted row takes away one such row.
+							if (checkedItems.Remove(lstSystemLog.Items[j].Text + "\t" + lstSystemLog.Items[j].SubItems[1].Text + "\t" + lstSystemLog.Items[j].SubItems[2].Text))
 							{
-								if (checkedItems1.Contains(lstSystemLog.Items[j].SubItems[1].Text))
-								{
-									lstSystemLog.Items[j].Remove();
-									j--;
-									if (++i % 100 == 0) Application.DoEvents();
-								}
+								lstSystemLog.Items[j].Remove();
+								j--;
+								if (++i % 100 == 0) Application.DoEvents();
 							}
 						}
 
@@ -491,6 +488,7 @@ namespace AutoMailer
 						lblTotal.Text = "Total Entries: " + lstSystemLog.Items.Count.ToString();
 						// Emptied so switching back to View All rebuilds an empty list.
 						logs = new string[0];
+						FilterByDate();
 						chkSelectAll.Checked = (lstSystemLog.CheckedItems.Count > 0);
 					}
 				}
@@ -513,9 +511,8 @@ namespace AutoMailer
 
 						for (int i = 0; i < lstSystemLog.Items.Count; i++)
 						{
-							// Same rule as the single-delete path: date and time are matched
-							// against separate lists, so a row goes when both texts appear
-							// somewhere among the cleared rows.
+							// Date and time are matched against separate lists, so a row goes
+							// when both texts appear somewhere among the cleared rows.
 							if (textItem.Contains(lstSystemLog.Items[i].Text))
 							{
 								if (textItems.Contains(lstSystemLog.Items[i].SubItems[1].Text))
