@@ -41,7 +41,7 @@ namespace AutoMailer
 
             // The file is overwritten in oldest-first order, the same order LoadRecentList reads
             // it back in.
-            StreamWriter savefile = new StreamWriter(Environment.CurrentDirectory + "\\settings\\Recent.txt");
+            StreamWriter savefile = new StreamWriter(Path.GetDirectoryName(Application.ExecutablePath) + "\\settings\\Recent.txt");
             foreach (string item in MRUlist)
             {
                 savefile.WriteLine(item);
@@ -58,7 +58,7 @@ namespace AutoMailer
            MRUlist.Clear();
            try
             {
-                    StreamReader savefile = new StreamReader(Environment.CurrentDirectory + "\\settings\\Recent.txt");                    
+                    StreamReader savefile = new StreamReader(Path.GetDirectoryName(Application.ExecutablePath) + "\\settings\\Recent.txt");                    
                     string item;
 
                     while ((item = savefile.ReadLine()) != null)
@@ -85,7 +85,8 @@ namespace AutoMailer
             // The placeholder carries the column header. A column named Name gives "%_COL_Name_%".
             string pasteString = "%_COL_" + ColumnsToolStripMenuItem.DropDownItems[x].Text + "_%";
 
-            IHTMLTxtRange txtRange = (IHTMLTxtRange)this.htmldoc.selection.createRange();
+            IHTMLTxtRange txtRange = this.htmldoc.selection.createRange() as IHTMLTxtRange;
+            if (txtRange == null) return;
 
             txtRange.pasteHTML(pasteString);
 
@@ -758,7 +759,8 @@ namespace AutoMailer
             {
                 // When the subject box does not have focus, the placeholder goes into the editor
                 // at the current selection and replaces any text that is selected.
-                IHTMLTxtRange txtRange = (IHTMLTxtRange)this.htmldoc.selection.createRange();
+                IHTMLTxtRange txtRange = this.htmldoc.selection.createRange() as IHTMLTxtRange;
+                if (txtRange == null) return;
 
                 txtRange.pasteHTML(pasteString);
 
@@ -781,7 +783,8 @@ namespace AutoMailer
             }
             else
             {
-                IHTMLTxtRange txtRange = (IHTMLTxtRange)this.htmldoc.selection.createRange();
+                IHTMLTxtRange txtRange = this.htmldoc.selection.createRange() as IHTMLTxtRange;
+                if (txtRange == null) return;
 
                 txtRange.pasteHTML(pasteString);
 
@@ -801,7 +804,8 @@ namespace AutoMailer
             }
             else
             {
-                IHTMLTxtRange txtRange = (IHTMLTxtRange)this.htmldoc.selection.createRange();
+                IHTMLTxtRange txtRange = this.htmldoc.selection.createRange() as IHTMLTxtRange;
+                if (txtRange == null) return;
 
                 txtRange.pasteHTML(pasteString);
 
@@ -821,7 +825,8 @@ namespace AutoMailer
             }
             else
             {
-                IHTMLTxtRange txtRange = (IHTMLTxtRange)this.htmldoc.selection.createRange();
+                IHTMLTxtRange txtRange = this.htmldoc.selection.createRange() as IHTMLTxtRange;
+                if (txtRange == null) return;
 
                 txtRange.pasteHTML(pasteString);
 
@@ -917,7 +922,8 @@ namespace AutoMailer
             }
             else
             {
-                IHTMLTxtRange txtRange = (IHTMLTxtRange)this.htmldoc.selection.createRange();
+                IHTMLTxtRange txtRange = this.htmldoc.selection.createRange() as IHTMLTxtRange;
+                if (txtRange == null) return;
 
                 txtRange.pasteHTML(pasteString);
 
@@ -939,7 +945,8 @@ namespace AutoMailer
             }
             else
             {
-                IHTMLTxtRange txtRange = (IHTMLTxtRange)this.htmldoc.selection.createRange();
+                IHTMLTxtRange txtRange = this.htmldoc.selection.createRange() as IHTMLTxtRange;
+                if (txtRange == null) return;
 
                 txtRange.pasteHTML(pasteString);
 
@@ -961,7 +968,8 @@ namespace AutoMailer
             }
             else
             {
-                IHTMLTxtRange txtRange = (IHTMLTxtRange)this.htmldoc.selection.createRange();
+                IHTMLTxtRange txtRange = this.htmldoc.selection.createRange() as IHTMLTxtRange;
+                if (txtRange == null) return;
 
                 txtRange.pasteHTML(pasteString);
 

@@ -997,6 +997,7 @@ namespace AutoMailer
                 // and link text are inserted as entered.
                 empty = "<a href=\"mailto:" + UnsubDlg.email + "?subject=" + UnsubDlg.Subject + "\">" + UnsubDlg.textlink + "</a>";
                 IHTMLTxtRange range = htmldoc.selection.createRange() as IHTMLTxtRange;
+                if (range == null) return;
                 range.pasteHTML(empty);
                 range.collapse(false);
                 range.select();
@@ -1175,6 +1176,10 @@ namespace AutoMailer
 				if(components != null)
 				{
 					components.Dispose();
+				}
+				if(mutex != null)
+				{
+					mutex.Close();
 				}
 			}
 			base.Dispose( disposing );

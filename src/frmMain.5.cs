@@ -939,11 +939,11 @@ namespace AutoMailer
 				this.HTMLEditor.DocumentText = "";
 				Application.DoEvents();
 				this.HTMLEditor.DocumentText = "<html><body></body></html>";
-				// Setting DocumentText replaces the DOM, so htmldoc is fetched again. designMode
-				// "On" makes the new body editable.
+				Application.DoEvents();
+				// Setting DocumentText replaces the DOM, so htmldoc is fetched again once it has
+				// loaded. designMode "On" makes the new body editable.
 				this.htmldoc = HTMLEditor.Document.DomDocument as IHTMLDocument2;
 				this.htmldoc.designMode = "On";
-				Application.DoEvents();
 
 				
 				this.toolFontSize.SelectedIndex = 2;
@@ -1089,6 +1089,7 @@ namespace AutoMailer
 			// it.
 			string s="%_CURRENTDATELONG_%";
 			IHTMLTxtRange MyTextRange =htmldoc.selection.createRange() as IHTMLTxtRange;
+			if (MyTextRange == null) return;
 			MyTextRange.pasteHTML(s);
 			MyTextRange.collapse(false);
 			MyTextRange.select();
@@ -1101,7 +1102,7 @@ namespace AutoMailer
 
 		private void hyperlinkToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
-			HTMLEditor.Document.ExecCommand("CreateLink", false,null);
+			HTMLEditor.Document.ExecCommand("CreateLink", true,null);
 			UpdateWizard(0,true);
 		}
 

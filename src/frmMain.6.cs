@@ -40,8 +40,9 @@ namespace AutoMailer
             // entries merge to the same value.
             string str = "%_CURRENTTIMELONG_%";
             // A caret or text selection is required; with a control selection, such as a selected
-            // image, the cast gives null.
+            // image, the cast gives null and nothing is inserted.
             IHTMLTxtRange rang = htmldoc.selection.createRange() as IHTMLTxtRange;
+            if (rang == null) return;
             // Any selected text is replaced by the token.
             rang.pasteHTML(str);
             // Collapsing to the end leaves the caret after the token, so further typing follows it
@@ -78,6 +79,7 @@ namespace AutoMailer
         {
             string str = "%_SENDERNAME_%";
             IHTMLTxtRange rang = htmldoc.selection.createRange() as IHTMLTxtRange;
+            if (rang == null) return;
             rang.pasteHTML(str);
             rang.collapse(false);
             rang.select();
@@ -86,6 +88,7 @@ namespace AutoMailer
         {
             string str = "%_SENDEREMAIL_%";
             IHTMLTxtRange rang = htmldoc.selection.createRange() as IHTMLTxtRange;
+            if (rang == null) return;
             rang.pasteHTML(str);
             rang.collapse(false);
             rang.select();
@@ -94,6 +97,7 @@ namespace AutoMailer
         {
             string str = "%_SENDERCOM_%";
             IHTMLTxtRange rang = htmldoc.selection.createRange() as IHTMLTxtRange;
+            if (rang == null) return;
             rang.pasteHTML(str);
             rang.collapse(false);
             rang.select();
@@ -102,6 +106,7 @@ namespace AutoMailer
         {
             string str = "%_CURRENTDATESHORT_%";
             IHTMLTxtRange rang = htmldoc.selection.createRange() as IHTMLTxtRange;
+            if (rang == null) return;
             rang.pasteHTML(str);
             rang.collapse(false);
             rang.select();
@@ -110,6 +115,7 @@ namespace AutoMailer
         {
             string str = "%_CURRENTTIMESHORT_%";
             IHTMLTxtRange rang = htmldoc.selection.createRange() as IHTMLTxtRange;
+            if (rang == null) return;
             rang.pasteHTML(str);
             rang.collapse(false);
             rang.select();
@@ -297,12 +303,12 @@ namespace AutoMailer
                 // Setting DocumentText loads asynchronously, so the new document is only ready
                 // after the message pump runs.
                 HTMLEditor.DocumentText = "<html><body></body></html>";
+                // This lets the pending load finish before the new document is fetched.
+                Application.DoEvents();
                 // The old document object is replaced by the reload, so the reference must be
                 // fetched again before design mode is switched on.
                 htmldoc = HTMLEditor.Document.DomDocument as IHTMLDocument2;
                 htmldoc.designMode = "On";
-                // This lets the pending load finish before the selection is used below.
-                Application.DoEvents();
                 toolFontSize.SelectedIndex = 2;
                 // The text is pasted as HTML, so the newline renders as a space, not a line break.
                 string defstring = "Please enter your message here!" + "\n" + "";
@@ -322,6 +328,7 @@ namespace AutoMailer
         {
             string str = "%_EMAILADD_%";
             IHTMLTxtRange rang = htmldoc.selection.createRange() as IHTMLTxtRange;
+            if (rang == null) return;
             rang.pasteHTML(str);
             rang.collapse(false);
             rang.select();
@@ -590,6 +597,7 @@ namespace AutoMailer
         {
             string str = "%_CURRENTDATELONG_%";
             IHTMLTxtRange rang = htmldoc.selection.createRange() as IHTMLTxtRange;
+            if (rang == null) return;
             rang.pasteHTML(str);
             rang.collapse(false);
             rang.select();
@@ -598,6 +606,7 @@ namespace AutoMailer
         {
             string str = "%_CURRENTTIMELONG_%";
             IHTMLTxtRange rang = htmldoc.selection.createRange() as IHTMLTxtRange;
+            if (rang == null) return;
             rang.pasteHTML(str);
             rang.collapse(false);
             rang.select();
@@ -609,6 +618,7 @@ namespace AutoMailer
         {
             string str = "%_CURRENTDATESHORT_%";
             IHTMLTxtRange rang = htmldoc.selection.createRange() as IHTMLTxtRange;
+            if (rang == null) return;
             rang.pasteHTML(str);
             rang.collapse(false);
             rang.select();
@@ -617,6 +627,7 @@ namespace AutoMailer
         {
             string str = "%_CURRENTTIMESHORT_%";
             IHTMLTxtRange rang = htmldoc.selection.createRange() as IHTMLTxtRange;
+            if (rang == null) return;
             rang.pasteHTML(str);
             rang.collapse(false);
             rang.select();
@@ -625,6 +636,7 @@ namespace AutoMailer
         {
             string str = "%_SENDERNAME_%";
             IHTMLTxtRange rang = htmldoc.selection.createRange() as IHTMLTxtRange;
+            if (rang == null) return;
             rang.pasteHTML(str);
             rang.collapse(false);
             rang.select();
@@ -633,6 +645,7 @@ namespace AutoMailer
         {
             string str = "%_SENDEREMAIL_%";
             IHTMLTxtRange rang = htmldoc.selection.createRange() as IHTMLTxtRange;
+            if (rang == null) return;
             rang.pasteHTML(str);
             rang.collapse(false);
             rang.select();
@@ -641,6 +654,7 @@ namespace AutoMailer
         {
             string str = "%_SENDERCOM_%";
             IHTMLTxtRange rang = htmldoc.selection.createRange() as IHTMLTxtRange;
+            if (rang == null) return;
             rang.pasteHTML(str);
             rang.collapse(false);
             rang.select();

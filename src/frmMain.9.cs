@@ -826,13 +826,12 @@ namespace AutoMailer
                 // Setting DocumentText replaces the document, so htmldoc is fetched again and
                 // switched back into design mode to stay editable.
                 HTMLEditor.DocumentText = "<html><body></body></html>";
+                // DocumentText loads asynchronously. Pumping messages gives the new document time
+                // to load before it is fetched and a selection range is taken from it.
+                Application.DoEvents();
+                Application.DoEvents();
                 htmldoc = HTMLEditor.Document.DomDocument as mshtml.IHTMLDocument2;
                 htmldoc.designMode = "On";
-
-                // DocumentText loads asynchronously. Pumping messages gives the new document time
-                // to load before a selection range is taken from it.
-                Application.DoEvents();
-                Application.DoEvents();
                 this.toolFontSize.SelectedIndex = 2;
                 string strval = "Please enter your message here!" + "\n";
 

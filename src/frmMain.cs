@@ -143,6 +143,8 @@ namespace AutoMailer
             InitializeComponent();
         }
 
+        private Mutex mutex;
+
         private bool IsAlreadyRunning()
         {
             bool createdNew = false;
@@ -154,7 +156,8 @@ namespace AutoMailer
                 // The "Global\" prefix makes the mutex visible across all sessions on the machine,
                 // so a second copy started from another logon is also detected. The name comes
                 // from the executable's file name, so a renamed copy gets its own mutex.
-                Mutex mutex = new Mutex(true, "Global\\" + name, out createdNew);
+                // The field keeps the mutex, and so its name, for as long as this window lives.
+                mutex = new Mutex(true, "Global\\" + name, out createdNew);
                 if (createdNew) { mutex.ReleaseMutex(); }
                 // createdNew is true only when no other process already owned the mutex, so true
                 // here means another instance is running.

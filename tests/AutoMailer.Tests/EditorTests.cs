@@ -68,13 +68,19 @@ namespace AutoMailer.Tests
             readonly WebBrowser editor;
             public EditorDocument(WebBrowser editor) { this.editor = editor; }
             public mshtml.IHTMLElement body => this;
-            public mshtml.IHTMLSelectionObject selection => throw new NotSupportedException();
+            public mshtml.IHTMLSelectionObject selection { get; set; }
             public string designMode { get; set; }
             public string bgColor { get; set; }
             public string innerHTML { get => editor.Document.Body.InnerHtml; set => editor.Document.Body.InnerHtml = value; }
             public string innerText { get => editor.Document.Body.InnerText; set => innerHTML = WebUtility.HtmlEncode(value); }
             public string outerHTML { get => editor.Document.Body.OuterHtml; set => throw new NotSupportedException(); }
             public string outerText { get => editor.Document.Body.OuterText; set => throw new NotSupportedException(); }
+        }
+
+        /// <summary>An image selected in the editor: its range is a control range, not a text range.</summary>
+        class ImageSelected : mshtml.IHTMLSelectionObject
+        {
+            public object createRange() { return new object(); }
         }
 
         [Fact]
@@ -129,8 +135,12 @@ namespace AutoMailer.Tests
                 Get<TextBox>(main, "txtSubject").Text = "Newsletter";
                 using (new Modal(Name("news")))
                     Click(main, "toolbarSave_Click");
+                // A file dialog may have moved the current folder; the list stays beside the exe.
+                string current = Environment.CurrentDirectory;
+                Environment.CurrentDirectory = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
                 using (new Modal(Pick("news")))
                     Click(main, "openToolStripMenuItem1_Click");
+                Environment.CurrentDirectory = current;
                 Assert.Equal(new[] { "news.tmm" }, File.ReadAllLines(Path.Combine(AppDir, "settings", "Recent.txt")));
                 Assert.Equal(new[] { "&New", "&Open...", "&Save", "Save &As...", "news.tmm", "", "Exit" }, Get<ToolStripMenuItem>(main, "fileToolStripMenuItem").DropDownItems.Cast<ToolStripItem>().Select(item => item.Text));
                 Stop(main);
@@ -274,6 +284,12 @@ namespace AutoMailer.Tests
                 object[] columns = { text, "" };
                 Assert.True((bool)Call(main, "CheckMergeData", columns));
                 Assert.Equal("COL_City- Not Found" + nl, columns[1]);
+
+                // With an image selected a token has no place to go, and the body stays as it is.
+                Set(main, "htmldoc", new EditorDocument(Editor(main)) { selection = new ImageSelected() });
+                SetBody(main, "<body><img src=\"a.png\"></body>");
+                Click(main, "senderNameToolStripMenuItem_Click");
+                Assert.Equal("<body><img src=\"a.png\"></body>", Editor(main).Document.Body.OuterHtml);
                 Stop(main);
             });
         }

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Windows.Forms;
 using Xunit;
@@ -26,6 +27,13 @@ namespace AutoMailer.Tests
                 Assert.True(Get<Panel>(main, "panelMessage").Visible);
                 Assert.False(Get<Panel>(main, "panelRecipient").Visible);
                 Assert.True(Get<bool>(main, "WizardCreated"));
+
+                // A second copy started while this one runs finds it running.
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
+                Form second = (Form)Activator.CreateInstance(main.GetType());
+                Assert.True((bool)Call(second, "IsAlreadyRunning"));
+                second.Dispose();
                 Stop(main);
             });
         }
