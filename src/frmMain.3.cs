@@ -787,7 +787,7 @@ namespace AutoMailer
                                     j = 0;
                                 else
                                 {
-                                    for (int i = 1; i < lstview_recipients.Columns.Count; i++)
+                                    for (int i = 1; i < lstview_recipients.Items[k].SubItems.Count; i++)
                                     {
                                         if (ValidEmail.IsValidEmailAddress(lstview_recipients.Items[k].SubItems[i].Text))
                                             j = i;
@@ -806,11 +806,6 @@ namespace AutoMailer
                                     item.SubItems.Add("");
                                     item.ImageIndex = 1;
                                     lstMonitor.Items.Add(item);
-
-                                    // The total is refreshed only when a row is added. If no
-                                    // checked row holds a valid address, label8 keeps its old
-                                    // text.
-                                    label8.Text = "Total email addresses: " + lstMonitor.Items.Count.ToString();
                                 }
                             }
                         }
@@ -820,6 +815,8 @@ namespace AutoMailer
                 {
                     panelStartEnd.Enabled = false;
                 }
+
+                label8.Text = "Total email addresses: " + lstMonitor.Items.Count.ToString();
             }
             catch (Exception ex)
             {
@@ -844,9 +841,10 @@ namespace AutoMailer
                 string str1 = "";
                 string str2 = "";
                 int groupnum = 0;
-                // Any exception is shown and logged, and the text is returned with only the
+                // The loop ends at the last tag start that has a closing "_%" after it. Any
+                // exception is shown and logged, and the text is returned with only the
                 // replacements made so far.
-                while (a >= 0)
+                while (a >= 0 && b >= 0)
                 {
                     str1 = textStr.Substring(a + 2, b - (a + 2));
                     if (str1.IndexOf("RANDOM") >= 0)
@@ -915,7 +913,7 @@ namespace AutoMailer
             bool flag3 = false;
             try
             {
-                while (a >= 0)
+                while (a >= 0 && b >= 0)
                 {
                     str1 = textStr.Substring(a + 2, b - (a + 2));
                     if (str1.IndexOf("RANDOM") >= 0)

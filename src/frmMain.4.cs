@@ -146,12 +146,12 @@ namespace AutoMailer
                             lblLeftTime.Text = "";
                         }
 
+                        // One MailMessage is reused for every recipient. Attachments, Subject
+                        // and From are set once here. To, Body and AlternateViews are replaced
+                        // or cleared per recipient.
+                        MailMessage email = new MailMessage();
                         try
                         {
-                            // One MailMessage is reused for every recipient. Attachments, Subject
-                            // and From are set once here. To, Body and AlternateViews are replaced
-                            // or cleared per recipient.
-                            MailMessage email = new MailMessage();
                             if (cmbHTML.SelectedIndex == 0)
                             {
                                 for (int i = 0; i < lstAttachment.Items.Count; i++)
@@ -351,6 +351,7 @@ namespace AutoMailer
                                                 // applies to every SSL connection in the process. It
                                                 // accepts only certificates with no policy errors.
                                                 System.Net.ServicePointManager.ServerCertificateValidationCallback = ((s, certificate, chain, sslPolicyErrors) => sslPolicyErrors == System.Net.Security.SslPolicyErrors.None);
+                                                smtpclient[mailServerIndex].SendCompleted -= new SendCompletedEventHandler(SendCompletedCallback);
                                                 smtpclient[mailServerIndex].SendCompleted += new SendCompletedEventHandler(SendCompletedCallback);
                                                 smtpclient[mailServerIndex].SendAsync(email, EmailID);
 
@@ -574,11 +575,11 @@ namespace AutoMailer
                                     if (!UseDomainThrottle)
                                     {
                                         // The estimate multiplies the average per-item time by the
-                                        // whole list count. For example, an average of 2 s over 50
-                                        // items gives 100 s, shown as "00:01:40".
+                                        // items still to go in this run. For example, an average of
+                                        // 2 s with 50 items left gives 100 s, shown as "00:01:40".
                                         AverageTime = GetAverageTime(i + 1, arrIndividualTimeSpent);
 
-                                        TimeLeft = AverageTime * (lstMonitor.Items.Count);
+                                        TimeLeft = AverageTime * (TotalCount - (i + 1));
 
 
                                     }
@@ -646,6 +647,7 @@ namespace AutoMailer
 
                                     // Clears this recipient's image view so views do not pile up
                                     // on the shared message.
+                                    foreach (AlternateView view in email.AlternateViews) view.Dispose();
                                     email.AlternateViews.Clear();
 
                                     Application.DoEvents();
@@ -805,6 +807,8 @@ namespace AutoMailer
                         tmrWait.Enabled = false;
                         tmrRetryInterval.Enabled = false;
                         tmrCheckTimeOut.Enabled = false;
+                        // Releases the attachment files the message holds open.
+                        email.Dispose();
                         LogSending(SenderName, SenderEmail, AttemptsCount, GoodCount, TotalCount);
                         return;
 

@@ -123,9 +123,9 @@ namespace AutoMailer
                             lblSpentTime.Text = "";
                             lblLeftTime.Text = "";
                         }
+                        System.Net.Mail.MailMessage Msg = new System.Net.Mail.MailMessage();
                         try
                         {
-                            System.Net.Mail.MailMessage Msg = new System.Net.Mail.MailMessage();
 
                             if (cmbHTML.SelectedIndex == 0)
                             {
@@ -217,10 +217,9 @@ namespace AutoMailer
 
                                     string emailSendTo = lstMonitor.Items[i].SubItems[1].Text;
 
-
+                                    StartTimeBegin = System.DateTime.Now.Ticks;
                                     if (ValidEmail.IsValidEmailAddress(emailSendTo))
                                     {
-                                        StartTimeBegin = System.DateTime.Now.Ticks;
                                         string sMessage = "";
                                         if (cmbHTML.SelectedIndex == 0)
                                         {
@@ -357,25 +356,23 @@ namespace AutoMailer
                                                     }
                                                     else
                                                     {
-                                                        // A success is counted only while SendingFlag is
-                                                        // still set.
-                                                        if (SendingFlag)
-                                                        {
-                                                            TotalGood1 = TotalGood1 + 1;
+                                                        // A success is counted even when Pause or Stop
+                                                        // came during the retry wait: the message has
+                                                        // gone, and the loop ends here.
+                                                        TotalGood1 = TotalGood1 + 1;
 
-                                                            lstMonitor.Items[i].UseItemStyleForSubItems = false;
-                                                            lstMonitor.Items[i].SubItems[1].ForeColor = Color.Green;
-                                                            lstMonitor.Items[i].SubItems[2].ForeColor = Color.Green;
-                                                            lstMonitor.Items[i].SubItems[2].Text = "Sent";
-                                                            lstMonitor.Items[i].ForeColor = Color.Green;
-                                                            lstMonitor.Items[i].ImageIndex = 2;
-                                                            lstMonitor.Items[i].SubItems[1].Text = Msg.To.ToString();
-                                                            Application.DoEvents();
+                                                        lstMonitor.Items[i].UseItemStyleForSubItems = false;
+                                                        lstMonitor.Items[i].SubItems[1].ForeColor = Color.Green;
+                                                        lstMonitor.Items[i].SubItems[2].ForeColor = Color.Green;
+                                                        lstMonitor.Items[i].SubItems[2].Text = "Sent";
+                                                        lstMonitor.Items[i].ForeColor = Color.Green;
+                                                        lstMonitor.Items[i].ImageIndex = 2;
+                                                        lstMonitor.Items[i].SubItems[1].Text = Msg.To.ToString();
+                                                        Application.DoEvents();
 
-                                                            lstMonitor.Items[i].SubItems[3].Text = System.DateTime.Now.ToShortDateString() + " " + System.DateTime.Now.ToShortTimeString().ToString();
+                                                        lstMonitor.Items[i].SubItems[3].Text = System.DateTime.Now.ToShortDateString() + " " + System.DateTime.Now.ToShortTimeString().ToString();
 
-                                                            mailSent = true;
-                                                        }
+                                                        mailSent = true;
                                                     }
                                                 }
 
@@ -480,10 +477,10 @@ namespace AutoMailer
                                      if (!UseDomainThrottle)
                                     {
                                         // Without throttling, the remaining time is the average of
-                                        // the first i+1 send times multiplied by the full list
-                                        // count.
+                                        // the first i+1 send times multiplied by the recipients
+                                        // still to go in this run.
                                         tValue2 = GetAverageTime((i + 1), TimePerEmail);
-                                        TimeLeft = tValue2 * this.lstMonitor.Items.Count;
+                                        TimeLeft = tValue2 * (TotalCount - (i + 1));
 
                                     }
                                     else
@@ -546,6 +543,7 @@ namespace AutoMailer
                                     // inline-image view built for this recipient is removed here.
                                     // Without this, the next recipient would also receive every
                                     // earlier recipient's view.
+                                    foreach (AlternateView view in Msg.AlternateViews) view.Dispose();
                                     Msg.AlternateViews.Clear();
 
                                     Application.DoEvents();
@@ -719,6 +717,8 @@ namespace AutoMailer
                         tmrWait.Enabled = false;
                         tmrRetryInterval.Enabled = false;
                         tmrCheckTimeOut.Enabled = false;
+                        // Releases the attachment files the message holds open.
+                        Msg.Dispose();
                         LogSending(SenderName, SenderEmail, TotalBad1, TotalGood1, TotalCount);
 
                         return;

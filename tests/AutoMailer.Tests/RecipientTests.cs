@@ -321,6 +321,33 @@ namespace AutoMailer.Tests
         }
 
         [Fact]
+        public void CheckedRecipientsGoToTheSendMonitorAlsoFromARowShorterThanTheList()
+        {
+            Sta(() =>
+            {
+                Form main = Start("w.csv", "Name,Email,City\nAnn,ann@example.com,Rome\n", "c.csv", "Name,Email,City\nCid,cid@example.com,Oslo\n");
+                Xlsx("n.xlsx", "Name,Email", "Bob,bob@example.com");
+                Open(main, "w.csv", true);
+                using (new Modal(Pick("n.xlsx"), Yes))
+                    Click(main, "btnAppend_Click");
+                using (new Modal(Pick("c.csv")))
+                    Click(main, "btnAppend_Click");
+                Assert.Equal(new[] { "Ann,ann@example.com,Rome", "Bob,bob@example.com", "Cid,cid@example.com,Oslo" }, Rows(main));
+
+                foreach (ListViewItem item in List(main).Items)
+                    item.Checked = true;
+                using (Modal modal = new Modal())
+                {
+                    Click(main, "sendSelectedToolStripMenuItem1_Click");
+                    Assert.Empty(modal.Seen);
+                }
+                Assert.Equal(new[] { "ann@example.com", "bob@example.com", "cid@example.com" }, Get<ListView>(main, "lstMonitor").Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
+                Assert.Equal("Total email addresses: 3", Get<Label>(main, "label8").Text);
+                Stop(main);
+            });
+        }
+
+        [Fact]
         public void SavedListReadsBackTheSameWithItsSenderProperties()
         {
             Sta(() =>

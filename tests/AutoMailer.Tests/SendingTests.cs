@@ -107,6 +107,41 @@ namespace AutoMailer.Tests
         }
 
         [Fact]
+        public void APauseDuringTheRetryWaitStillCountsTheNextAttemptsDeliveryAndSendsItOnce()
+        {
+            Sta(() =>
+            {
+                CleanAppDir();
+                Form main = StartMain();
+                using (new DnsServer())
+                using (SmtpSink exchanger = new SmtpSink("127.0.0.1", 25) { Refuse = "bob" })
+                using (System.Windows.Forms.Timer pause = new System.Windows.Forms.Timer { Interval = 50 })
+                {
+                    Connect(main, true, 200, false, "127.0.0.1:2531");
+                    Prepare(main, "Bob");
+                    pause.Tick += (s, e) =>
+                    {
+                        if (Get<System.Windows.Forms.Timer>(main, "tmrRetryInterval").Enabled)
+                        {
+                            pause.Stop();
+                            Click(main, "btnPause_Click");
+                            exchanger.Refuse = null;
+                            // A delivery left uncounted would be sent again at once; refusing the
+                            // repeats ends such a run.
+                            new Thread(() => { while (exchanger.Messages.Count == 0) Thread.Sleep(1); exchanger.Refuse = "bob"; }) { IsBackground = true }.Start();
+                        }
+                    };
+                    pause.Start();
+                    Start(main);
+                    Assert.Equal(Delivery("bob", "Bob"), exchanger.Messages.Select(Summary));
+                    Assert.Equal(new[] { "Sent" }, Column(main, 2));
+                    Assert.Equal("Good (1)", Get<Label>(main, "lblGood").Text);
+                }
+                Stop(main);
+            });
+        }
+
+        [Fact]
         public void AListFilteredAndSentToTheMonitorFromTheFilteringPanelGivesEachRecipientItsOwnRow()
         {
             Sta(() =>
