@@ -393,6 +393,8 @@ namespace AutoMailer
                     wt.Close();
                     wt.Dispose();
                 }
+                // The caller's catch reports it, and the list is not replaced by a partial copy.
+                throw;
             }
         }
 

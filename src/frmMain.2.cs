@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Drawing.Design;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Net.Mail;
 using Microsoft.Win32;
 using System.Windows.Forms;
@@ -22,6 +23,18 @@ namespace AutoMailer
 		/// existing columns, after the user confirms if the column counts differ. Only an
 		/// IOException is caught here; other exceptions reach the caller.
 		/// </summary>
+		// Commas outside double quotes, where the fields of a list line end.
+		private static readonly Regex CsvComma = new Regex(",(?=(?:[^\"]*\"[^\"]*\")*[^\"]*$)");
+
+		/// <summary>
+		/// A list cell as written to a list file: in double quotes when it holds a comma, so that
+		/// the readers keep it as one field.
+		/// </summary>
+		private static string CsvField(string text)
+		{
+			return text.Contains(",") ? "\"" + text + "\"" : text;
+		}
+
 		private void Readrecipient(bool clearflag, string filename, bool Sort, int OrderType, int RowTitleOpt)
 		{
 			StreamReader objrecipientsfile = null;
@@ -55,10 +68,10 @@ namespace AutoMailer
 				recipients = 0;
 				foreach (string line in lines)
 				{
-					// Fields are split on every comma, so a comma inside quotes still starts a new
-					// field. A line is kept only if at least one field is non-empty, so blank
+					// Fields are split on the commas outside double quotes, so a quoted field keeps
+					// its commas. A line is kept only if at least one field is non-empty, so blank
 					// lines and lines like ",,," are dropped and never become the header row.
-					string[] columns = line.Split(',');
+					string[] columns = CsvComma.Split(line);
 					for (int i = 0; i < columns.Length; i++)
 						if (!String.IsNullOrEmpty(columns[i]))
 						{
@@ -132,6 +145,7 @@ namespace AutoMailer
 								if (MessageBox.Show("The mailing list that you want to load does not match with the previously loaded mailing list! Do you want to continue?", "Open Mailing List from Repository", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
 								{
 									panelLoading.Visible = false;
+									objrecipientsfile.Close();
 									return;
 								}
 							}
@@ -291,7 +305,7 @@ namespace AutoMailer
 				panelLoading_Filter.Left = lstMaillingList.Left + (lstMaillingList.Width / 2) - (panelLoading_Filter.Width / 2);
 				panelLoading_Filter.Top = lstMaillingList.Top + (lstMaillingList.Height / 2) - (panelLoading_Filter.Height / 2);
 				lblFilter.Text = "Loading ... ";
-				lblFilter.Left = pictureBox2.Width + ((panelLoading_Filter.Width - pictureBox2.Width) / 2) - (lblRecipient.Width / 2);
+				lblFilter.Left = pictureBox2.Width + ((panelLoading_Filter.Width - pictureBox2.Width) / 2) - (lblFilter.Width / 2);
 				panelLoading_Filter.Visible = true;
 				Application.DoEvents();
 
@@ -299,7 +313,7 @@ namespace AutoMailer
 				recipients = 0;
 				foreach (string line in lines)
 				{
-					string[] columns = line.Split(',');
+					string[] columns = CsvComma.Split(line);
 					for (int i = 0; i < columns.Length; i++)
 						if (!String.IsNullOrEmpty(columns[i]))
 						{

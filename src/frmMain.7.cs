@@ -35,7 +35,18 @@ namespace AutoMailer
                 MessageBox.Show("ERROR: EXCEL couldn't be started!"); Application.Exit();
             }
 
-            Excel.Workbook myWB = myXLS.Workbooks.Open(FName, Missing.Value, Missing.Value, true, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
+            Excel.Workbook myWB;
+            try
+            {
+                myWB = myXLS.Workbooks.Open(FName, Missing.Value, Missing.Value, true, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
+            }
+            catch (Exception)
+            {
+                // A workbook that cannot be opened (locked, missing or damaged) leaves no Excel
+                // running.
+                myXLS.Quit();
+                throw;
+            }
             Excel.Sheets mySheets = myWB.Worksheets;
             // Only the first worksheet of the workbook is read.
             Excel.Worksheet mySheet = (Excel.Worksheet)mySheets.get_Item(1);
@@ -56,14 +67,14 @@ namespace AutoMailer
                 // adds 1.
                 object[,] literalArr = (object[,])(UsedRng.get_Value(Missing.Value));
 
-                // The column count comes from the non-empty cells of the first used row, not from
+                // The column count runs to the last non-empty cell of the first used row, not to
                 // the used range's width. A first row of "Email", "Name", "", "" gives 2 columns
-                // even when the range is 4 wide.
+                // even when the range is 4 wide, and "Email", "", "Name" gives 3.
                 int tall_ = 0;
                 for (int i = 0; i < literalArr.GetLength(1); i++)
                     if (literalArr[1, i + 1] != null)
                         if (literalArr[1, i + 1].ToString() != "")
-                            tall_++;
+                            tall_ = i + 1;
 
                 if (cols != tall_)
                     cols = tall_;
@@ -114,10 +125,10 @@ namespace AutoMailer
                         {
                             // The header text comes from row 1 of the used range, which need not
                             // be the first kept row. Double quotes are removed from it.
-                            lstview_recipients.Columns.Add("       " + literalArr[1, 1].ToString().Replace("\"", ""));
+                            lstview_recipients.Columns.Add("       " + Convert.ToString(literalArr[1, 1]).Replace("\"", ""));
 
                             for (int i = 1; i < cols; i++)
-                                lstview_recipients.Columns.Add(literalArr[1, i + 1].ToString().Replace("\"", ""));
+                                lstview_recipients.Columns.Add(Convert.ToString(literalArr[1, i + 1]).Replace("\"", ""));
                         }
                         else
                         {
@@ -130,7 +141,7 @@ namespace AutoMailer
                     else
                     {
                         if (RowTitleOpt == 1)
-                            lstview_recipients.Columns.Add("       " + literalArr[1, 1].ToString().Replace("\"", ""));
+                            lstview_recipients.Columns.Add("       " + Convert.ToString(literalArr[1, 1]).Replace("\"", ""));
                         else
                             lstview_recipients.Columns.Add("        Email Address");
                     }
@@ -141,10 +152,14 @@ namespace AutoMailer
                     // shown. Answering No returns before any rows are added.
                     if (cols != lstview_recipients.Columns.Count)
                         if (MessageBox.Show("The mailing list that you want to load does not match with the previously loaded mailing list! Do you want to continue?", "Recipient", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == System.Windows.Forms.DialogResult.No)
+                        {
+                            myWB.Close(false, Missing.Value, Missing.Value);
+                            myXLS.Quit();
                             return;
+                        }
                 }
 
-                for (int i = 0; i < cols; i++)
+                for (int i = 0; i < lstview_recipients.Columns.Count; i++)
                     lstview_recipients.Columns[i].Width = 200;
 
                 int count = 0;
@@ -200,6 +215,7 @@ namespace AutoMailer
                 // The workbook is closed without saving and the exception is rethrown to the
                 // caller. The finally block still releases the COM objects.
                 myWB.Close(false, Missing.Value, Missing.Value);
+                myXLS.Quit();
                 throw;
             }
             finally
@@ -497,7 +513,7 @@ namespace AutoMailer
             panelLoading_Filter.Left = (int)lstMaillingList.Left + lstMaillingList.Width / 2 - panelLoading_Filter.Width / 2;
             panelLoading_Filter.Top = (int)lstMaillingList.Top + lstMaillingList.Height / 2 - panelLoading_Filter.Height / 2;
             lblFilter.Text = "Loading ... ";
-            lblFilter.Left = pictureBox2.Width + (panelLoading_Filter.Width - pictureBox2.Width) / 2 - lblRecipient.Width / 2;
+            lblFilter.Left = pictureBox2.Width + (panelLoading_Filter.Width - pictureBox2.Width) / 2 - lblFilter.Width / 2;
             panelLoading_Filter.Visible = true;
             // Lets the loading panel paint before the Excel work blocks the UI thread.
             Application.DoEvents();
@@ -509,7 +525,19 @@ namespace AutoMailer
                 MessageBox.Show("ERROR: EXCEL couldn't be started!"); Application.Exit();
             }
 
-            Excel.Workbook myWB = myXLS.Workbooks.Open(FName, Missing.Value, Missing.Value, true, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
+            Excel.Workbook myWB;
+            try
+            {
+                myWB = myXLS.Workbooks.Open(FName, Missing.Value, Missing.Value, true, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
+            }
+            catch (Exception)
+            {
+                // A workbook that cannot be opened (locked, missing or damaged) leaves no Excel
+                // running.
+                myXLS.Quit();
+                panelLoading_Filter.Visible = false;
+                throw;
+            }
             Excel.Sheets mySheets = myWB.Worksheets;
             Excel.Worksheet mySheet = (Excel.Worksheet)mySheets.get_Item(1);
 
@@ -570,10 +598,10 @@ namespace AutoMailer
                 {
                     if (RowTitleOpt == 1)
                     {
-                        lstMaillingList.Columns.Add("       " + literalArr[1, 1].ToString().Replace("\"", ""));
+                        lstMaillingList.Columns.Add("       " + Convert.ToString(literalArr[1, 1]).Replace("\"", ""));
 
                         for (int i = 1; i < cols; i++)
-                            lstMaillingList.Columns.Add(literalArr[1, i + 1].ToString().Replace("\"", ""));
+                            lstMaillingList.Columns.Add(Convert.ToString(literalArr[1, i + 1]).Replace("\"", ""));
                     }
                     else
                     {
@@ -585,7 +613,7 @@ namespace AutoMailer
                 else
                 {
                     if (RowTitleOpt == 1)
-                        lstMaillingList.Columns.Add("       " + literalArr[1, 1].ToString().Replace("\"", ""));
+                        lstMaillingList.Columns.Add("       " + Convert.ToString(literalArr[1, 1]).Replace("\"", ""));
                     else
                         lstMaillingList.Columns.Add("        Email Address");
                 }
@@ -636,6 +664,7 @@ namespace AutoMailer
                 MessageBox.Show(err.Message.ToString(), "Error Open Mailing List", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 SystemErrorLogWrite("ReadFromXLS: " + err.StackTrace.ToString());
                 myWB.Close(false, Missing.Value, Missing.Value);
+                myXLS.Quit();
                 panelLoading_Filter.Visible = false;
                 throw;
             }

@@ -822,7 +822,7 @@ namespace AutoMailer
                                     int up = lstview_recipients.Columns.Count;
                                     for (int i = 0; i < up; i++)
                                     {
-                                        text = lstview_recipients.Columns[i].Text.Trim() + ",";
+                                        text = CsvField(lstview_recipients.Columns[i].Text.Trim()) + ",";
                                         line = line + text;
                                     }
 
@@ -836,10 +836,10 @@ namespace AutoMailer
                                 {
                                     for (int j = 0; j < lstview_recipients.Columns.Count; j++)
                                     {
-                                        // Values are joined with commas exactly as shown, without
-                                        // quoting. The final comma is trimmed below.
-                                        if (j == 0) text = lstview_recipients.Items[i].Text + ",";
-                                        else text = lstview_recipients.Items[i].SubItems[j].Text + ",";
+                                        // Values are joined with commas as shown, a value holding a
+                                        // comma in quotes. The final comma is trimmed below.
+                                        if (j == 0) text = CsvField(lstview_recipients.Items[i].Text) + ",";
+                                        else text = CsvField(lstview_recipients.Items[i].SubItems[j].Text) + ",";
 
                                         line = line + text;
                                     }

@@ -53,8 +53,9 @@ namespace AutoMailer
                                     arrstr[k, 0] = lstview_recipients.Items[k].Text;
                                 for (int j = 1; j < lstview_recipients.Columns.Count; j++)
                                 {
+                                    // A row shorter than the list gets "" for its missing cells.
                                     if (lstview_recipients.Items[k].SubItems != null)
-                                        arrstr[k, j] = lstview_recipients.Items[k].SubItems[j].Text;
+                                        arrstr[k, j] = (j < lstview_recipients.Items[k].SubItems.Count) ? lstview_recipients.Items[k].SubItems[j].Text : "";
                                 }
                             }
                             catch (Exception ex) { }
@@ -233,7 +234,7 @@ namespace AutoMailer
                         }
                         if (count > 1)
                             MessageBox.Show("There are " + count.ToString() + " suspicious emails deleted", "Delete Suspicious Emails", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                        else
+                        else if (count == 1)
                             MessageBox.Show("There is a suspicious email deleted", "Delete Suspicious Emails", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                 }

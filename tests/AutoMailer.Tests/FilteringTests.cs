@@ -255,6 +255,11 @@ namespace AutoMailer.Tests
                 OpenList(main, "people-clean.csv", false);
                 Assert.Equal(new[] { "Ivy", "Kim" }, Column(main, 0));
                 Assert.Equal(new[] { "ivy@example.com", "kim@example.com" }, Column(main, 1));
+
+                // A blank title in the header row gives an untitled column.
+                WriteWorkbook(Path.Combine(lists, "gap.xlsx"), new[] { new[] { "Name", "", "Email" }, new[] { "Ivy", "x", "ivy@example.com" } });
+                OpenList(main, "gap.xlsx", true);
+                Assert.Equal(new[] { "ivy@example.com" }, Column(main, 2));
                 Stop(main);
             });
         }

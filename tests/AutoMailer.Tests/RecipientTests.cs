@@ -114,6 +114,12 @@ namespace AutoMailer.Tests
                     Assert.Equal(new[] { "Email,Name" }.Concat(rows), Rows(main));
                 }
                 Assert.Equal("3 email(s)", Get<ToolStripStatusLabel>(main, "toolStripRecipient_EmailNo").Text);
+
+                // A blank title between two others gives an untitled column.
+                Xlsx("gap.xlsx", "Email,,Name", "bob@example.com,x,Bob");
+                Open(main, "gap.xlsx", true);
+                Assert.Equal(new[] { "Email", "", "Name" }, Columns(main));
+                Assert.Equal(new[] { "bob@example.com,x,Bob" }, Rows(main));
                 Stop(main);
             });
         }
@@ -186,6 +192,14 @@ namespace AutoMailer.Tests
                 using (new Modal(Pick("other.csv")))
                     Click(main, "toolRecipient_Remove_Click");
                 Assert.Equal(new[] { "a@example.com", "b@example.com" }, Rows(main).Select(r => r.Split(',')[1]));
+
+                // A row shorter than the list, from a narrower workbook, stays through the duplicate check.
+                Xlsx("z.xlsx", "Zed");
+                using (new Modal(Pick("z.xlsx", false), Yes))
+                    Click(main, "btnAppend_Click");
+                using (new Modal(Ok))
+                    Click(main, "toolRecipient_Duplicate_Click");
+                Assert.Equal(new[] { "A,a@example.com", "B,b@example.com", "Zed," }, Rows(main).OrderBy(r => r, StringComparer.Ordinal));
                 Stop(main);
             });
         }
@@ -316,6 +330,13 @@ namespace AutoMailer.Tests
                     Assert.StartsWith("The mailing list that you want to load does not match", modal.Seen[1]);
                 }
                 Assert.Equal(rows, Rows(main));
+                Xlsx("w.xlsx", "Email,Name,City", "eve@example.com,Eve,Rome");
+                using (Modal modal = new Modal(Pick("w.xlsx"), Yes))
+                {
+                    Click(main, "btnAppend_Click");
+                    Assert.Equal(2, modal.Seen.Count);
+                }
+                Assert.Equal(rows.Concat(new[] { "eve@example.com,Eve,Rome" }), Rows(main));
                 Stop(main);
             });
         }
@@ -354,10 +375,11 @@ namespace AutoMailer.Tests
             {
                 Form main = Start("a.csv", Titled);
                 Open(main, "a.csv", true);
+                List(main).Items[0].SubItems[1].Text = "Bob, Jr";
                 string[] rows = Rows(main);
                 using (new Modal(Fill("txtName", "saved"), Fill("txtSenderName", "Sam", "txtSenderEmail", "sam@example.com", "txtSenderCompany", "Acme")))
                     Click(main, "toolRecipient_save_Click");
-                Assert.Equal(new[] { "Email,Name", "bob@example.com,Bob", "alice@example.com,Alice" }, File.ReadAllLines(Path.Combine(ListDir, "saved.csv")));
+                Assert.Equal(new[] { "Email,Name", "bob@example.com,\"Bob, Jr\"", "alice@example.com,Alice" }, File.ReadAllLines(Path.Combine(ListDir, "saved.csv")));
                 Assert.Equal(new[] { "saved.csv;Sam;sam@example.com;Acme" }, File.ReadAllLines(Path.Combine(AppDir, "settings", "recipientprop.db")));
 
                 // Declining to overwrite asks for a name again, and a Cancel there: no sender properties are asked for.
