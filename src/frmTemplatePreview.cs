@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.IO;
+using System.Text.RegularExpressions;
 
 namespace AutoMailer
 {
@@ -14,14 +15,16 @@ namespace AutoMailer
         }
 
         /// <summary>
-        /// Prefixes every "images/" in the text, so foldername must end with a separator.
+        /// Prefixes each relative "images/" link (one that starts right after a quote, "(" or "="),
+        /// so foldername must end with a separator. A web address holding an images folder is
+        /// left as it is.
         /// </summary>
         private string ConvertImages(string foldername, string originalText)
         {
             string newText="";
 
             //Return modified text
-            newText = originalText.Replace("images/", foldername + "images/");
+            newText = Regex.Replace(originalText, "(?<=[\"'(=])images/", m => foldername + "images/");
             return newText;
         }
         private void frmTemplatePreview_Load(object sender, EventArgs e)

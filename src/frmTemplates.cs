@@ -50,6 +50,11 @@ namespace AutoMailer
         /// left that label once.
         /// </summary>
         private bool ClickAction;
+        /// <summary>
+        /// Set while a page build lets other events run; a page or list click then waits for the
+        /// build to end instead of starting another one inside it.
+        /// </summary>
+        private bool BuildingPage;
 
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Button btnCancel;
@@ -169,7 +174,10 @@ namespace AutoMailer
             // were added.
             for (int x = ItemNo-1; x >= 0; x--)
             {
-                panel1.Controls.RemoveAt(x);
+                // The removed thumbnail and its cover give back the image files they hold open.
+                if (htmlprev[x].BackgroundImage != null) htmlprev[x].BackgroundImage.Dispose();
+                if (htmlcover[x] != null && htmlcover[x].Image != null) htmlcover[x].Image.Dispose();
+                htmlprev[x].Dispose();
             }
 
             if (PageNo==totalpage)
@@ -222,6 +230,7 @@ namespace AutoMailer
                     htmlprev[n].SizeMode = PictureBoxSizeMode.CenterImage ;
                     htmlprev[n].MouseMove += new MouseEventHandler(htmlprev_MouseMove);
                     panel1.Controls.Add(htmlprev[n]);
+                    ItemNo = n + 1;
 
                     htmlcover[n] = new PictureBox();
                     htmlcover[n].Width = 310;
@@ -251,7 +260,9 @@ namespace AutoMailer
                     lblName[n].Text = TemplateName;
 
 
-                    SizeF TextWidth = lblName[n].CreateGraphics().MeasureString(lblName[n].Text, lblName[n].Font);
+                    SizeF TextWidth;
+                    using (Graphics g = lblName[n].CreateGraphics())
+                        TextWidth = g.MeasureString(lblName[n].Text, lblName[n].Font);
                     // Centers the name within 300 px using the measured text width.
                     lblName[n].Left = (300 - Convert.ToInt32(TextWidth.Width)) / 2;
 
@@ -325,6 +336,7 @@ namespace AutoMailer
                 // Setting DialogResult on a modal form closes it.
                 this.DialogResult = System.Windows.Forms.DialogResult.OK;
             }
+            frmwarning.Dispose();
         }
 
         private void btnPreview_Click(object sender, EventArgs e)
@@ -338,6 +350,7 @@ namespace AutoMailer
             {
                 
             }
+            frmtemplatepreview.Dispose();
         }
 
         private void htmlprev_MouseMove(object sender, EventArgs e)
@@ -375,6 +388,7 @@ namespace AutoMailer
 
         private void lblTemplateName_Click(object sender, EventArgs e)
         {
+            if (BuildingPage) return;
             try 
             {
                 Label b = sender as Label;
@@ -431,8 +445,10 @@ namespace AutoMailer
                 ClickAction = true;
 
             }
-            catch (Exception)
-            { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "Templates", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
 
         }
 
@@ -497,6 +513,7 @@ namespace AutoMailer
 
         private void lblPage_Click(object sender, EventArgs e)
         {
+            if (BuildingPage) return;
             for (int x = 0; x < lblPage.Length; x++)
             {
                 lblPage[x].BackColor = Color.White;
@@ -528,7 +545,9 @@ namespace AutoMailer
             p.All = 5;
             htmlprev[Index].Padding = p;
 
+            BuildingPage = true;
             Application.DoEvents();
+            BuildingPage = false;
         }
 
         private string ConvertImages(string foldername, string originalText)
