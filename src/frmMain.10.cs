@@ -357,9 +357,10 @@ namespace AutoMailer
             }
             catch (Exception err)
             {
-                // Only the stack trace is logged, with the handler name in front.
+                // Only the stack trace is logged, with the handler name in front; the filter
+                // buttons come back on as after a load.
                 SystemErrorLogWrite("toolFiltering_Open_Click: " + err.StackTrace.ToString());
- 
+                EnabledFilterButtons();
             }
         }
 
@@ -422,7 +423,10 @@ namespace AutoMailer
             }
             catch (Exception err)
             {
+                MessageBox.Show(err.Message, "Start Filtering", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 SystemErrorLogWrite("toolFiltering_Start_Click: " + err.StackTrace.ToString());
+                toolstripFiltering.Enabled = true;
+                this.panelLoading_Filter.Visible = false;
             }
         }
 
@@ -574,9 +578,9 @@ namespace AutoMailer
                             for (int j = 0; j < lstMaillingList.Columns.Count; j++)
                             {
                                 if (j == 0)
-                                    row = lstMaillingList.Items[i].Text + ",";
+                                    row = CsvField(lstMaillingList.Items[i].Text) + ",";
                                 else
-                                    row = lstMaillingList.Items[i].SubItems[j].Text + ",";
+                                    row = CsvField(lstMaillingList.Items[i].SubItems[j].Text) + ",";
 
                                 listitem = listitem + row;
                             }

@@ -473,9 +473,10 @@ namespace AutoMailer
 		/// </summary>
 		private void FilterSpam(string FileName)
 		{
+			StreamReader objSpamsfile = null;
 			try
 			{
-				StreamReader objSpamsfile = new StreamReader(FileName);
+				objSpamsfile = new StreamReader(FileName);
 				int RowCount = 0;
 				
 				List<string> serverEntries = new List<string>();
@@ -552,6 +553,8 @@ namespace AutoMailer
 			{
 				MessageBox.Show(ex.Message, "Filtering Spam email", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				SystemErrorLogWrite("FilterSpam: " + ex.StackTrace.ToString());
+				if (objSpamsfile != null)
+					objSpamsfile.Close();
 			}
 		}
 
@@ -561,9 +564,10 @@ namespace AutoMailer
 		/// </summary>
 		private void FilterUnsubscribe(string FileName)
 		{
+			StreamReader objUnsubscribesfile = null;
 			try
 			{
-				StreamReader objUnsubscribesfile = new StreamReader(FileName);
+				objUnsubscribesfile = new StreamReader(FileName);
 				int RowCount = 0;
 				
 				List<string> serverEntries = new List<string>();
@@ -629,6 +633,8 @@ namespace AutoMailer
 			{
 				MessageBox.Show(ex.Message, "Filtering unsubscribe email", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				SystemErrorLogWrite("FilterUnsubscribe: " + ex.StackTrace.ToString());
+				if (objUnsubscribesfile != null)
+					objUnsubscribesfile.Close();
 			}
 		}
 
@@ -638,9 +644,10 @@ namespace AutoMailer
 		/// </summary>
 		private void FilterBlocked(string FileName)
 		{
+			StreamReader objBlockedsfile = null;
 			try
 			{
-				StreamReader objBlockedsfile = new StreamReader(FileName);
+				objBlockedsfile = new StreamReader(FileName);
 				int RowCount = 0;
 				
 				List<string> serverEntries = new List<string>();
@@ -706,6 +713,8 @@ namespace AutoMailer
 			{
 				MessageBox.Show(ex.Message, "Filtering Blocked email", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				SystemErrorLogWrite("FilterBlocked: " + ex.StackTrace.ToString());
+				if (objBlockedsfile != null)
+					objBlockedsfile.Close();
 			}
 		}
 
@@ -840,9 +849,10 @@ namespace AutoMailer
 		/// </summary>
 		private void FilterInvalid(string FileName)
 		{
+			StreamReader objInvalidsfile = null;
 			try
 			{
-				StreamReader objInvalidsfile = new StreamReader(FileName);
+				objInvalidsfile = new StreamReader(FileName);
 				int RowCount = 0;
 
 				List<string> serverEntries = new List<string>();
@@ -907,6 +917,8 @@ namespace AutoMailer
 			{
 				MessageBox.Show(ex.Message, "Filtering invalid email", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				SystemErrorLogWrite("FilterInvalid: " + ex.StackTrace.ToString());
+				if (objInvalidsfile != null)
+					objInvalidsfile.Close();
 			}
 		}
 

@@ -567,6 +567,7 @@ namespace AutoMailer
                 }
             }
             catch (Exception ex) {
+                MessageBox.Show(ex.Message, "Filter Files", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                 SystemErrorLogWrite("toolbarBadEmails_Click: " + ex.StackTrace.ToString());
             }
         }

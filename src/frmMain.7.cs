@@ -829,7 +829,7 @@ namespace AutoMailer
                 while (reader.Read())
                 {
                     // A value is taken only when a text node directly follows the element's start
-                    // tag. An empty element leaves the previous value in place.
+                    // tag. An empty element leaves the field empty.
                     if (reader.NodeType.ToString() == "Element")
                     {
                         switch (reader.Name)
@@ -879,6 +879,8 @@ namespace AutoMailer
                         if (reader.Name == "block")
                         {
                             bounce_.Add(bounce);
+                            // The next record starts empty, so a field it lacks is not taken from this one.
+                            bounce = new downloademail();
                             ctr++;
                         }
                         if (reader.Name == "message")
@@ -989,7 +991,9 @@ namespace AutoMailer
                     {
                         if (reader.Name == "bounce")
                         {
-                            bounce_.Add(bounce);                            
+                            bounce_.Add(bounce);
+                            // The next record starts empty, so a field it lacks is not taken from this one.
+                            bounce = new downloademail();
                             ctr++;
                         }
                         if (reader.Name == "error")

@@ -134,6 +134,8 @@ namespace AutoMailer
                         if (reader.Name == "invalidemail")
                         {
                             getemail.Add(temp);
+                            // The next record starts empty, so a field it lacks is not taken from this one.
+                            temp = new downloademail();
 
                             countit = countit + 1;
                         }
@@ -246,6 +248,8 @@ namespace AutoMailer
                         if (reader.Name == "spamreport")
                         {
                             getemail.Add(temp);
+                            // The next record starts empty, so a field it lacks is not taken from this one.
+                            temp = new downloademail();
 
                             countit = countit + 1;
                         }
@@ -351,6 +355,8 @@ namespace AutoMailer
                         if (reader.Name == "unsubscribe")
                         {
                             getemail.Add(temp);
+                            // The next record starts empty, so a field it lacks is not taken from this one.
+                            temp = new downloademail();
 
                             countit = countit + 1;
                         }
