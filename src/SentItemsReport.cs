@@ -231,15 +231,11 @@ namespace AutoMailer
                         sw = new StreamWriter(FileName);
                         for (int j = 0; j < lstview_sent.Items.Count; j++)
                         {
-                            string temp_sender = lstview_sent.Items[j].SubItems[2].Text.ToString();
-                            string temp_date = lstview_sent.Items[j].Text.ToString();
-                            string temp_email = lstview_sent.Items[j].SubItems[1].Text.ToString();
-
                             // Each written line ends with a trailing tab, the same shape
                             // FilterByDate builds.
-                            string txtLog = lstview_sent.Items[j].Text.ToString() + "\t";
+                            string txtLog = lstview_sent.Items[j].Text + "\t";
                             for (int k = 1; k <= 6; k++)
-                                txtLog = txtLog + lstview_sent.Items[j].SubItems[k].Text.ToString() + "\t";
+                                txtLog = txtLog + lstview_sent.Items[j].SubItems[k].Text + "\t";
 
                             sw.WriteLine(txtLog);
                         }
@@ -343,8 +339,7 @@ namespace AutoMailer
 
                         for (int i = 0; i < lstview_sent.Items.Count; i++)
                         {
-                            string txtLog = "";
-                            txtLog = lstview_sent.Items[i].Text + "\t";
+                            string txtLog = lstview_sent.Items[i].Text + "\t";
                             for (int j = 1; j <= 6; j++)
                                 txtLog = txtLog + lstview_sent.Items[i].SubItems[j].Text + "\t";
 
@@ -408,8 +403,7 @@ namespace AutoMailer
                         StreamWriter sw2 = new StreamWriter(FileName);
                         for (int i = 0; i < lstview_sent.Items.Count; i++)
                         {
-                            string txtLog = "";
-                            txtLog = lstview_sent.Items[i].Text + "\t";
+                            string txtLog = lstview_sent.Items[i].Text + "\t";
                             for (int j = 1; j <= 6; j++)
                                 txtLog = txtLog + lstview_sent.Items[i].SubItems[j].Text + "\t";
 
