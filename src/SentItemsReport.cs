@@ -126,10 +126,10 @@ namespace AutoMailer
 
             for (int i = 0; i < lstview_sent.Items.Count; i++)
             {
-                string tmp1 = lstview_sent.Items[i].Text.ToString();
+                string itemDate = lstview_sent.Items[i].Text;
                 // The Date text must parse under the current culture, or Convert.ToDateTime throws
                 // and the filter stops.
-                if (Convert.ToDateTime(tmp1) >= fromDateTime && Convert.ToDateTime(tmp1) <= toDateTime)
+                if (Convert.ToDateTime(itemDate) >= fromDateTime && Convert.ToDateTime(itemDate) <= toDateTime)
                 {
                     // Each field is followed by a tab, so Split yields eight parts with an empty
                     // last one. Only parts 0 to 6 are read.
@@ -200,12 +200,12 @@ namespace AutoMailer
                     if (MessageBox.Show("Are you sure to delete all the Sent Emails Log (view by date)?", "Sent Emails Log", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
                     {
                         List<string> tmpDate = new List<string>();
-                        List<string> tmpCreator = new List<string>();
+                        List<string> tmpTime = new List<string>();
 
                         for (int i = 0; i < lstTemp.Items.Count; i++)
                         {
                             tmpDate.Add(lstTemp.Items[i].Text);
-                            tmpCreator.Add(lstTemp.Items[i].SubItems[1].Text);
+                            tmpTime.Add(lstTemp.Items[i].SubItems[1].Text);
                         }
 
                         lstTemp.Items.Clear();
@@ -216,7 +216,7 @@ namespace AutoMailer
                         for (int i = 0; i < lstview_sent.Items.Count; i++)
                         {
                             if (tmpDate.Contains(lstview_sent.Items[i].Text))
-                                if (tmpCreator.Contains(lstview_sent.Items[i].SubItems[1].Text))
+                                if (tmpTime.Contains(lstview_sent.Items[i].SubItems[1].Text))
                                 {
                                     lstview_sent.Items[i].Remove();
                                     // The list shifts left after Remove, so the same index is
