@@ -138,7 +138,7 @@ namespace AutoMailer
 			{
 				// Any failure while loading, including logs not set, is only reported as a stack
 				// trace and the dialog still opens.
-				MessageBox.Show(ex.StackTrace.ToString());
+				MessageBox.Show(ex.StackTrace);
 			}
 
 		}
@@ -311,9 +311,9 @@ namespace AutoMailer
 
 						for (int i = 0; i < lstSystemLog.Items.Count; i++)
 						{
-							string status = lstSystemLog.Items[i].SubItems[2].Text.ToString();
-							string date = lstSystemLog.Items[i].Text.ToString();
-							string time = lstSystemLog.Items[i].SubItems[1].Text.ToString();
+							string status = lstSystemLog.Items[i].SubItems[2].Text;
+							string date = lstSystemLog.Items[i].Text;
+							string time = lstSystemLog.Items[i].SubItems[1].Text;
 							string saveLog = date + "\t" + time + "\t" + status;
 							logs[i] = saveLog;
 							NSW.WriteLine(saveLog);
@@ -367,9 +367,9 @@ namespace AutoMailer
 						SW = new StreamWriter(FileName);
 						for (int j = 0; j < lstSystemLog.Items.Count; j++)
 						{
-							string status = lstSystemLog.Items[j].SubItems[2].Text.ToString();
-							string date = lstSystemLog.Items[j].Text.ToString();
-							string time = lstSystemLog.Items[j].SubItems[1].Text.ToString();
+							string status = lstSystemLog.Items[j].SubItems[2].Text;
+							string date = lstSystemLog.Items[j].Text;
+							string time = lstSystemLog.Items[j].SubItems[1].Text;
 							string saveLog = date + "\t" + time + "\t" + status;
 							SW.WriteLine(saveLog);
 						}
@@ -417,7 +417,7 @@ namespace AutoMailer
 
 			for (int i = 0; i < lstSystemLog.Items.Count; i++)
 			{
-				string itemDate = lstSystemLog.Items[i].Text.ToString();
+				string itemDate = lstSystemLog.Items[i].Text;
 				// Each entry's date text is parsed with the current culture; text that does not
 				// parse throws FormatException.
 				if (Convert.ToDateTime(itemDate) >= fDate && Convert.ToDateTime(itemDate) <= tDate)
@@ -529,9 +529,9 @@ namespace AutoMailer
 						logs = new string[lstSystemLog.Items.Count];
 						for (int i = 0; i < lstSystemLog.Items.Count; i++)
 						{
-							string status = lstSystemLog.Items[i].SubItems[2].Text.ToString();
-							string date = lstSystemLog.Items[i].Text.ToString();
-							string time = lstSystemLog.Items[i].SubItems[1].Text.ToString();
+							string status = lstSystemLog.Items[i].SubItems[2].Text;
+							string date = lstSystemLog.Items[i].Text;
+							string time = lstSystemLog.Items[i].SubItems[1].Text;
 							string saveLog = date + "\t" + time + "\t" + status;
 							logs[i] = saveLog;
 							SW.WriteLine(saveLog);
