@@ -499,13 +499,13 @@ namespace AutoMailer
 				{
 					if (MessageBox.Show("Are you sure to delete all the system log (view by date)?", "System Log", MessageBoxButtons.YesNo,MessageBoxIcon.Exclamation) == DialogResult.Yes)
 					{
-						List<string> textItem = new List<string>();
-						List<string> textItems = new List<string>();
+						List<string> tmpDate = new List<string>();
+						List<string> tmpTime = new List<string>();
 
 						for (int i = 0; i < lstTemp.Items.Count; i++)
 						{
-							textItem.Add(lstTemp.Items[i].Text);
-							textItems.Add(lstTemp.Items[i].SubItems[1].Text);
+							tmpDate.Add(lstTemp.Items[i].Text);
+							tmpTime.Add(lstTemp.Items[i].SubItems[1].Text);
 						}
 						lstTemp.Items.Clear();
 
@@ -513,9 +513,9 @@ namespace AutoMailer
 						{
 							// Date and time are matched against separate lists, so a row goes
 							// when both texts appear somewhere among the cleared rows.
-							if (textItem.Contains(lstSystemLog.Items[i].Text))
+							if (tmpDate.Contains(lstSystemLog.Items[i].Text))
 							{
-								if (textItems.Contains(lstSystemLog.Items[i].SubItems[1].Text))
+								if (tmpTime.Contains(lstSystemLog.Items[i].SubItems[1].Text))
 								{
 									lstSystemLog.Items[i].Remove();
 									i--;
