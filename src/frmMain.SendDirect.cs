@@ -370,7 +370,7 @@ namespace AutoMailer
                                                         lstMonitor.Items[i].SubItems[1].Text = Msg.To.ToString();
                                                         Application.DoEvents();
 
-                                                        lstMonitor.Items[i].SubItems[3].Text = System.DateTime.Now.ToShortDateString() + " " + System.DateTime.Now.ToShortTimeString().ToString();
+                                                        lstMonitor.Items[i].SubItems[3].Text = System.DateTime.Now.ToShortDateString() + " " + System.DateTime.Now.ToShortTimeString();
 
                                                         mailSent = true;
                                                     }
@@ -390,7 +390,7 @@ namespace AutoMailer
                                                     lstMonitor.Items[i].ImageIndex = 3;
 
                                                     Application.DoEvents();
-                                                    LogEmailSendingErrorWrite("Failed to send email to " + lstMonitor.Items[i].SubItems[1].Text + ", because " + errormessage, (System.DateTime.Now.ToLongDateString() + "\t" + System.DateTime.Now.ToLongTimeString().ToString()));
+                                                    LogEmailSendingErrorWrite("Failed to send email to " + lstMonitor.Items[i].SubItems[1].Text + ", because " + errormessage, (System.DateTime.Now.ToLongDateString() + "\t" + System.DateTime.Now.ToLongTimeString()));
                                                     Application.DoEvents();
                                                 }
                                             }
@@ -405,7 +405,7 @@ namespace AutoMailer
                                                 lstMonitor.Items[i].ImageIndex = 3;
 
                                                 Application.DoEvents();
-                                                LogEmailSendingErrorWrite("Failed to send email to " + emailSendTo + ", " + ey.Message, (System.DateTime.Now.ToLongDateString() + "\t" + System.DateTime.Now.ToLongTimeString().ToString()));
+                                                LogEmailSendingErrorWrite("Failed to send email to " + emailSendTo + ", " + ey.Message, (System.DateTime.Now.ToLongDateString() + "\t" + System.DateTime.Now.ToLongTimeString()));
                                                 Application.DoEvents();
                                             }
 
@@ -423,10 +423,10 @@ namespace AutoMailer
                                         lstMonitor.Items[i].ForeColor = Color.Red;
                                         lstMonitor.Items[i].ImageIndex = 3;
 
-                                        LogEmailSendingErrorWrite("Failed to send email to " + emailSendTo + ", because the email address is invalid", (System.DateTime.Now.ToLongDateString() + "\t" + System.DateTime.Now.ToLongTimeString().ToString()));
+                                        LogEmailSendingErrorWrite("Failed to send email to " + emailSendTo + ", because the email address is invalid", (System.DateTime.Now.ToLongDateString() + "\t" + System.DateTime.Now.ToLongTimeString()));
 
                                         Application.DoEvents();
-                                        lstMonitor.Items[i].SubItems[3].Text = System.DateTime.Now.ToShortDateString() + " " + System.DateTime.Now.ToShortTimeString().ToString();
+                                        lstMonitor.Items[i].SubItems[3].Text = System.DateTime.Now.ToShortDateString() + " " + System.DateTime.Now.ToShortTimeString();
 
 
                                     }
@@ -632,7 +632,7 @@ namespace AutoMailer
                                 }
                                 catch (Exception ex)
                                 {
-                                    LogEmailSendingErrorWrite(ex.Message, (System.DateTime.Now.ToLongDateString() + "\t" + System.DateTime.Now.ToLongTimeString().ToString()));
+                                    LogEmailSendingErrorWrite(ex.Message, (System.DateTime.Now.ToLongDateString() + "\t" + System.DateTime.Now.ToLongTimeString()));
 
 
                                 }
@@ -688,7 +688,7 @@ namespace AutoMailer
                         }
                         catch (Exception es)
                         {
-                            LogEmailSendingErrorWrite(es.Message, (System.DateTime.Now.ToLongDateString() + "\t" + System.DateTime.Now.ToLongTimeString().ToString()));
+                            LogEmailSendingErrorWrite(es.Message, (System.DateTime.Now.ToLongDateString() + "\t" + System.DateTime.Now.ToLongTimeString()));
                         }
 
                     // This point is reached in two ways: by falling through after the send loop,
@@ -734,7 +734,7 @@ namespace AutoMailer
 			catch(System.Exception ex)
 			{
 				MessageBox.Show(ex.Message, "Send Email Directly", MessageBoxButtons.OK, MessageBoxIcon.Error);
-				 SystemErrorLogWrite("SendEmailDirectly: " + ex.StackTrace.ToString());
+				 SystemErrorLogWrite("SendEmailDirectly: " + ex.StackTrace);
 			}
 
 		}
@@ -964,7 +964,7 @@ namespace AutoMailer
 			catch(System.Exception ex)
 			{
 				MessageBox.Show(ex.Message, "Create New Message", MessageBoxButtons.OK,MessageBoxIcon.Error);
-				SystemErrorLogWrite("newToolStripMenuItem_Click: " + ex.StackTrace.ToString());
+				SystemErrorLogWrite("newToolStripMenuItem_Click: " + ex.StackTrace);
 			}
 		}
 
@@ -1005,7 +1005,7 @@ namespace AutoMailer
 			}
 			catch (System.Exception ex)
 			{
-				 SystemErrorLogWrite("openToolStripMenuItem1_Click: " + ex.StackTrace.ToString());
+				 SystemErrorLogWrite("openToolStripMenuItem1_Click: " + ex.StackTrace);
 			}
 		}
 
@@ -1078,7 +1078,7 @@ namespace AutoMailer
 			catch(System.Exception ex)
 			{
 				MessageBox.Show(ex.Message, "Delete Attachment", MessageBoxButtons.OK, MessageBoxIcon.Error);
-				SystemErrorLogWrite("deleteToolStripMenuItem2_Click: " + ex.StackTrace.ToString());
+				SystemErrorLogWrite("deleteToolStripMenuItem2_Click: " + ex.StackTrace);
 			}
 			
 		}

@@ -145,7 +145,7 @@ namespace AutoMailer
             }
             catch (Exception ex)
             {
-                SystemErrorLogWrite("ResizeForm: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("ResizeForm: " + ex.StackTrace);
             }
         }
 
@@ -245,7 +245,7 @@ namespace AutoMailer
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message, "Update Connection Settings", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                SystemErrorLogWrite("ConnectionSettings: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("ConnectionSettings: " + ex.StackTrace);
             }
         }
 
@@ -608,7 +608,7 @@ namespace AutoMailer
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message, "Display Emails in Email Monitor", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                SystemErrorLogWrite("DisplayEmailMonitor: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("DisplayEmailMonitor: " + ex.StackTrace);
             }
         }
 
@@ -739,7 +739,7 @@ namespace AutoMailer
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message, "Transfer Emails in Email Monitor", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                SystemErrorLogWrite("TransferToEmailMonitor: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("TransferToEmailMonitor: " + ex.StackTrace);
             }
         }
 
@@ -821,7 +821,7 @@ namespace AutoMailer
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message, "Display Selected Emails in Email Monitor", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                SystemErrorLogWrite("DisplaySelectedEmailMonitor: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("DisplaySelectedEmailMonitor: " + ex.StackTrace);
             }
         }
 
@@ -890,7 +890,7 @@ namespace AutoMailer
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message, "Convert Merge Random Data", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                SystemErrorLogWrite("ConvertMergeRandomData: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("ConvertMergeRandomData: " + ex.StackTrace);
             }
 
             return textStr;
@@ -945,7 +945,7 @@ namespace AutoMailer
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message, "Check Merge Random Data", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                SystemErrorLogWrite("CheckMergeRandomData: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("CheckMergeRandomData: " + ex.StackTrace);
             }
 
             return flag3;

@@ -430,7 +430,7 @@ namespace AutoMailer
                                                         Application.DoEvents();
                                                         LogEmailSendingErrorWrite("Failed to send email to " + email1
                                                             + " Reason: " + errormessage,
-                                                            DateTime.Now.ToLongDateString() + "\t" + DateTime.Now.ToLongTimeString().ToString());
+                                                            DateTime.Now.ToLongDateString() + "\t" + DateTime.Now.ToLongTimeString());
                                                         Application.DoEvents();
 
                                                     }
@@ -453,7 +453,7 @@ namespace AutoMailer
                                                 lstMonitor.Items[i].ImageIndex = 3;
                                                 Application.DoEvents();
 
-                                                LogEmailSendingErrorWrite("Failed to send email to " + lstMonitor.Items[i].SubItems[1].Text + ", because of time out", DateTime.Now.ToLongDateString() + "\t" + DateTime.Now.ToLongTimeString().ToString());
+                                                LogEmailSendingErrorWrite("Failed to send email to " + lstMonitor.Items[i].SubItems[1].Text + ", because of time out", DateTime.Now.ToLongDateString() + "\t" + DateTime.Now.ToLongTimeString());
                                                 Application.DoEvents();
 
                                             }
@@ -479,7 +479,7 @@ namespace AutoMailer
                                             Application.DoEvents();
 
                                             LogEmailSendingErrorWrite("Failed to send email to " + lstMonitor.Items[i].SubItems[1].Text + ", " + exc.Message ,
-                                                DateTime.Now.ToLongDateString() + "\t" + DateTime.Now.ToLongTimeString().ToString());
+                                                DateTime.Now.ToLongDateString() + "\t" + DateTime.Now.ToLongTimeString());
                                             Application.DoEvents();
 
 
@@ -512,7 +512,7 @@ namespace AutoMailer
                                                     // it, in place of the raw list text.
                                                     lstMonitor.Items[i].SubItems[1].Text = email.To.ToString();
                                                     Application.DoEvents();
-                                                    lstMonitor.Items[i].SubItems[3].Text = DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString().ToString();
+                                                    lstMonitor.Items[i].SubItems[3].Text = DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString();
                                                 }
                                             }
                                         }
@@ -527,9 +527,9 @@ namespace AutoMailer
                                         lstMonitor.Items[i].SubItems[2].Text = "Invalid email address";
                                         lstMonitor.Items[i].ForeColor = Color.Red;
                                         lstMonitor.Items[i].ImageIndex = 3;
-                                        LogEmailSendingErrorWrite("Failed to send email to " + lstMonitor.Items[i].SubItems[1].Text + ", because the email address is invalid", DateTime.Now.ToLongDateString() + "\t" + DateTime.Now.ToLongTimeString().ToString());
+                                        LogEmailSendingErrorWrite("Failed to send email to " + lstMonitor.Items[i].SubItems[1].Text + ", because the email address is invalid", DateTime.Now.ToLongDateString() + "\t" + DateTime.Now.ToLongTimeString());
                                         Application.DoEvents();
-                                        lstMonitor.Items[i].SubItems[3].Text = DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString().ToString();
+                                        lstMonitor.Items[i].SubItems[3].Text = DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString();
 
                                     }
 
@@ -733,7 +733,7 @@ namespace AutoMailer
                                 }
                                 catch (Exception ex)
                                 {
-                                    LogEmailSendingErrorWrite(ex.Message, DateTime.Now.ToLongDateString() + "\t" + DateTime.Now.ToLongTimeString().ToString());
+                                    LogEmailSendingErrorWrite(ex.Message, DateTime.Now.ToLongDateString() + "\t" + DateTime.Now.ToLongTimeString());
                                 }
                             }
 
@@ -782,7 +782,7 @@ namespace AutoMailer
                         }
                         catch (Exception ex)
                         {
-                            LogEmailSendingErrorWrite(ex.Message, DateTime.Now.ToLongDateString() + "\t" + DateTime.Now.ToLongTimeString().ToString());
+                            LogEmailSendingErrorWrite(ex.Message, DateTime.Now.ToLongDateString() + "\t" + DateTime.Now.ToLongTimeString());
                         }
                         // Reached by every Stop and Pause jump and after a normal finish. All
                         // three timers are disabled so none fires after the run. PauseSendingFlag
@@ -830,7 +830,7 @@ namespace AutoMailer
                 // Catches failures from the checks and setup before the send. Errors inside the
                 // send are logged by the inner catches.
                 MessageBox.Show(ex.Message, "Send Email Using SMTP", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                SystemErrorLogWrite("SendEmailUsingSMTP: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("SendEmailUsingSMTP: " + ex.StackTrace);
             }
         }
     }
