@@ -25,8 +25,6 @@ namespace AutoMailer
                 int TotalGood1 = 0;
                 int TotalBad1 = 0;
 				double TimeBegin;
-				double TimeEnd;
-				double TimeSpan1;
                 double TimeSpan2;
                 double TimeLeft = 0;
                 double tValue2 = 0;
@@ -37,7 +35,6 @@ namespace AutoMailer
                 // There is one slot per list row, indexed by i, holding each recipient's send time
                 // in seconds.
                 double[] TimePerEmail = new double[lstMonitor.Items.Count];
-                string RegisterStatus = "";
                 if (lblSendFrom.Text.Trim() == "")
 				{
 					MessageBox.Show("Please enter Sender Email in Email Properties before sending out the email", "Sending Email Monitor");
@@ -79,9 +76,8 @@ namespace AutoMailer
                             return;
                         }
                         
-                        int intCheckServer = 0;
                         int[] SMTPServers = CheckMailServer();
-                        intCheckServer = SMTPServers.Length;
+                        int intCheckServer = SMTPServers.Length;
                          
                         
                        
@@ -311,8 +307,6 @@ namespace AutoMailer
                                         {
                                             try
                                             {
-                                                string xemail = emailSendTo;
-
                                                 // Each recipient gets up to AttemptsSend tries.
                                                 // Every failed try waits on tmrRetryInterval before
                                                 // the next one. errormessage keeps the text from the
@@ -461,7 +455,6 @@ namespace AutoMailer
                                     // DateTime ticks are 100 ns, so dividing by 10,000,000 gives
                                     // seconds.
                                     TimeSpan2 = (currTime - TimeBegin) / 10000000;
-                                    TimeSpan1 = TimeSpan2 ;
                                     TimePerEmail[i] = (currTime - StartTimeBegin) / 10000000;
 
                                     TimeSpan2 = Math.Abs(TimeSpan2);
@@ -743,13 +736,11 @@ namespace AutoMailer
 		{
 			try
 			{
-				string s="";
-
 				System.IO.StreamWriter log = System.IO.File.AppendText(LogSendingFileName);
 
 				// The line is tab-separated: long date, long time, sender name, sender email,
 				// total, bad, good.
-				s = SenderName + "\t" + SenderEmail + "\t" + TotalRecipient.ToString() + "\t" +  Bad.ToString() + "\t" + Good.ToString();
+				string s = SenderName + "\t" + SenderEmail + "\t" + TotalRecipient.ToString() + "\t" +  Bad.ToString() + "\t" + Good.ToString();
 
 				log.WriteLine(System.DateTime.Now.ToLongDateString() + "\t" + System.DateTime.Now.ToLongTimeString() + "\t" + s);
 				log.Close();
@@ -764,9 +755,8 @@ namespace AutoMailer
 		{
 			try
 			{
-				string strMsg = "";
 				// Tabs are stripped because the log splits time and message with a tab.
-				strMsg = Message.Replace("\t","");
+				string strMsg = Message.Replace("\t","");
 
 				System.IO.StreamWriter log = System.IO.File.AppendText(LogSendingEmailError);
 				log.WriteLine(Time + "\t" + strMsg);

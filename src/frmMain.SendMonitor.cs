@@ -470,8 +470,6 @@ namespace AutoMailer
                         return;
                     }
                 }
-                i = 0;
-                j = -1;
              
                 panelRecipient.Visible = false;
                 panelMessage.Visible = false;
@@ -561,10 +559,9 @@ namespace AutoMailer
                         }
                         else
                         {
-                            ListViewItem item = new ListViewItem();
                             // The item text is the 1-based row number in the Recipients Editor, so
                             // rows that were skipped leave gaps in the numbering.
-                            item = new ListViewItem((i+1).ToString());
+                            ListViewItem item = new ListViewItem((i+1).ToString());
                             
                             if (j == 0)
                             {
@@ -638,8 +635,6 @@ namespace AutoMailer
                     }
                 }
 
-                i = 0;
-                j = -1;
                
                 panelRecipient.Visible = false;
                 panelMessage.Visible = false;
@@ -708,8 +703,7 @@ namespace AutoMailer
                         }
                         else
                         {
-                            ListViewItem item = new ListViewItem();
-                            item = new ListViewItem((i + 1).ToString());
+                            ListViewItem item = new ListViewItem((i + 1).ToString());
 
                             if (j == 0)
                                 item.SubItems.Add(lstMaillingList.Items[i].Text);
@@ -869,12 +863,11 @@ namespace AutoMailer
                                 // handled within the same tick can get the same seed and the same
                                 // pick.
                                 Random r = new Random((int)DateTime.Now.Ticks);
-                                int p = 0;
                                 // The pick runs from 0 to j-1, where j counts the non-null slots
                                 // in the row. It only lands on a filled slot when the filled
                                 // entries come first in the row. With 3 words in slots 0 to 2, p
                                 // is 0, 1 or 2.
-                                p = r.Next(0, j);
+                                int p = r.Next(0, j);
                                 // Replace swaps every copy of this tag in the text at once, so
                                 // repeated copies of the same tag all get the same word.
                                 textStr = textStr.Replace("%_RANDOM_" + str2 + "_%", wordlist2d[groupnum, p]);
@@ -908,7 +901,6 @@ namespace AutoMailer
             int b = textStr.IndexOf("_%", a + 2);
             string str1 = "";
             string str2 = "";
-            int groupnum = 0;
             bool flag2 = false;
             bool flag3 = false;
             try
@@ -924,7 +916,6 @@ namespace AutoMailer
                         {
                             if (str2 == wordlistgroup[i])
                             {
-                                groupnum = i;
                                 flag2 = true;
                             }
                         }

@@ -33,8 +33,6 @@ namespace AutoMailer
                 double TimeSpan = 0;
                 double SpentTimeSpan = 0;
 
-                double AmountOfTime = 0;
-
                 double AverageTime = 0;
                 double TimeLeft = 0;
 
@@ -553,11 +551,7 @@ namespace AutoMailer
 
                                     CurrentTime = DateTime.Now.Ticks;
                                     // Ticks are 100 ns, so dividing by 10,000,000 gives seconds.
-                                    SpentTimeSpan = (CurrentTime - StartSendingTime) / 10000000;
-
                                     TimeSpan = (CurrentTime - StartSendingTime) / 10000000;
-
-                                    AmountOfTime = TimeSpan;
 
                                     arrIndividualTimeSpent[i] = (CurrentTime - ItemStartTime) / 10000000;
 
