@@ -25,7 +25,7 @@ namespace AutoMailer
 
             try
             {
-                int AttemptsCount = 0;
+                int BadCount = 0;
                 int GoodCount = 0;
                 double StartSendingTime = 0;
                 double ItemStartTime = 0;
@@ -201,7 +201,7 @@ namespace AutoMailer
                             else
                             {
                                 GoodCount = PrevGood;
-                                AttemptsCount = PrevBad;
+                                BadCount = PrevBad;
                             }
 
 
@@ -231,7 +231,7 @@ namespace AutoMailer
                             {
                                 try
                                 {
-                                    int stat = 0;
+                                    int TimedOutAttempts = 0;
                                     WaitCount = 0;
                                     mailSent = false;
                                     mailsentstatus = false;
@@ -245,8 +245,8 @@ namespace AutoMailer
                                     pictureBox1.Top = lstMonitor.Top + rSubItem.Top + 2;
                                     pictureBox1.Visible = true;
 
-                                    string email1 = lstMonitor.Items[i].SubItems[1].Text;
-                                    if (ValidEmail.IsValidEmailAddress(email1))
+                                    string RecipientEmail = lstMonitor.Items[i].SubItems[1].Text;
+                                    if (ValidEmail.IsValidEmailAddress(RecipientEmail))
                                     {
 
                                         ItemStartTime = DateTime.Now.Ticks;
@@ -302,7 +302,7 @@ namespace AutoMailer
                                         email.Subject = ConvertMergeRandomData(ConvertMergeData(txtSubject.Text, (Convert.ToInt32(lstMonitor.Items[i].Text)) - 1));
 
                                         email.To.Clear();
-                                        email.To.Add(email1);
+                                        email.To.Add(RecipientEmail);
 
                                         lstMonitor.Items[i].SubItems[2].Text = "Sending..";
                                         // Lets a pending Pause or Stop click take effect before
@@ -316,7 +316,7 @@ namespace AutoMailer
                                                 // the first one handled on resume.
                                                 stopatitem = i;
                                                 PrevGood = GoodCount;
-                                                PrevBad = AttemptsCount;
+                                                PrevBad = BadCount;
 
                                             }
 
@@ -325,18 +325,18 @@ namespace AutoMailer
                                             lstMonitor.Items[i].ForeColor = Color.Black;
                                             lstMonitor.Items[i].SubItems[2].Text = "";
                                             lstMonitor.Items[i].SubItems[3].Text = "";
-                                            goto abc1;
+                                            goto ExitSending;
                                         }
                                         try
                                         {
 
 
                                             EmailID = lstMonitor.Items[i].SubItems[1].Text;
-                                            // Only timeouts raise stat. The loop ends once
+                                            // Only timeouts raise TimedOutAttempts. The loop ends once
                                             // mailSent turns true, or after AttemptsSend timed-out
                                             // attempts, with every attempt made on the same
                                             // server.
-                                            while (stat < AttemptsSend && !mailSent)
+                                            while (TimedOutAttempts < AttemptsSend && !mailSent)
                                             {
                                                 TimeOutCount = 0;
                                                 TimeOutFlag = false;
@@ -367,7 +367,7 @@ namespace AutoMailer
                                                         {
                                                             stopatitem = i;
                                                             PrevGood = GoodCount;
-                                                            PrevBad = AttemptsCount;
+                                                            PrevBad = BadCount;
                                                         }
                                                         // Cancels the in-flight send before leaving, so a
                                                         // stopped run sends nothing further.
@@ -377,7 +377,7 @@ namespace AutoMailer
                                                         lstMonitor.Items[i].ForeColor = Color.Black;
                                                         lstMonitor.Items[i].SubItems[2].Text = "";
                                                         lstMonitor.Items[i].SubItems[3].Text = "";
-                                                        goto abc1;
+                                                        goto ExitSending;
                                                     }
                                                 }
 
@@ -388,8 +388,8 @@ namespace AutoMailer
                                                 {
                                                     tmrCheckTimeOut.Enabled = false;
                                                     smtpclient[mailServerIndex].SendAsyncCancel();
-                                                    stat = stat + 1;
-                                                    lstMonitor.Items[i].SubItems[2].Text = "Retrying: " + stat.ToString();
+                                                    TimedOutAttempts = TimedOutAttempts + 1;
+                                                    lstMonitor.Items[i].SubItems[2].Text = "Retrying: " + TimedOutAttempts.ToString();
 
                                                     RetryIntervalCount = 0;
                                                     RetryIntervalFlag = false;
@@ -419,14 +419,14 @@ namespace AutoMailer
                                                     // actual errormessage goes only to the log.
                                                     if (mailsentstatus == false)
                                                     {
-                                                        AttemptsCount = AttemptsCount + 1;
+                                                        BadCount = BadCount + 1;
                                                         lstMonitor.Items[i].UseItemStyleForSubItems = false;
                                                         lstMonitor.Items[i].SubItems[2].ForeColor = Color.Red;
                                                         lstMonitor.Items[i].SubItems[2].Text = "SMTP user name, password or port incorrect";
                                                         lstMonitor.Items[i].ForeColor = Color.Red;
                                                         lstMonitor.Items[i].ImageIndex = 3;
                                                         Application.DoEvents();
-                                                        LogEmailSendingErrorWrite("Failed to send email to " + email1
+                                                        LogEmailSendingErrorWrite("Failed to send email to " + RecipientEmail
                                                             + " Reason: " + errormessage,
                                                             DateTime.Now.ToLongDateString() + "\t" + DateTime.Now.ToLongTimeString());
                                                         Application.DoEvents();
@@ -440,10 +440,10 @@ namespace AutoMailer
                                             // Reached only when every attempt timed out. The
                                             // recipient is counted once as bad, not once per
                                             // attempt.
-                                            if (stat >= AttemptsSend)
+                                            if (TimedOutAttempts >= AttemptsSend)
                                             {
                                                 smtpclient[mailServerIndex].SendAsyncCancel();
-                                                AttemptsCount = AttemptsCount + 1;
+                                                BadCount = BadCount + 1;
                                                 lstMonitor.Items[i].UseItemStyleForSubItems = false;
                                                 lstMonitor.Items[i].SubItems[2].ForeColor = Color.Red;
                                                 lstMonitor.Items[i].SubItems[2].Text = "Failed, Time out";
@@ -468,7 +468,7 @@ namespace AutoMailer
                                         catch (Exception exc)
                                         {
                                             smtpclient[mailServerIndex].SendAsyncCancel();
-                                            AttemptsCount = AttemptsCount + 1;
+                                            BadCount = BadCount + 1;
                                             lstMonitor.Items[i].UseItemStyleForSubItems = false;
                                             lstMonitor.Items[i].SubItems[2].ForeColor = Color.Red;
                                             lstMonitor.Items[i].SubItems[2].Text = "SMTP host not found";
@@ -519,7 +519,7 @@ namespace AutoMailer
                                     {
                                         // An invalid address is counted as bad without contacting
                                         // a server. The rotation does not advance.
-                                        AttemptsCount = AttemptsCount + 1;
+                                        BadCount = BadCount + 1;
                                         lstMonitor.Items[i].UseItemStyleForSubItems = false;
                                         lstMonitor.Items[i].SubItems[2].ForeColor = Color.Red;
                                         lstMonitor.Items[i].SubItems[2].Text = "Invalid email address";
@@ -541,12 +541,12 @@ namespace AutoMailer
                                     progress = ((double)GoodCount / (double)lstMonitor.Items.Count) * 100;
                                     prgGood.Value = Convert.ToInt32(progress);
 
-                                    progress = ((double)AttemptsCount / (double)lstMonitor.Items.Count) * 100;
+                                    progress = ((double)BadCount / (double)lstMonitor.Items.Count) * 100;
                                     prgBad.Value = Convert.ToInt32(progress);
 
                                     lblProgress.Text = "Progress (" + (i + 1) + "/" + lstMonitor.Items.Count.ToString() + ")";
                                     lblGood.Text = "Good (" + GoodCount + ")";
-                                    lblBad.Text = "Bad (" + AttemptsCount + ")";
+                                    lblBad.Text = "Bad (" + BadCount + ")";
 
 
                                     CurrentTime = DateTime.Now.Ticks;
@@ -654,9 +654,9 @@ namespace AutoMailer
                                             // next one.
                                             stopatitem = i + 1;
                                             PrevGood = GoodCount;
-                                            PrevBad = AttemptsCount;
+                                            PrevBad = BadCount;
                                         }
-                                        goto abc1;
+                                        goto ExitSending;
                                     }
 
                                     if (UseDomainThrottle)
@@ -703,10 +703,10 @@ namespace AutoMailer
                                                         {
                                                             stopatitem = i + 1;
                                                             PrevGood = GoodCount;
-                                                            PrevBad = AttemptsCount;
+                                                            PrevBad = BadCount;
                                                         }
 
-                                                        goto abc1;
+                                                        goto ExitSending;
                                                     }
                                                 }
 
@@ -753,7 +753,7 @@ namespace AutoMailer
                             }
 
                             // A finished run clears the pause state, so the next start is fresh.
-                            // Control then falls through to abc1.
+                            // Control then falls through to ExitSending.
                             PauseSendingFlag = false;
                             SendingFlag = false;
                             stopatitem = 0;
@@ -769,7 +769,7 @@ namespace AutoMailer
                             sendMailToolStripMenuItem.Enabled = true;
                             sendTestMessageToolStripMenuItem1.Enabled = true;
                             sendSelectedToolStripMenuItem1.Enabled = true;
-                            btnRetry.Visible = (AttemptsCount > 0 ? true : false);
+                            btnRetry.Visible = (BadCount > 0 ? true : false);
                             pictureBox1.Visible = false;
                             btnError.Enabled = true;
 
@@ -781,7 +781,7 @@ namespace AutoMailer
                         // Reached by every Stop and Pause jump and after a normal finish. All
                         // three timers are disabled so none fires after the run. PauseSendingFlag
                         // is left unchanged here, so a pause survives until the next call.
-                        abc1:
+                        ExitSending:
                         SendingFlag = false;
                         btnPause.Enabled = false;
                         btnStopSend.Enabled = false;
@@ -795,7 +795,7 @@ namespace AutoMailer
                         sendMailToolStripMenuItem.Enabled = true;
                         sendTestMessageToolStripMenuItem1.Enabled = true;
                         sendSelectedToolStripMenuItem1.Enabled = true;
-                        btnRetry.Visible = (AttemptsCount > 0 ? true : false);
+                        btnRetry.Visible = (BadCount > 0 ? true : false);
                         btnError.Enabled = true;
                         pictureBox1.Visible = false;
                         tmrWait.Enabled = false;
@@ -803,7 +803,7 @@ namespace AutoMailer
                         tmrCheckTimeOut.Enabled = false;
                         // Releases the attachment files the message holds open.
                         email.Dispose();
-                        LogSending(SenderName, SenderEmail, AttemptsCount, GoodCount, TotalCount);
+                        LogSending(SenderName, SenderEmail, BadCount, GoodCount, TotalCount);
                         return;
 
 
