@@ -22,12 +22,12 @@ namespace AutoMailer
 		{
 			try
 			{
-                int TotalGood1 = 0;
-                int TotalBad1 = 0;
+                int TotalGood = 0;
+                int TotalBad = 0;
 				double TimeBegin;
                 double TimeSpan2;
                 double TimeLeft = 0;
-                double tValue2 = 0;
+                double AverageTime = 0;
                 double StartTimeBegin = 0;
                 string MessageText = "";
                 int TotalCount = 0;
@@ -163,8 +163,8 @@ namespace AutoMailer
                             }
                             else
                             {
-                                TotalGood1 = PrevGood;
-                                TotalBad1 = PrevBad;
+                                TotalGood = PrevGood;
+                                TotalBad = PrevBad;
                             }
 
                             UpdateWizard(2, true);
@@ -291,8 +291,8 @@ namespace AutoMailer
                                                 // sent, so resuming starts again at index i. The
                                                 // totals so far are kept in PrevGood and PrevBad.
                                                 stopatitem = i;
-                                                PrevGood = TotalGood1;
-                                                PrevBad = TotalBad1;
+                                                PrevGood = TotalGood;
+                                                PrevBad = TotalBad;
                                             }
 
                                             lstMonitor.Items[i].UseItemStyleForSubItems = false;
@@ -353,7 +353,7 @@ namespace AutoMailer
                                                         // A success is counted even when Pause or Stop
                                                         // came during the retry wait: the message has
                                                         // gone, and the loop ends here.
-                                                        TotalGood1 = TotalGood1 + 1;
+                                                        TotalGood = TotalGood + 1;
 
                                                         lstMonitor.Items[i].UseItemStyleForSubItems = false;
                                                         lstMonitor.Items[i].SubItems[1].ForeColor = Color.Green;
@@ -375,7 +375,7 @@ namespace AutoMailer
                                                 // is shown in the row and written to the error log.
                                                 if (AttemptsCount >= AttemptsSend)
                                                 {
-                                                    TotalBad1 = TotalBad1 + 1;
+                                                    TotalBad = TotalBad + 1;
 
                                                     lstMonitor.Items[i].UseItemStyleForSubItems = false;
                                                     lstMonitor.Items[i].SubItems[2].ForeColor = Color.Red;
@@ -390,7 +390,7 @@ namespace AutoMailer
                                             }
                                             catch (Exception ey)
                                             {
-                                                TotalBad1++;
+                                                TotalBad++;
 
                                                 lstMonitor.Items[i].UseItemStyleForSubItems = false;
                                                 lstMonitor.Items[i].SubItems[2].ForeColor = Color.Red;
@@ -408,7 +408,7 @@ namespace AutoMailer
                                     else
                                     {
 
-                                        TotalBad1++;
+                                        TotalBad++;
 
 
                                         lstMonitor.Items[i].UseItemStyleForSubItems = false;
@@ -435,18 +435,18 @@ namespace AutoMailer
 
 
 
-                                    Percents = Convert.ToDouble(TotalGood1) / Convert.ToDouble(lstMonitor.Items.Count) * 100.00;
+                                    Percents = Convert.ToDouble(TotalGood) / Convert.ToDouble(lstMonitor.Items.Count) * 100.00;
                                     prgGood.Value = Convert.ToInt32(Percents);
 
 
-                                    Percents = Convert.ToDouble(TotalBad1) / Convert.ToDouble(lstMonitor.Items.Count) * 100.00;
+                                    Percents = Convert.ToDouble(TotalBad) / Convert.ToDouble(lstMonitor.Items.Count) * 100.00;
                                     prgBad.Value = Convert.ToInt32(Percents);
 
                                     lblProgress.Text = "Progress (" + (i + 1) + "/" + lstMonitor.Items.Count.ToString() + ")";
 
 
-                                    lblGood.Text = "Good (" + TotalGood1 + ")";
-                                    lblBad.Text = "Bad (" + TotalBad1 + ")";
+                                    lblGood.Text = "Good (" + TotalGood + ")";
+                                    lblBad.Text = "Bad (" + TotalBad + ")";
 
 
                                     double currTime = System.DateTime.Now.Ticks;
@@ -472,8 +472,8 @@ namespace AutoMailer
                                         // Without throttling, the remaining time is the average of
                                         // the first i+1 send times multiplied by the recipients
                                         // still to go in this run.
-                                        tValue2 = GetAverageTime((i + 1), TimePerEmail);
-                                        TimeLeft = tValue2 * (TotalCount - (i + 1));
+                                        AverageTime = GetAverageTime((i + 1), TimePerEmail);
+                                        TimeLeft = AverageTime * (TotalCount - (i + 1));
 
                                     }
                                     else
@@ -551,8 +551,8 @@ namespace AutoMailer
                                             // A pause caught here comes after this recipient is
                                             // finished, so resuming starts at the next index.
                                             stopatitem = i + 1;
-                                            PrevGood = TotalGood1;
-                                            PrevBad = TotalBad1;
+                                            PrevGood = TotalGood;
+                                            PrevBad = TotalBad;
                                         }
 
                                         goto ExitSending;
@@ -595,8 +595,8 @@ namespace AutoMailer
                                                         if (PauseSendingFlag)
                                                         {
                                                             stopatitem = i + 1;
-                                                            PrevGood = TotalGood1;
-                                                            PrevBad = TotalBad1;
+                                                            PrevGood = TotalGood;
+                                                            PrevBad = TotalBad;
                                                         }
 
                                                         goto ExitSending;
@@ -671,7 +671,7 @@ namespace AutoMailer
 
                             // Retry is offered only when at least one recipient failed in this
                             // run.
-                            btnRetry.Visible = (TotalBad1 > 0 ? true : false);
+                            btnRetry.Visible = (TotalBad > 0 ? true : false);
 
 
                             pictureBox1.Visible = false;
@@ -704,7 +704,7 @@ namespace AutoMailer
                         sendSelectedToolStripMenuItem1.Enabled = true;
 
 
-                        btnRetry.Visible = (TotalBad1 > 0 ? true : false);
+                        btnRetry.Visible = (TotalBad > 0 ? true : false);
                         btnError.Enabled = true;
                         pictureBox1.Visible = false;
                         tmrWait.Enabled = false;
@@ -712,7 +712,7 @@ namespace AutoMailer
                         tmrCheckTimeOut.Enabled = false;
                         // Releases the attachment files the message holds open.
                         Msg.Dispose();
-                        LogSending(SenderName, SenderEmail, TotalBad1, TotalGood1, TotalCount);
+                        LogSending(SenderName, SenderEmail, TotalBad, TotalGood, TotalCount);
 
                         return;
                     }
