@@ -832,24 +832,24 @@ namespace AutoMailer
             {
                 int a = textStr.IndexOf("%_");
                 int b = textStr.IndexOf("_%", a + 2);
-                string str1 = "";
-                string str2 = "";
+                string tagText = "";
+                string groupName = "";
                 int groupnum = 0;
                 // The loop ends at the last tag start that has a closing "_%" after it. Any
                 // exception is shown and logged, and the text is returned with only the
                 // replacements made so far.
                 while (a >= 0 && b >= 0)
                 {
-                    str1 = textStr.Substring(a + 2, b - (a + 2));
-                    if (str1.IndexOf("RANDOM") >= 0)
+                    tagText = textStr.Substring(a + 2, b - (a + 2));
+                    if (tagText.IndexOf("RANDOM") >= 0)
                     {
-                        // A tag such as "%_RANDOM_Colors_%" gives str1 = "RANDOM_Colors", and
+                        // A tag such as "%_RANDOM_Colors_%" gives tagText = "RANDOM_Colors", and
                         // Substring(7) drops the 7 characters of "RANDOM_", leaving the group name
                         // "Colors".
-                        str2 = str1.Substring(7, str1.Length - 7);
+                        groupName = tagText.Substring(7, tagText.Length - 7);
                         for (int i = 0; i < wordlistgroup.Length; i++)
                         {
-                            if (str2 == wordlistgroup[i])
+                            if (groupName == wordlistgroup[i])
                             {
                                 groupnum = i;
                                 int j = 0;
@@ -870,7 +870,7 @@ namespace AutoMailer
                                 int p = r.Next(0, j);
                                 // Replace swaps every copy of this tag in the text at once, so
                                 // repeated copies of the same tag all get the same word.
-                                textStr = textStr.Replace("%_RANDOM_" + str2 + "_%", wordlist2d[groupnum, p]);
+                                textStr = textStr.Replace("%_RANDOM_" + groupName + "_%", wordlist2d[groupnum, p]);
                             }
                         }
                      }
@@ -899,35 +899,35 @@ namespace AutoMailer
 
             int a = textStr.IndexOf("%_");
             int b = textStr.IndexOf("_%", a + 2);
-            string str1 = "";
-            string str2 = "";
-            bool flag2 = false;
-            bool flag3 = false;
+            string tagText = "";
+            string groupName = "";
+            bool groupFound = false;
+            bool groupMissing = false;
             try
             {
                 while (a >= 0 && b >= 0)
                 {
-                    str1 = textStr.Substring(a + 2, b - (a + 2));
-                    if (str1.IndexOf("RANDOM") >= 0)
+                    tagText = textStr.Substring(a + 2, b - (a + 2));
+                    if (tagText.IndexOf("RANDOM") >= 0)
                     {
-                        str2 = str1.Substring(7, str1.Length - 7);
-                        flag2 = false;
+                        groupName = tagText.Substring(7, tagText.Length - 7);
+                        groupFound = false;
                         for (int i = 0; i < wordlistgroup.Length; i++)
                         {
-                            if (str2 == wordlistgroup[i])
+                            if (groupName == wordlistgroup[i])
                             {
-                                flag2 = true;
+                                groupFound = true;
                             }
                         }
-                        if (flag2 == false)
+                        if (groupFound == false)
                         {
-                            messageStr += (str1 + "- Not Found" + System.Environment.NewLine);
-                            // flag3 stays true once any tag fails, so the result is true if at
+                            messageStr += (tagText + "- Not Found" + System.Environment.NewLine);
+                            // groupMissing stays true once any tag fails, so the result is true if at
                             // least one group was not found.
-                            flag3 = true;
+                            groupMissing = true;
                         }
                         else
-                            messageStr += (str1 + "- Found" + System.Environment.NewLine);
+                            messageStr += (tagText + "- Found" + System.Environment.NewLine);
                     }
                     a = textStr.IndexOf("%_", a + 1);
                     b = textStr.IndexOf("_%", a + 2);
@@ -939,7 +939,7 @@ namespace AutoMailer
                 SystemErrorLogWrite("CheckMergeRandomData: " + ex.StackTrace);
             }
 
-            return flag3;
+            return groupMissing;
         }
     }
 }
