@@ -25,7 +25,7 @@ namespace AutoMailer
                 int TotalGood = 0;
                 int TotalBad = 0;
 				double TimeBegin;
-                double TimeSpan2;
+                double SpentTime;
                 double TimeLeft = 0;
                 double AverageTime = 0;
                 double StartTimeBegin = 0;
@@ -428,7 +428,7 @@ namespace AutoMailer
                                     // The percentages use the whole list count, not TotalCount.
                                     // With a limited TotalCount, the bars stop short of 100.
                                     // Example: 50 of 200 gives 25.
-                                    Double Percents = Convert.ToDouble(i + 1) / Convert.ToDouble(lstMonitor.Items.Count) * 100.00;
+                                    double Percents = Convert.ToDouble(i + 1) / Convert.ToDouble(lstMonitor.Items.Count) * 100.00;
 
 
                                     prgProgress.Value = Convert.ToInt32(Percents);
@@ -454,14 +454,14 @@ namespace AutoMailer
 
                                     // DateTime ticks are 100 ns, so dividing by 10,000,000 gives
                                     // seconds.
-                                    TimeSpan2 = (currTime - TimeBegin) / 10000000;
+                                    SpentTime = (currTime - TimeBegin) / 10000000;
                                     TimePerEmail[i] = (currTime - StartTimeBegin) / 10000000;
 
-                                    TimeSpan2 = Math.Abs(TimeSpan2);
+                                    SpentTime = Math.Abs(SpentTime);
                                     // Example: 3725 s is 1 h, 125 s left, so 2 min 5 s, shown as
                                     // 01:02:05.
-                                    int h = (int)(TimeSpan2 / 3600);
-                                    int hh = (int)(TimeSpan2 % 3600);
+                                    int h = (int)(SpentTime / 3600);
+                                    int hh = (int)(SpentTime % 3600);
                                     int mn = hh / 60;
                                     int ss = hh % 60;
 
@@ -604,12 +604,12 @@ namespace AutoMailer
                                                     }
                                                 }
                                                 currTime = System.DateTime.Now.Ticks;
-                                                TimeSpan2 = (currTime - TimeBegin) / 10000000;
+                                                SpentTime = (currTime - TimeBegin) / 10000000;
 
 
-                                                TimeSpan2 = Math.Abs(TimeSpan2);
-                                                h = (int)(TimeSpan2 / 3600);
-                                                hh = (int)(TimeSpan2 % 3600);
+                                                SpentTime = Math.Abs(SpentTime);
+                                                h = (int)(SpentTime / 3600);
+                                                hh = (int)(SpentTime % 3600);
                                                 mn = hh / 60;
                                                 ss = hh % 60;
 
