@@ -239,7 +239,7 @@ namespace AutoMailer
 
                                     lstMonitor.EnsureVisible(i);
                                     Rectangle rSubItem = lstMonitor.GetItemRect(i);
-                                    // Places the busy indicator on row i's status column. Line 340
+                                    // Places the busy indicator on row i's status column. A timeout
                                     // shifts it further right once a retry starts.
                                     pictureBox1.Left = lstMonitor.Left + lstMonitor.Columns[0].Width + lstMonitor.Columns[1].Width + 95 + rSubItem.Left;
                                     pictureBox1.Top = lstMonitor.Top + rSubItem.Top + 2;
