@@ -359,7 +359,7 @@ namespace AutoMailer
             {
                 // Only the stack trace is logged, with the handler name in front; the filter
                 // buttons come back on as after a load.
-                SystemErrorLogWrite("toolFiltering_Open_Click: " + err.StackTrace.ToString());
+                SystemErrorLogWrite("toolFiltering_Open_Click: " + err.StackTrace);
                 EnabledFilterButtons();
             }
         }
@@ -424,7 +424,7 @@ namespace AutoMailer
             catch (Exception err)
             {
                 MessageBox.Show(err.Message, "Start Filtering", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                SystemErrorLogWrite("toolFiltering_Start_Click: " + err.StackTrace.ToString());
+                SystemErrorLogWrite("toolFiltering_Start_Click: " + err.StackTrace);
                 toolstripFiltering.Enabled = true;
                 this.panelLoading_Filter.Visible = false;
             }
@@ -596,7 +596,7 @@ namespace AutoMailer
             }
             catch (Exception err)
             {
-                SystemErrorLogWrite("toolFiltering_Save_Click: " + err.StackTrace.ToString());
+                SystemErrorLogWrite("toolFiltering_Save_Click: " + err.StackTrace);
             }
         }
 
@@ -651,7 +651,7 @@ namespace AutoMailer
             }
             catch (Exception err)
             {
-                SystemErrorLogWrite("emailSendingErrorLogToolStripMenuItem_Click: " + err.StackTrace.ToString());
+                SystemErrorLogWrite("emailSendingErrorLogToolStripMenuItem_Click: " + err.StackTrace);
             }
         }
 
@@ -909,7 +909,7 @@ namespace AutoMailer
             }
             catch (Exception err)
             {
-                SystemErrorLogWrite("toolrandomWords_Click: " + err.StackTrace.ToString());
+                SystemErrorLogWrite("toolrandomWords_Click: " + err.StackTrace);
             }
         }
 

@@ -46,7 +46,7 @@ namespace AutoMailer
             catch (Exception ex)
             {
                 // Errors here are only logged, with no message shown to the user.
-                SystemErrorLogWrite("saveAsToolStripMenuItem_Click: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("saveAsToolStripMenuItem_Click: " + ex.StackTrace);
             }
         }
 
@@ -79,7 +79,7 @@ namespace AutoMailer
             }
             catch (Exception ex)
             {
-                SystemErrorLogWrite("ConvertTemplateImages: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("ConvertTemplateImages: " + ex.StackTrace);
             }
             return newText;
         }
@@ -134,7 +134,7 @@ namespace AutoMailer
             }
             catch (Exception ex)
             {
-                SystemErrorLogWrite("toolExport_Click: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("toolExport_Click: " + ex.StackTrace);
             }
         }
         private void ColumnsToolStripMenuItem_Click_1(object sender, EventArgs e)
@@ -216,7 +216,7 @@ namespace AutoMailer
             }
             catch (Exception ex)
             {
-                SystemErrorLogWrite("ColumnsToolStripMenuItem_Click_1: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("ColumnsToolStripMenuItem_Click_1: " + ex.StackTrace);
             }
         }
         private void btnPreview_Click(object sender, EventArgs e)
@@ -377,7 +377,7 @@ namespace AutoMailer
             }
             catch (Exception ex)
             {
-                SystemErrorLogWrite("DisplaySendPreview: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("DisplaySendPreview: " + ex.StackTrace);
             }
         
         }
@@ -411,7 +411,7 @@ namespace AutoMailer
             }
             catch (Exception ex)
             {
-                SystemErrorLogWrite("DisplaySendPreview: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("DisplaySendPreview: " + ex.StackTrace);
             }
         
         }
@@ -544,7 +544,7 @@ namespace AutoMailer
             {
                 System.Windows.Forms.MessageBox.Show(ex.Message, "Choose Template", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
                 
-                SystemErrorLogWrite("toolstripPreview_Click: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("toolstripPreview_Click: " + ex.StackTrace);
             }
 
         }
@@ -607,7 +607,7 @@ namespace AutoMailer
             }
             catch (Exception ex)
             {
-                SystemErrorLogWrite("toolstripSourceCode_Click: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("toolstripSourceCode_Click: " + ex.StackTrace);
             }
 
         }
@@ -661,7 +661,7 @@ namespace AutoMailer
             }
             catch (Exception ex)
             {
-                SystemErrorLogWrite("toolstripEmailMessage_Click: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("toolstripEmailMessage_Click: " + ex.StackTrace);
             }
 
         }
@@ -763,7 +763,7 @@ namespace AutoMailer
             }
             catch (Exception ex)
             {
-                SystemErrorLogWrite("toolMainConnection_Click: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("toolMainConnection_Click: " + ex.StackTrace);
             }
         
         }
@@ -922,7 +922,7 @@ namespace AutoMailer
             catch (Exception ex)
             {
                 System.Windows.Forms.MessageBox.Show(ex.Message, "Send Email Using SMTP", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
-                SystemErrorLogWrite("emailPropertiesToolStripMenuItem_Click: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("emailPropertiesToolStripMenuItem_Click: " + ex.StackTrace);
             }
         }
 
@@ -958,7 +958,7 @@ namespace AutoMailer
             catch (Exception ex)
             {
                 System.Windows.Forms.MessageBox.Show(ex.Message, "Send Email Using SMTP", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
-                SystemErrorLogWrite("emailPropertiesToolStripMenuItem_Click: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("emailPropertiesToolStripMenuItem_Click: " + ex.StackTrace);
             }
 
         }
@@ -1155,7 +1155,7 @@ namespace AutoMailer
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message, "Delete Message", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                SystemErrorLogWrite("toolDeleteMessage_Click: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("toolDeleteMessage_Click: " + ex.StackTrace);
             }
         }
 

@@ -72,7 +72,7 @@ namespace AutoMailer
             }
             catch (Exception ex) {
                 MessageBox.Show(ex.Message, "Send Email Using SMTP", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
-                SystemErrorLogWrite("emailPropertiesToolStripMenuItem_Click: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("emailPropertiesToolStripMenuItem_Click: " + ex.StackTrace);
             }
         }
         private void senderNameToolStripMenuItem_Click(System.Object sender, System.EventArgs e)
@@ -167,7 +167,7 @@ namespace AutoMailer
             }
             catch (Exception ex) {
                 MessageBox.Show(ex.Message, "Send Test Message", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
-                SystemErrorLogWrite("sendTestMessageToolStripMenuItem1_Click: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("sendTestMessageToolStripMenuItem1_Click: " + ex.StackTrace);
             }
         }
         //find user name in recipient's list based on email address.
@@ -202,7 +202,7 @@ namespace AutoMailer
             }
             catch (Exception ex) {
                 MessageBox.Show(ex.Message, "Find User Name", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
-                SystemErrorLogWrite("FindUserName: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("FindUserName: " + ex.StackTrace);
             }
             // The result is empty when no row matches the address.
             return username;
@@ -257,7 +257,7 @@ namespace AutoMailer
             }
             catch (Exception ex) {
                 MessageBox.Show(ex.Message, "Save Email Message", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
-                SystemErrorLogWrite("toolbarSave_Click: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("toolbarSave_Click: " + ex.StackTrace);
             }
         }
         private void toolbarOpen_Click(System.Object sender, System.EventArgs e)
@@ -287,7 +287,7 @@ namespace AutoMailer
             }
             catch (Exception ex) {
                 MessageBox.Show(ex.Message, "Open Email Message", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
-                SystemErrorLogWrite("toolbarOpen_Click: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("toolbarOpen_Click: " + ex.StackTrace);
             }
         }
         private void toolbarNew_Click(System.Object sender, System.EventArgs e)
@@ -321,7 +321,7 @@ namespace AutoMailer
             }
             catch (Exception ex) {
                 MessageBox.Show(ex.Message, "Create New Email Message", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
-                SystemErrorLogWrite("toolbarNew_Click: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("toolbarNew_Click: " + ex.StackTrace);
             }
         }
         private void emailAddressToolStripMenuItem1_Click(object sender, EventArgs e)
@@ -344,8 +344,8 @@ namespace AutoMailer
                 }
             }
             catch (Exception ex) {
-                MessageBox.Show(ex.Message.ToString(), "Get Column From List", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
-                SystemErrorLogWrite("GetColumnFromList: " + ex.StackTrace.ToString());
+                MessageBox.Show(ex.Message, "Get Column From List", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                SystemErrorLogWrite("GetColumnFromList: " + ex.StackTrace);
             }
             return str;
         }
@@ -379,8 +379,8 @@ namespace AutoMailer
                             strdata[i, j] = lstview_recipients.Items[i].SubItems[j].Text;
                         }
                         catch (Exception ex) {
-                            MessageBox.Show(ex.Message.ToString(), "Merge Data", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
-                            SystemErrorLogWrite("GetDataFromList: " + ex.StackTrace.ToString());
+                            MessageBox.Show(ex.Message, "Merge Data", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                            SystemErrorLogWrite("GetDataFromList: " + ex.StackTrace);
                         }
                         j += 1;
                     }
@@ -388,8 +388,8 @@ namespace AutoMailer
                 return strdata;
             }
             catch (Exception ex) {
-                MessageBox.Show(ex.Message.ToString(), "Merge Data", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
-                SystemErrorLogWrite("GetDataFromList: " + ex.StackTrace.ToString());
+                MessageBox.Show(ex.Message, "Merge Data", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                SystemErrorLogWrite("GetDataFromList: " + ex.StackTrace);
                 return strdata;
             }
         }
@@ -453,8 +453,8 @@ namespace AutoMailer
                 frm.ShowDialog();
             }
             catch (Exception ex) {
-                MessageBox.Show(ex.Message.ToString(), "Send Test Message", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
-                SystemErrorLogWrite("toolbarTest_Click: " + ex.StackTrace.ToString());
+                MessageBox.Show(ex.Message, "Send Test Message", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                SystemErrorLogWrite("toolbarTest_Click: " + ex.StackTrace);
             }
         }
         private void toolStripButton3_Click(object sender, EventArgs e)
@@ -534,7 +534,7 @@ namespace AutoMailer
             }
             catch (Exception ex) {
                 // Errors here are only logged, with no message shown to the user.
-                SystemErrorLogWrite("toolbarFiltering_Click_1: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("toolbarFiltering_Click_1: " + ex.StackTrace);
             }
         }
         private void toolbarBadEmails_Click(object sender, EventArgs e)
@@ -568,7 +568,7 @@ namespace AutoMailer
             }
             catch (Exception ex) {
                 MessageBox.Show(ex.Message, "Filter Files", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
-                SystemErrorLogWrite("toolbarBadEmails_Click: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("toolbarBadEmails_Click: " + ex.StackTrace);
             }
         }
         private void toolbarEmail_Click(object sender, EventArgs e)
@@ -590,8 +590,8 @@ namespace AutoMailer
                 }
             }
             catch (Exception ex) {
-                MessageBox.Show(ex.Message.ToString(), "Update Email Properties", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
-                SystemErrorLogWrite("toolbarEmail_Click: " + ex.StackTrace.ToString());
+                MessageBox.Show(ex.Message, "Update Email Properties", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                SystemErrorLogWrite("toolbarEmail_Click: " + ex.StackTrace);
             }
         }
         private void currentDateLongToolStripMenuItem_Click(System.Object sender, System.EventArgs e)
@@ -688,8 +688,8 @@ namespace AutoMailer
                 sw.Close();
             }
             catch (Exception ex) {
-                MessageBox.Show(ex.Message.ToString(), "Update Word List", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
-                SystemErrorLogWrite("UpdateWordList: " + ex.StackTrace.ToString());
+                MessageBox.Show(ex.Message, "Update Word List", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                SystemErrorLogWrite("UpdateWordList: " + ex.StackTrace);
             }
         }
     }

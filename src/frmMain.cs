@@ -165,7 +165,7 @@ namespace AutoMailer
             }
             catch (Exception exp)
             {
-                SystemErrorLogWrite("IsAlreadyRunning: " + exp.StackTrace.ToString());
+                SystemErrorLogWrite("IsAlreadyRunning: " + exp.StackTrace);
                 // If the mutex could not be created, createdNew is still false, so a failure is
                 // reported as "already running".
                 return !createdNew;
@@ -221,9 +221,9 @@ namespace AutoMailer
             }
             catch (Exception exp)
             {
-                MessageBox.Show(exp.Message.ToString(), "Sorting",
+                MessageBox.Show(exp.Message, "Sorting",
                     MessageBoxButtons.OK, MessageBoxIcon.Stop);
-                SystemErrorLogWrite("Sorting: " + exp.StackTrace.ToString());
+                SystemErrorLogWrite("Sorting: " + exp.StackTrace);
             }
         }
     }
