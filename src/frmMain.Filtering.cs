@@ -279,23 +279,23 @@ namespace AutoMailer
         {
             // Index 0 is HTML and index 1 is plain text. The formatting tools work only on an HTML
             // body.
-            toolInsertPicture.Enabled = (cmbHTML.SelectedIndex == 0) ? true : false;
-            toolBackground.Enabled = (cmbHTML.SelectedIndex == 0) ? true : false;
-            toolAlignCenter.Enabled = (cmbHTML.SelectedIndex == 0) ? true : false;
-            toolAlignFull.Enabled = (cmbHTML.SelectedIndex == 0) ? true : false;
-            toolalignLeft.Enabled = (cmbHTML.SelectedIndex == 0) ? true : false;
-            toolAlignRight.Enabled = (cmbHTML.SelectedIndex == 0) ? true : false;
-            toolBold.Enabled = (cmbHTML.SelectedIndex == 0) ? true : false;
-            toolitalic.Enabled = (cmbHTML.SelectedIndex == 0) ? true : false;
-            toolunderline.Enabled = (cmbHTML.SelectedIndex == 0) ? true : false;
-            toolStripButton1.Enabled = (cmbHTML.SelectedIndex == 0) ? true : false;
-            toolFontName.Enabled = (cmbHTML.SelectedIndex == 0) ? true : false;
-            toolFontSize.Enabled = (cmbHTML.SelectedIndex == 0) ? true : false;
-            toolOrderList.Enabled = (cmbHTML.SelectedIndex == 0) ? true : false;
-            toolUnorderList.Enabled = (cmbHTML.SelectedIndex == 0) ? true : false;
-            toolTextIndent.Enabled = (cmbHTML.SelectedIndex == 0) ? true : false;
-            toolTextOutdent.Enabled = (cmbHTML.SelectedIndex == 0) ? true : false;
-            toolhyperlink.Enabled = (cmbHTML.SelectedIndex == 0) ? true : false;
+            toolInsertPicture.Enabled = cmbHTML.SelectedIndex == 0;
+            toolBackground.Enabled = cmbHTML.SelectedIndex == 0;
+            toolAlignCenter.Enabled = cmbHTML.SelectedIndex == 0;
+            toolAlignFull.Enabled = cmbHTML.SelectedIndex == 0;
+            toolalignLeft.Enabled = cmbHTML.SelectedIndex == 0;
+            toolAlignRight.Enabled = cmbHTML.SelectedIndex == 0;
+            toolBold.Enabled = cmbHTML.SelectedIndex == 0;
+            toolitalic.Enabled = cmbHTML.SelectedIndex == 0;
+            toolunderline.Enabled = cmbHTML.SelectedIndex == 0;
+            toolStripButton1.Enabled = cmbHTML.SelectedIndex == 0;
+            toolFontName.Enabled = cmbHTML.SelectedIndex == 0;
+            toolFontSize.Enabled = cmbHTML.SelectedIndex == 0;
+            toolOrderList.Enabled = cmbHTML.SelectedIndex == 0;
+            toolUnorderList.Enabled = cmbHTML.SelectedIndex == 0;
+            toolTextIndent.Enabled = cmbHTML.SelectedIndex == 0;
+            toolTextOutdent.Enabled = cmbHTML.SelectedIndex == 0;
+            toolhyperlink.Enabled = cmbHTML.SelectedIndex == 0;
  
            if(cmbHTML.SelectedIndex == 1)
            {

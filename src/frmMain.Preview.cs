@@ -741,10 +741,10 @@ namespace AutoMailer
                     {
                         // The filtering tool is enabled, and the three prompts are hidden, only
                         // when the indexed server's host is exactly smtp.sendgrid.net.
-                        this.lblFiltering_Warning.Visible = (listsmtpserver[counter].SmtpServer == "smtp.sendgrid.net" ? false : true);
-                        this.lblGetConnection.Visible = (listsmtpserver[counter].SmtpServer == "smtp.sendgrid.net" ? false : true);
-                        this.lblGotoSendgrid.Visible = (listsmtpserver[counter].SmtpServer == "smtp.sendgrid.net" ? false : true);
-                        this.toolstripFiltering.Enabled = (listsmtpserver[counter].SmtpServer == "smtp.sendgrid.net" ? true : false);
+                        this.lblFiltering_Warning.Visible = listsmtpserver[counter].SmtpServer != "smtp.sendgrid.net";
+                        this.lblGetConnection.Visible = listsmtpserver[counter].SmtpServer != "smtp.sendgrid.net";
+                        this.lblGotoSendgrid.Visible = listsmtpserver[counter].SmtpServer != "smtp.sendgrid.net";
+                        this.toolstripFiltering.Enabled = listsmtpserver[counter].SmtpServer == "smtp.sendgrid.net";
                     }
                     else
                     {

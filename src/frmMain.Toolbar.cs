@@ -145,7 +145,7 @@ namespace AutoMailer
                 frm.deliveryOption = DeliveryOption;
                 frm.DeliveryTimeout = DeliveryTimeout;
                 // Index 0 of cmbHTML means HTML; any other index sends the body's plain text.
-                frm.HTMLFlag = (cmbHTML.SelectedIndex == 0 ? true : false);
+                frm.HTMLFlag = cmbHTML.SelectedIndex == 0;
                 string outputmessage = null;
                 if (cmbHTML.SelectedIndex == 0) {
                     outputmessage = HTMLEditor.Document.Body.OuterHtml;
@@ -428,7 +428,7 @@ namespace AutoMailer
                     frm.smtpport = listsmtpserver[servno[0]].SmtpPort;
                 }
                 frm.UserAuth = checkBoxUseAuth.Checked;
-                frm.HTMLFlag = (cmbHTML.SelectedIndex == 0 ? true : false);
+                frm.HTMLFlag = cmbHTML.SelectedIndex == 0;
                 // The random word lists are passed along so the test dialog can resolve random
                 // tokens itself.
                 frm.wordlistgroup = wordlistgroup;
@@ -520,10 +520,10 @@ namespace AutoMailer
                 if (checkserver >= 0) {
                     // Filtering is enabled only when the server found uses the delivery service's
                     // SMTP host; with any other host the warning and links are shown.
-                    lblFiltering_Warning.Visible = (listsmtpserver[checkserver].SmtpServer == "smtp.sendgrid.net" ? false : true);
-                    lblGetConnection.Visible = (listsmtpserver[checkserver].SmtpServer == "smtp.sendgrid.net" ? false : true);
-                    lblGotoSendgrid.Visible = (listsmtpserver[checkserver].SmtpServer == "smtp.sendgrid.net" ? false : true);
-                    toolstripFiltering.Enabled = (listsmtpserver[checkserver].SmtpServer == "smtp.sendgrid.net" ? true : false);
+                    lblFiltering_Warning.Visible = listsmtpserver[checkserver].SmtpServer != "smtp.sendgrid.net";
+                    lblGetConnection.Visible = listsmtpserver[checkserver].SmtpServer != "smtp.sendgrid.net";
+                    lblGotoSendgrid.Visible = listsmtpserver[checkserver].SmtpServer != "smtp.sendgrid.net";
+                    toolstripFiltering.Enabled = listsmtpserver[checkserver].SmtpServer == "smtp.sendgrid.net";
                 }
                 else {
                     lblFiltering_Warning.Visible = true;
