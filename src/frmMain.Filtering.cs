@@ -103,7 +103,7 @@ namespace AutoMailer
             this.toolstripEmailMessage_Click(sender,e);
             string localdir = System.IO.Path.GetDirectoryName(Application.ExecutablePath);
             string tempdir = localdir + "\\\\Messages\\\\" + sender.ToString();
-            OpenMessage(@tempdir);
+            OpenMessage(tempdir);
             CurrentOpenProject = tempdir;
             UpdateWizard(0,true);
             
@@ -866,10 +866,9 @@ namespace AutoMailer
 
                 if (testwords.ShowDialog() == DialogResult.OK)
                 {
-                    string pasteString = "";
                     // Builds the placeholder from the chosen group name. For example, a group
                     // named Greeting gives "%_RANDOM_Greeting_%".
-                    pasteString = "%_RANDOM_" + testwords.wordgroup[testwords.selectedgroup] + "_%";
+                    string pasteString = "%_RANDOM_" + testwords.wordgroup[testwords.selectedgroup] + "_%";
 
                     if (this.ActiveControl.Name == "txtSubject")
                     {

@@ -111,8 +111,7 @@ namespace AutoMailer
                         string fullname = myfolder + dlg.selectedHTML + ".html";
                         StreamReader htmlfile = new StreamReader(fullname);
                         string originaltext = htmlfile.ReadToEnd();
-                        string body_text;
-                        body_text=ConvertTemplateImages(currpath + "\\" + "Templates\\" + dlg.selectedHTML + "\\", originaltext);
+                        string body_text = ConvertTemplateImages(currpath + "\\" + "Templates\\" + dlg.selectedHTML + "\\", originaltext);
                         
                         htmlfile.Close();                        
                         // Pending messages are processed before and after the body is replaced, so
@@ -158,7 +157,6 @@ namespace AutoMailer
                     columnvalue = GetColumnFromList(lstview_recipients.Columns.Count);
 
 
-                    dlg.columnTitle = new String[columnvalue.Length];
                     dlg.columnTitle = columnvalue;
 
                     // GetUpperBound plus 1 gives each dimension's length, so the dialog gets a
@@ -354,16 +352,13 @@ namespace AutoMailer
 
              
 
-                string mbody;
-
                 // The body is taken from the visual editor's DOM, so the preview reflects that DOM
                 // and not the source editor's text.
-                mbody = "<HTML>" + htmldoc.body.outerHTML + "</HTML>";
-                string show_body;
+                string mbody = "<HTML>" + htmldoc.body.outerHTML + "</HTML>";
 
                 // Per-recipient column tokens are replaced first, for the given 0-based row. The
                 // random tokens are replaced after that.
-                show_body = ConvertMergeData(mbody, position);
+                string show_body = ConvertMergeData(mbody, position);
                 show_body = ConvertMergeRandomData(show_body);
                 
   
@@ -394,12 +389,9 @@ namespace AutoMailer
 
              
 
-                string mbody;
+                string mbody = "<HTML>" + htmldoc.body.outerHTML + "</HTML>";
 
-                mbody = "<HTML>" + htmldoc.body.outerHTML + "</HTML>";
-                string show_body;
-
-                show_body = ConvertMergeData(mbody, position, lstview_recipients);
+                string show_body = ConvertMergeData(mbody, position, lstview_recipients);
                 show_body = ConvertMergeRandomData(show_body);
                 
   
@@ -464,9 +456,7 @@ namespace AutoMailer
                     mbody = "<HTML>" + htmldoc.body.outerHTML + "</HTML>";
                 }
 
-                string show_body;
-                
-                show_body = ConvertMergeData(mbody,0, lstview_recipients);
+                string show_body = ConvertMergeData(mbody,0, lstview_recipients);
                 show_body = ConvertMergeRandomData(show_body);
                 
   
@@ -564,10 +554,7 @@ namespace AutoMailer
                     textEditorControl1.Left = HTMLEditor.Left;
 
 
-                    string creplace = "<HTML>" + htmldoc.body.outerHTML + "</HTML>";
-
-
-                    textEditorControl1.Text = creplace; 
+                    textEditorControl1.Text = "<HTML>" + htmldoc.body.outerHTML + "</HTML>";
 
 
 
@@ -989,16 +976,15 @@ namespace AutoMailer
 
         private void unsubscribeLinkToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            string empty = "";
             UnsubscribeLink  UnsubDlg = new UnsubscribeLink();
             if (UnsubDlg.ShowDialog() == DialogResult.OK)
             {
                 // Builds a mailto link whose subject is set from the dialog. The email, subject
                 // and link text are inserted as entered.
-                empty = "<a href=\"mailto:" + UnsubDlg.email + "?subject=" + UnsubDlg.Subject + "\">" + UnsubDlg.textlink + "</a>";
+                string link = "<a href=\"mailto:" + UnsubDlg.email + "?subject=" + UnsubDlg.Subject + "\">" + UnsubDlg.textlink + "</a>";
                 IHTMLTxtRange range = htmldoc.selection.createRange() as IHTMLTxtRange;
                 if (range == null) return;
-                range.pasteHTML(empty);
+                range.pasteHTML(link);
                 range.collapse(false);
                 range.select();
 

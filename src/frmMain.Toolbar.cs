@@ -25,7 +25,6 @@ namespace AutoMailer
         {
             // The dialog returns an ARGB color, and ToHtml turns it into the "#RRGGBB" form the
             // body attribute takes; for example ARGB(255, 0, 128) becomes "#FF0080".
-            string before = htmldoc.body.outerHTML;
             if (colorDialog1.ShowDialog() == DialogResult.OK) {
                 htmldoc.bgColor = System.Drawing.ColorTranslator.ToHtml(colorDialog1.Color);
             }
@@ -127,8 +126,7 @@ namespace AutoMailer
                 string attachs = "";
                 //Need to check is there any preferred mail server set
                 int[] servno = CheckMailServer();
-                int checkserver = servno.Length;
-                if (checkserver == 0) {
+                if (servno.Length == 0) {
                     MessageBox.Show("There is no SMTP server is selected. Please choose one from the Connection", "Send Message");
                     return;
                 }
@@ -406,8 +404,7 @@ namespace AutoMailer
                 // leave the server fields unset.
                 if (DeliveryOption == 1) {
                     servno = CheckMailServer();
-                    int checkserver = servno.Length;
-                    if (checkserver == 0) {
+                    if (servno.Length == 0) {
                         MessageBox.Show("There is no SMTP server selected. Please click on the Connection icon on the toolbar and select one SMTP Server", "Send Test Message", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         // This opens the connection settings so the user can pick a server before
                         // trying again.
