@@ -200,7 +200,7 @@ namespace AutoMailer
                 if (lvic == null)
                 {
                     lvic = new ItemComparer(emailaddresscol);
-                    if (OrderType == 1)
+                    if (OrderType == (int)SortOrder.Ascending)
                         lvic.Order = SortOrder.Ascending;
                     else
                         lvic.Order = SortOrder.Descending;
