@@ -102,9 +102,9 @@ namespace AutoMailer
           {
             this.toolstripEmailMessage_Click(sender,e);
             string localdir = System.IO.Path.GetDirectoryName(Application.ExecutablePath);
-            string tempdir = localdir + "\\\\Messages\\\\" + sender.ToString();
-            OpenMessage(tempdir);
-            CurrentOpenProject = tempdir;
+            string messagepath = localdir + "\\\\Messages\\\\" + sender.ToString();
+            OpenMessage(messagepath);
+            CurrentOpenProject = messagepath;
             UpdateWizard(0,true);
             
             this.panelMessage.Visible = true;
@@ -625,7 +625,7 @@ namespace AutoMailer
 
                 string item;
                 System.IO.StreamReader savefile = new StreamReader(LogSendingEmailError);
-                List<string> int_logs = new List<string>();
+                List<string> logs = new List<string>();
                 while ((item = savefile.ReadLine()) != null)
                 {
                     string stringitem = "";
@@ -637,12 +637,12 @@ namespace AutoMailer
                         // as "a\tb\t".
                         stringitem = stringitem + itemItems[k] + "\t";
                     }
-                    int_logs.Add(stringitem);
+                    logs.Add(stringitem);
                 }
                 savefile.Close();
 
-                ErrorReport.logs = new string[int_logs.Count];
-                int_logs.CopyTo(ErrorReport.logs);
+                ErrorReport.logs = new string[logs.Count];
+                logs.CopyTo(ErrorReport.logs);
                 ErrorReport.Text = "Email Error Log";
                 ErrorReport.FileName = LogSendingEmailError;
                 ErrorReport.SystemErrorLogFileName = LogSystemErrorFileName;

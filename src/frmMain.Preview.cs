@@ -718,20 +718,20 @@ namespace AutoMailer
                     // reflects the saved state.
                     UpdateSettings();
 
-                    string firstValue = "";
-                    string secondValue = "";
+                    string username = "";
+                    string password = "";
 
                     // A non-negative result is used as an index into listsmtpserver. A negative
                     // one means no matching server.
-                    int counter = CheckSendgridMailServer(ref firstValue, ref secondValue);
-                    if (counter >= 0)
+                    int serverindex = CheckSendgridMailServer(ref username, ref password);
+                    if (serverindex >= 0)
                     {
                         // The filtering tool is enabled, and the three prompts are hidden, only
                         // when the indexed server's host is exactly smtp.sendgrid.net.
-                        this.lblFiltering_Warning.Visible = listsmtpserver[counter].SmtpServer != "smtp.sendgrid.net";
-                        this.lblGetConnection.Visible = listsmtpserver[counter].SmtpServer != "smtp.sendgrid.net";
-                        this.lblGotoSendgrid.Visible = listsmtpserver[counter].SmtpServer != "smtp.sendgrid.net";
-                        this.toolstripFiltering.Enabled = listsmtpserver[counter].SmtpServer == "smtp.sendgrid.net";
+                        this.lblFiltering_Warning.Visible = listsmtpserver[serverindex].SmtpServer != "smtp.sendgrid.net";
+                        this.lblGetConnection.Visible = listsmtpserver[serverindex].SmtpServer != "smtp.sendgrid.net";
+                        this.lblGotoSendgrid.Visible = listsmtpserver[serverindex].SmtpServer != "smtp.sendgrid.net";
+                        this.toolstripFiltering.Enabled = listsmtpserver[serverindex].SmtpServer == "smtp.sendgrid.net";
                     }
                     else
                     {
