@@ -133,7 +133,7 @@ namespace AutoMailer
         public Panel panelSendMail;
         public ToolStripButton toolbarWizard;
         private Button btnRetry;
-        private ToolStripMenuItem reToolStripMenuItem;
+        private ToolStripMenuItem helpToolStripMenuItem;
         private ToolStripMenuItem userManualToolStripMenuItem;
         private ToolStripMenuItem registerToolStripMenuItem;
         private ToolStripSeparator toolStripMenuItem15;
@@ -142,7 +142,7 @@ namespace AutoMailer
         private ColumnHeader columnHeader1;
         private ContextMenuStrip contextMenuStrip3;
         private ToolStripMenuItem blockToolStripMenuItem;
-        private ToolStripMenuItem ocksToolStripMenuItem;
+        private ToolStripMenuItem bouncesToolStripMenuItem;
         private ToolStripMenuItem invalidEmailsToolStripMenuItem1;
         private ToolStripMenuItem spamReportsToolStripMenuItem;
         private ToolStripMenuItem unsubscribesToolStripMenuItem1;
@@ -257,7 +257,7 @@ namespace AutoMailer
         private Button btnRefresh;
         private ComboBox cmbHTML;
         private ListBox listBox1;
-        private ToolStripSeparator toolRecipient_Compare;
+        private ToolStripSeparator toolStripSeparator7;
         private ToolStrip toolstripFiltering;
         private ToolStripButton toolFiltering_Open;
         private ToolStripButton toolFiltering_Save;
@@ -428,11 +428,11 @@ namespace AutoMailer
             this.toolMainConnection = new ToolStripButton(); this.toolbarEmail = new ToolStripButton(); this.btnError = new Button();
             this.lblMessageAttachment = new TextBox(); this.btnStopSend = new Button(); this.lblFiltering = new Label(); this.lblMessageEditor = new Label();
             this.panelMessage = new Panel(); this.panelFiltering = new Panel(); this.panelSendMail = new Panel(); this.toolbarWizard = new ToolStripButton();
-            this.btnRetry = new Button(); this.reToolStripMenuItem = new ToolStripMenuItem(); this.userManualToolStripMenuItem = new ToolStripMenuItem();
+            this.btnRetry = new Button(); this.helpToolStripMenuItem = new ToolStripMenuItem(); this.userManualToolStripMenuItem = new ToolStripMenuItem();
             this.registerToolStripMenuItem = new ToolStripMenuItem(); this.toolStripMenuItem15 = new ToolStripSeparator();
             this.aboutThunderMailerToolStripMenuItem = new ToolStripMenuItem(); this.label8 = new Label(); this.columnHeader1 = new ColumnHeader();
             this.contextMenuStrip3 = new ContextMenuStrip(this.components); this.blockToolStripMenuItem = new ToolStripMenuItem();
-            this.ocksToolStripMenuItem = new ToolStripMenuItem(); this.invalidEmailsToolStripMenuItem1 = new ToolStripMenuItem();
+            this.bouncesToolStripMenuItem = new ToolStripMenuItem(); this.invalidEmailsToolStripMenuItem1 = new ToolStripMenuItem();
             this.spamReportsToolStripMenuItem = new ToolStripMenuItem(); this.unsubscribesToolStripMenuItem1 = new ToolStripMenuItem();
             this.toolStripButton3 = new ToolStripSeparator(); this.panel1 = new Panel(); this.pictureBox1 = new PictureBox();
             this.toolbarEditor = new ToolStripButton(); this.printDialog1 = new PrintDialog(); this.printDocument1 = new System.Drawing.Printing.PrintDocument();
@@ -471,7 +471,7 @@ namespace AutoMailer
             this.label24 = new Label(); this.chkWholeWord = new CheckBox(); this.imageList2 = new ImageList(this.components);
             this.toolSave = new ToolStripDropDownButton(); this.saveToolStripMenuItem1 = new ToolStripMenuItem();
             this.saveAsToolStripMenuItem1 = new ToolStripMenuItem(); this.imageList3 = new ImageList(this.components); this.btnRefresh = new Button();
-            this.cmbHTML = new ComboBox(); this.listBox1 = new ListBox(); this.toolRecipient_Compare = new ToolStripSeparator();
+            this.cmbHTML = new ComboBox(); this.listBox1 = new ListBox(); this.toolStripSeparator7 = new ToolStripSeparator();
             this.toolstripFiltering = new ToolStrip(); this.toolFiltering_Open = new ToolStripButton(); this.toolFiltering_Save = new ToolStripButton();
             this.toolFiltering_Start = new ToolStripButton(); this.panelProgress_Filter = new Panel(); this.panel3 = new Panel(); this.label25 = new Label();
             this.label26 = new Label(); this.lblTotalRecipients = new Label(); this.label28 = new Label(); this.lblMailingName = new Label();
@@ -530,7 +530,7 @@ namespace AutoMailer
             this.openFileDialog1.FileName = "";
             // Main menu
             this.menuStrip1.Name = "menuStrip1";
-            this.menuStrip1.Items.AddRange(new ToolStripItem[] { this.fileToolStripMenuItem, this.messageToolStripMenuItem, this.recipeintsToolStripMenuItem, this.filteringToolStripMenuItem1, this.settingToolStripMenuItem1, this.reToolStripMenuItem });
+            this.menuStrip1.Items.AddRange(new ToolStripItem[] { this.fileToolStripMenuItem, this.messageToolStripMenuItem, this.recipeintsToolStripMenuItem, this.filteringToolStripMenuItem1, this.settingToolStripMenuItem1, this.helpToolStripMenuItem });
             this.fileToolStripMenuItem.Name = "fileToolStripMenuItem"; this.fileToolStripMenuItem.Text = "&File"; this.fileToolStripMenuItem.Click += this.fileToolStripMenuItem_Click;
             this.fileToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] { new ToolStripMenuItem("&New", null, this.newToolStripMenuItem_Click), new ToolStripMenuItem("&Open...", null, this.openToolStripMenuItem1_Click), this.saveToolStripMenuItem, this.saveAsToolStripMenuItem, new ToolStripSeparator(), new ToolStripMenuItem("Exit", null, this.exitToolStripMenuItem_Click) });
             this.saveToolStripMenuItem.Name = "saveToolStripMenuItem"; this.saveToolStripMenuItem.Text = "&Save"; this.saveToolStripMenuItem.Click += this.saveToolStripMenuItem_Click;
@@ -547,8 +547,8 @@ namespace AutoMailer
             this.settingToolStripMenuItem1.DropDownItems.AddRange(new ToolStripItem[] { this.commonSettingsToolStripMenuItem, this.emailPropertiesToolStripMenuItem });
             this.commonSettingsToolStripMenuItem.Name = "commonSettingsToolStripMenuItem"; this.commonSettingsToolStripMenuItem.Text = "&Connection Settings..."; this.commonSettingsToolStripMenuItem.Click += this.commonSettingsToolStripMenuItem_Click;
             this.emailPropertiesToolStripMenuItem.Name = "emailPropertiesToolStripMenuItem"; this.emailPropertiesToolStripMenuItem.Text = "&Email Properties..."; this.emailPropertiesToolStripMenuItem.Click += this.emailPropertiesToolStripMenuItem_Click;
-            this.reToolStripMenuItem.Name = "reToolStripMenuItem"; this.reToolStripMenuItem.Text = "&Help"; this.reToolStripMenuItem.Click += this.reToolStripMenuItem_Click;
-            this.reToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] { this.userManualToolStripMenuItem, this.registerToolStripMenuItem, this.toolStripMenuItem15, this.aboutThunderMailerToolStripMenuItem });
+            this.helpToolStripMenuItem.Name = "helpToolStripMenuItem"; this.helpToolStripMenuItem.Text = "&Help"; this.helpToolStripMenuItem.Click += this.helpToolStripMenuItem_Click;
+            this.helpToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] { this.userManualToolStripMenuItem, this.registerToolStripMenuItem, this.toolStripMenuItem15, this.aboutThunderMailerToolStripMenuItem });
             this.userManualToolStripMenuItem.Name = "userManualToolStripMenuItem"; this.userManualToolStripMenuItem.Text = "&User Manual"; this.userManualToolStripMenuItem.Click += this.userManualToolStripMenuItem_Click;
             this.registerToolStripMenuItem.Name = "registerToolStripMenuItem"; this.registerToolStripMenuItem.Text = "&Register..."; this.registerToolStripMenuItem.Click += this.registerToolStripMenuItem_Click;
             this.toolStripMenuItem15.Name = "toolStripMenuItem15";
@@ -697,8 +697,8 @@ namespace AutoMailer
             this.addToolStripMenuItem.Name = "addToolStripMenuItem"; this.addToolStripMenuItem.Text = "Add..."; this.addToolStripMenuItem.Click += this.addToolStripMenuItem_Click;
             // Suppression list menu (no handlers in the code)
             this.contextMenuStrip3.Name = "contextMenuStrip3";
-            this.contextMenuStrip3.Items.AddRange(new ToolStripItem[] { this.blockToolStripMenuItem, this.ocksToolStripMenuItem, this.invalidEmailsToolStripMenuItem1, this.spamReportsToolStripMenuItem, this.unsubscribesToolStripMenuItem1 });
-            this.blockToolStripMenuItem.Name = "blockToolStripMenuItem"; this.blockToolStripMenuItem.Text = "Blocks"; this.ocksToolStripMenuItem.Name = "ocksToolStripMenuItem"; this.ocksToolStripMenuItem.Text = "Bounces";
+            this.contextMenuStrip3.Items.AddRange(new ToolStripItem[] { this.blockToolStripMenuItem, this.bouncesToolStripMenuItem, this.invalidEmailsToolStripMenuItem1, this.spamReportsToolStripMenuItem, this.unsubscribesToolStripMenuItem1 });
+            this.blockToolStripMenuItem.Name = "blockToolStripMenuItem"; this.blockToolStripMenuItem.Text = "Blocks"; this.bouncesToolStripMenuItem.Name = "bouncesToolStripMenuItem"; this.bouncesToolStripMenuItem.Text = "Bounces";
             this.invalidEmailsToolStripMenuItem1.Name = "invalidEmailsToolStripMenuItem1"; this.invalidEmailsToolStripMenuItem1.Text = "Invalid Emails";
             this.spamReportsToolStripMenuItem.Name = "spamReportsToolStripMenuItem"; this.spamReportsToolStripMenuItem.Text = "Spam Reports";
             this.unsubscribesToolStripMenuItem1.Name = "unsubscribesToolStripMenuItem1"; this.unsubscribesToolStripMenuItem1.Text = "Unsubscribes";
@@ -710,7 +710,7 @@ namespace AutoMailer
             this.toolStripRecipient.Name = "toolStripRecipient"; this.toolStripRecipient.Dock = DockStyle.None; this.toolStripRecipient.AutoSize = false; this.toolStripRecipient.GripStyle = ToolStripGripStyle.Hidden;
             this.toolStripRecipient.Location = new Point(0, 25); this.toolStripRecipient.Size = new Size(1250, 25); this.toolStripRecipient.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right; this.toolStripRecipient.ItemClicked += this.toolStripRecipient_ItemClicked;
             this.toolStripRecipient.Items.AddRange(new ToolStripItem[] { this.toolRecipient_Open, this.toolRecipient_save, this.toolRecipient_Import, this.toolRecipient_RemoveFromList, this.toolRecipient_Comment, this.toolRecipient_Combine, this.toolStripSeparator5,
-                this.toolRecipeint_Add, this.toolRecipient_Delete, this.toolRecipient_Clear, this.toolRecipient_Duplicate, this.toolRecipient_Suspicious, this.toolRecipient_Words, this.toolRecipient_Remove, this.toolRecipient_Compare,
+                this.toolRecipeint_Add, this.toolRecipient_Delete, this.toolRecipient_Clear, this.toolRecipient_Duplicate, this.toolRecipient_Suspicious, this.toolRecipient_Words, this.toolRecipient_Remove, this.toolStripSeparator7,
                 this.toolRecipient_SortASC, this.toolRecipient_SortDesc, this.toolRecipient_Random, this.toolRecipient_Range, this.toolRecipient_Find, this.toolStripSeparator6, this.toolRecipient_Send });
             this.toolRecipient_Open.Name = "toolRecipient_Open"; this.toolRecipient_Open.Text = "Open"; this.toolRecipient_Open.Click += this.toolRecipient_Open_Click;
             this.toolRecipient_save.Name = "toolRecipient_save"; this.toolRecipient_save.Text = "Save"; this.toolRecipient_save.Enabled = false; this.toolRecipient_save.Click += this.toolRecipient_save_Click;
@@ -718,7 +718,7 @@ namespace AutoMailer
             this.toolRecipient_RemoveFromList.Name = "toolRecipient_RemoveFromList"; this.toolRecipient_RemoveFromList.Text = "Delete List"; this.toolRecipient_RemoveFromList.Click += this.toolRecipient_RemoveFromList_Click;
             this.toolRecipient_Comment.Name = "toolRecipient_Comment"; this.toolRecipient_Comment.Text = "Notes"; this.toolRecipient_Comment.Click += this.toolRecipient_Comment_Click;
             this.toolRecipient_Combine.Name = "toolRecipient_Combine"; this.toolRecipient_Combine.Text = "Append"; this.toolRecipient_Combine.Enabled = false; this.toolRecipient_Combine.Click += this.toolRecipient_Combine_Click;
-            this.toolStripSeparator5.Name = "toolStripSeparator5"; this.toolStripSeparator6.Name = "toolStripSeparator6"; this.toolRecipient_Compare.Name = "toolRecipient_Compare";
+            this.toolStripSeparator5.Name = "toolStripSeparator5"; this.toolStripSeparator6.Name = "toolStripSeparator6"; this.toolStripSeparator7.Name = "toolStripSeparator7";
             this.toolRecipeint_Add.Name = "toolRecipeint_Add"; this.toolRecipeint_Add.Text = "Add"; this.toolRecipeint_Add.Click += this.toolRecipeint_Add_Click;
             this.toolRecipient_Delete.Name = "toolRecipient_Delete"; this.toolRecipient_Delete.Text = "Delete"; this.toolRecipient_Delete.Enabled = false; this.toolRecipient_Delete.Click += this.toolRecipient_Delete_Click;
             this.toolRecipient_Clear.Name = "toolRecipient_Clear"; this.toolRecipient_Clear.Text = "Clear"; this.toolRecipient_Clear.Enabled = false; this.toolRecipient_Clear.Click += this.toolRecipient_Clear_Click;

@@ -613,7 +613,7 @@ namespace AutoMailer
         {
         }
 
-        private void reToolStripMenuItem_Click(object sender, System.EventArgs e)
+        private void helpToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
         }
 
