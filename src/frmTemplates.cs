@@ -74,7 +74,6 @@ namespace AutoMailer
             int PositionX, PositionY;
 
             string ApplicationPath = Path.GetDirectoryName(Application.ExecutablePath);
-            DirectoryInfo diri = new DirectoryInfo(ApplicationPath + "\\\\" + "Templates\\\\");
             // Throws if the Templates folder does not exist. Each subfolder counts as one
             // template, and the list and page slots both follow this array's order.
             string[] dirs = Directory.GetDirectories(ApplicationPath + "\\\\" + "Templates\\\\");
@@ -164,7 +163,6 @@ namespace AutoMailer
         private void DisplayPreviewPage()
         {
             string ApplicationPath = Path.GetDirectoryName(Application.ExecutablePath);
-            DirectoryInfo diri = new DirectoryInfo(ApplicationPath + "\\\\" + "Templates\\\\");
             string[] dirs = Directory.GetDirectories(ApplicationPath + "\\\\" + "Templates\\\\");
 
             int X, Y,n;
@@ -356,7 +354,6 @@ namespace AutoMailer
         private void htmlprev_MouseMove(object sender, EventArgs e)
         {
             string ApplicationPath = Path.GetDirectoryName(Application.ExecutablePath);
-            DirectoryInfo diri = new DirectoryInfo(ApplicationPath + "\\\\" + "Templates\\\\");
             string[] dirs = Directory.GetDirectories(ApplicationPath + "\\\\" + "Templates\\\\");
 
             PictureBox p = sender as PictureBox;
@@ -410,7 +407,6 @@ namespace AutoMailer
                 DisplayPreviewPage();
 
                 string ApplicationPath = Path.GetDirectoryName(Application.ExecutablePath);
-                DirectoryInfo diri = new DirectoryInfo(ApplicationPath + "\\\\" + "Templates\\\\");
                 string[] dirs = Directory.GetDirectories(ApplicationPath + "\\\\" + "Templates\\\\");
 
                 int lastidx;
@@ -531,7 +527,6 @@ namespace AutoMailer
         private void DisplayWeb(string TemplateName, int Index)
         {
             string ApplicationPath = Path.GetDirectoryName(Application.ExecutablePath);
-            DirectoryInfo diri = new DirectoryInfo(ApplicationPath + "\\\\" + "Templates\\\\" + TemplateName + "\\");
 
             // Each template folder must contain Thumbnail.jpg. Image.FromFile throws when the file
             // is missing and keeps the file open while the image lives.
