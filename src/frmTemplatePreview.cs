@@ -21,10 +21,8 @@ namespace AutoMailer
         /// </summary>
         private string ConvertImages(string foldername, string originalText)
         {
-            string newText="";
-
             //Return modified text
-            newText = Regex.Replace(originalText, "(?<=[\"'(=])images/", m => foldername + "images/");
+            string newText = Regex.Replace(originalText, "(?<=[\"'(=])images/", m => foldername + "images/");
             return newText;
         }
         private void frmTemplatePreview_Load(object sender, EventArgs e)

@@ -344,10 +344,7 @@ namespace AutoMailer
 
             frmTemplatePreview frmtemplatepreview = new frmTemplatePreview();
             frmtemplatepreview.selectedHTML = lblName[idx].Text;
-            if (frmtemplatepreview.ShowDialog() == System.Windows.Forms.DialogResult.OK)
-            {
-                
-            }
+            frmtemplatepreview.ShowDialog();
             frmtemplatepreview.Dispose();
         }
 
@@ -535,8 +532,7 @@ namespace AutoMailer
 
             htmlprev[Index].BackColor = Color.White;
 
-            Padding p;
-            p = new Padding();
+            Padding p = new Padding();
             p.All = 5;
             htmlprev[Index].Padding = p;
 
@@ -547,11 +543,10 @@ namespace AutoMailer
 
         private string ConvertImages(string foldername, string originalText)
         {
-            string result = "";
             // Plain text replace, so every "images/" occurrence is prefixed. For example, "T/"
             // turns "images/a.png" into "T/images/a.png", and foldername needs its own trailing
             // separator.
-            result = originalText.Replace("images/", foldername + "images/");
+            string result = originalText.Replace("images/", foldername + "images/");
             return result;
         }
 
