@@ -258,11 +258,11 @@ namespace AutoMailer
                     lblName[n].Text = TemplateName;
 
 
-                    SizeF TextWidth;
+                    SizeF TextSize;
                     using (Graphics g = lblName[n].CreateGraphics())
-                        TextWidth = g.MeasureString(lblName[n].Text, lblName[n].Font);
+                        TextSize = g.MeasureString(lblName[n].Text, lblName[n].Font);
                     // Centers the name within 300 px using the measured text width.
-                    lblName[n].Left = (300 - Convert.ToInt32(TextWidth.Width)) / 2;
+                    lblName[n].Left = (300 - Convert.ToInt32(TextSize.Width)) / 2;
 
 
 
