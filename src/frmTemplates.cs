@@ -406,20 +406,20 @@ namespace AutoMailer
                 string ApplicationPath = Path.GetDirectoryName(Application.ExecutablePath);
                 string[] dirs = Directory.GetDirectories(ApplicationPath + "\\\\" + "Templates\\\\");
 
-                int lastidx;
+                int slot;
                 // Slot on that page, equal to idx % 6. Index 6 gives slot 0 and index 11 gives
                 // slot 5.
-                if ((idx + 1) % 6 != 0) lastidx = ((idx + 1) % 6) - 1; else lastidx = 5;
+                if ((idx + 1) % 6 != 0) slot = ((idx + 1) % 6) - 1; else slot = 5;
                     
                 // Recorded as the hovered slot so the next hover elsewhere hides this cover again.
-                PrevMove = lastidx;
-                PrevFileName = htmlprev[lastidx].ImageLocation;
+                PrevMove = slot;
+                PrevFileName = htmlprev[slot].ImageLocation;
 
-                btnUseThis[lastidx].Visible = true;
-                btnPreview[lastidx].Visible = true;
-                lblName[lastidx].Visible = true;
-                htmlcover[lastidx].Visible = true;
-                htmlprev[lastidx].BackColor = Color.DimGray;
+                btnUseThis[slot].Visible = true;
+                btnPreview[slot].Visible = true;
+                lblName[slot].Visible = true;
+                htmlcover[slot].Visible = true;
+                htmlprev[slot].BackColor = Color.DimGray;
                 Application.DoEvents();
                 Application.DoEvents();
 
