@@ -1,6 +1,6 @@
 #!/usr/bin/env python3
 # Stand-in for SendGrid's old web API v1 (https://sendgrid.com/api/), which the filtering
-# panel downloads five suppression lists from (DownloadSendgrid* in src/frmMain.7.cs, .8.cs).
+# panel downloads five suppression lists from (DownloadSendgrid* in src/frmMain.Workbook.cs, frmMain.Downloads.cs).
 # Serves <list>.get.xml on 127.0.0.1 from DIR/<list>.txt (one address per line).
 import argparse
 import os
