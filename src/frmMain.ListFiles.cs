@@ -17,12 +17,6 @@ namespace AutoMailer
 {
 	public partial class frmMain : Form
 	{
-		/// <summary>
-		/// Loads a CSV file into lstview_recipients. When clearflag is true the list and its
-		/// columns are rebuilt from the file. When it is false, rows are appended under the
-		/// existing columns, after the user confirms if the column counts differ. Only an
-		/// IOException is caught here; other exceptions reach the caller.
-		/// </summary>
 		// Commas outside double quotes, where the fields of a list line end.
 		private static readonly Regex CsvComma = new Regex(",(?=(?:[^\"]*\"[^\"]*\")*[^\"]*$)");
 
@@ -35,6 +29,12 @@ namespace AutoMailer
 			return text.Contains(",") ? "\"" + text + "\"" : text;
 		}
 
+		/// <summary>
+		/// Loads a CSV file into lstview_recipients. When clearflag is true the list and its
+		/// columns are rebuilt from the file. When it is false, rows are appended under the
+		/// existing columns, after the user confirms if the column counts differ. Only an
+		/// IOException is caught here; other exceptions reach the caller.
+		/// </summary>
 		private void Readrecipient(bool clearflag, string filename, bool Sort, int OrderType, int RowTitleOpt)
 		{
 			StreamReader objrecipientsfile = null;
