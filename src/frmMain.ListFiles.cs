@@ -481,7 +481,7 @@ namespace AutoMailer
 				
 				List<string> serverEntries = new List<string>();
 				List<string> lstRecipients = new List<string>();
-				string Qwhats = Convert.ToString('"');
+				string quote = Convert.ToString('"');
 
 				while (!objSpamsfile.EndOfStream)
 				{
@@ -493,7 +493,7 @@ namespace AutoMailer
 						// The empty check above makes Substring(0, 1) valid. Exactly one pair of
 						// surrounding quotes is stripped. A field that is a single quote character
 						// makes Substring throw, and the catch below ends the whole filter.
-						if ((emailaddress.Substring(0, 1) == Qwhats) && (emailaddress.Substring(emailaddress.Length - 1) == Qwhats))
+						if ((emailaddress.Substring(0, 1) == quote) && (emailaddress.Substring(emailaddress.Length - 1) == quote))
 							serverEntries.Add(emailaddress.Substring(1, emailaddress.Length - 2));
 						else
 							serverEntries.Add(emailaddress);
@@ -572,7 +572,7 @@ namespace AutoMailer
 				
 				List<string> serverEntries = new List<string>();
 				List<string> lstRecipients = new List<string>();
-				string Qwhats = Convert.ToString('"');
+				string quote = Convert.ToString('"');
 
 				while (!objUnsubscribesfile.EndOfStream)
 				{
@@ -581,7 +581,7 @@ namespace AutoMailer
 					string emailaddress = values[0];
 					if (emailaddress != "")
 					{
-						if ((emailaddress.Substring(0, 1) == Qwhats) && (emailaddress.Substring(emailaddress.Length - 1) == Qwhats))
+						if ((emailaddress.Substring(0, 1) == quote) && (emailaddress.Substring(emailaddress.Length - 1) == quote))
 							serverEntries.Add(emailaddress.Substring(1, emailaddress.Length - 2));
 						else
 							serverEntries.Add(emailaddress);
@@ -652,7 +652,7 @@ namespace AutoMailer
 				
 				List<string> serverEntries = new List<string>();
 				List<string> lstRecipients = new List<string>();
-				string Qwhats = Convert.ToString('"');
+				string quote = Convert.ToString('"');
 
 				while (!objBlockedsfile.EndOfStream)
 				{
@@ -661,7 +661,7 @@ namespace AutoMailer
 					string emailaddress = values[0];
 					if (emailaddress != "")
 					{
-						if ((emailaddress.Substring(0, 1) == Qwhats) && (emailaddress.Substring(emailaddress.Length - 1) == Qwhats))
+						if ((emailaddress.Substring(0, 1) == quote) && (emailaddress.Substring(emailaddress.Length - 1) == quote))
 							serverEntries.Add(emailaddress.Substring(1, emailaddress.Length - 2));
 						else
 							serverEntries.Add(emailaddress);
@@ -744,7 +744,7 @@ namespace AutoMailer
 
 				List<string> serverEntries = new List<string>();
 				List<string> lstRecipients = new List<string>();
-				string Qwhats = Convert.ToString('"');
+				string quote = Convert.ToString('"');
 				while (!objBounces.EndOfStream)
 				{
 					// The try around each line means a failing line shows a message and reading
@@ -757,7 +757,7 @@ namespace AutoMailer
 						string emailaddress = values[0];
 						if (emailaddress != "")
 						{
-							if ((emailaddress.Substring(0, 1) == Qwhats) && (emailaddress.Substring(emailaddress.Length - 1) == Qwhats))
+							if ((emailaddress.Substring(0, 1) == quote) && (emailaddress.Substring(emailaddress.Length - 1) == quote))
 							{
 								if (ValidEmail.IsValidEmailAddress(emailaddress.Substring(1, emailaddress.Length - 2)))
 								{
@@ -857,7 +857,7 @@ namespace AutoMailer
 
 				List<string> serverEntries = new List<string>();
 				List<string> lstRecipients = new List<string>();
-				string Qwhats = Convert.ToString('"');
+				string quote = Convert.ToString('"');
 				while (!objInvalidsfile.EndOfStream)
 				{
 					var line = objInvalidsfile.ReadLine();
@@ -865,7 +865,7 @@ namespace AutoMailer
 					string emailaddress = values[0];
 					if (emailaddress != "")
 					{
-						if ((emailaddress.Substring(0, 1) == Qwhats) && (emailaddress.Substring(emailaddress.Length - 1) == Qwhats))
+						if ((emailaddress.Substring(0, 1) == quote) && (emailaddress.Substring(emailaddress.Length - 1) == quote))
 							serverEntries.Add(emailaddress.Substring(1, emailaddress.Length - 2));
 						else
 							serverEntries.Add(emailaddress);
@@ -940,8 +940,7 @@ namespace AutoMailer
 		{
 			try
 			{
-				string dirpath;
-				dirpath = Path.GetDirectoryName(Application.ExecutablePath);
+				string dirpath = Path.GetDirectoryName(Application.ExecutablePath);
 				DirectoryInfo dirsettings = new DirectoryInfo(dirpath + @"\\settings\\");
 				// Opening the writer creates the file, or empties an existing one, before any line
 				// is written. A missing settings folder throws here and is reported by the catch
@@ -971,10 +970,9 @@ namespace AutoMailer
 		/// </summary>
 		private void UpdateSettings()
 		{
-			string dirpath;
 			try
 			{
-				dirpath = Path.GetDirectoryName(Application.ExecutablePath);
+				string dirpath = Path.GetDirectoryName(Application.ExecutablePath);
 				DirectoryInfo dirsettings = new DirectoryInfo(dirpath + @"\\settings\\");
 				StreamWriter outputFile = new StreamWriter(dirsettings + "settings.db");
 				if (File.Exists(dirsettings + "settings.db"))
@@ -1035,10 +1033,9 @@ namespace AutoMailer
 		/// </summary>
 		private void UpdateDefaultSettings()
 		{
-			string dirpath;
 			try
 			{
-				dirpath = Path.GetDirectoryName(Application.ExecutablePath);
+				string dirpath = Path.GetDirectoryName(Application.ExecutablePath);
 				DirectoryInfo dirsettings = new DirectoryInfo(dirpath + @"\\settings\\");
 				StreamWriter outputFile = new StreamWriter(dirsettings + "settings.db");
 				if (File.Exists(dirsettings + "settings.db"))
