@@ -121,7 +121,7 @@ namespace AutoMailer
                 {
                     if (cols > 1)
                     {
-                        if (RowTitleOpt == 1)
+                        if (RowTitleOpt == (int)RecipientHeaderRows.RecipientHeaderRowsYes)
                         {
                             // The header text comes from row 1 of the used range, which need not
                             // be the first kept row. Double quotes are removed from it.
@@ -140,7 +140,7 @@ namespace AutoMailer
                     }
                     else
                     {
-                        if (RowTitleOpt == 1)
+                        if (RowTitleOpt == (int)RecipientHeaderRows.RecipientHeaderRowsYes)
                             lstview_recipients.Columns.Add("       " + Convert.ToString(literalArr[1, 1]).Replace("\"", ""));
                         else
                             lstview_recipients.Columns.Add("        Email Address");
@@ -163,12 +163,12 @@ namespace AutoMailer
                     lstview_recipients.Columns[i].Width = 200;
 
                 int count = 0;
-                int start = (RowTitleOpt == 1 ? 1 : 0);
+                int start = (RowTitleOpt == (int)RecipientHeaderRows.RecipientHeaderRowsYes ? 1 : 0);
 
                 ListViewItem[] items;
                 // With a title row, the first kept row is the header and is not added, so the
                 // array holds one item fewer. At least one non-empty row is then required.
-                if (RowTitleOpt == 1)
+                if (RowTitleOpt == (int)RecipientHeaderRows.RecipientHeaderRowsYes)
                     items = new ListViewItem[tall - 1];
                 else
                     items = new ListViewItem[tall];
@@ -596,7 +596,7 @@ namespace AutoMailer
                 // header row.
                 if (cols > 1)
                 {
-                    if (RowTitleOpt == 1)
+                    if (RowTitleOpt == (int)RecipientHeaderRows.RecipientHeaderRowsYes)
                     {
                         lstMaillingList.Columns.Add("       " + Convert.ToString(literalArr[1, 1]).Replace("\"", ""));
 
@@ -612,7 +612,7 @@ namespace AutoMailer
                 }
                 else
                 {
-                    if (RowTitleOpt == 1)
+                    if (RowTitleOpt == (int)RecipientHeaderRows.RecipientHeaderRowsYes)
                         lstMaillingList.Columns.Add("       " + Convert.ToString(literalArr[1, 1]).Replace("\"", ""));
                     else
                         lstMaillingList.Columns.Add("        Email Address");
@@ -623,12 +623,12 @@ namespace AutoMailer
 
                 
                 int count = 0;
-                int start = (RowTitleOpt == 1 ? 1 : 0);
+                int start = (RowTitleOpt == (int)RecipientHeaderRows.RecipientHeaderRowsYes ? 1 : 0);
 
                 ListViewItem[] items;
                 // With a title row, the first non-empty row is the header and is left out, so at
                 // least one non-empty row is required.
-                if (RowTitleOpt == 1)
+                if (RowTitleOpt == (int)RecipientHeaderRows.RecipientHeaderRowsYes)
                     items = new ListViewItem[tall_ - 1];
                 else
                     items = new ListViewItem[tall_];
