@@ -764,7 +764,7 @@ namespace AutoMailer
             }
             catch (Exception ew)
             {
-                MessageBox.Show(ew.Message.ToString(), "Open Mailing List", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(ew.Message, "Open Mailing List", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 SystemErrorLogWrite("OpenRecipient: " + ew.StackTrace.ToString());
                 return false;
             }

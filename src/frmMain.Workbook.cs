@@ -204,13 +204,13 @@ namespace AutoMailer
                         Sorting(emailaddresscol, lstview_recipients, OrderType);
                     }
                 }
-                chkSelectAll.Visible = (lstview_recipients.Items.Count > 0 ? true : false);
+                chkSelectAll.Visible = (lstview_recipients.Items.Count > 0);
                 myWB.Close(Missing.Value, Missing.Value, Missing.Value);
                 myXLS.Quit();
             }
             catch (Exception err)
             { 
-                MessageBox.Show(err.Message.ToString(), "Error Open Mailing List", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(err.Message, "Error Open Mailing List", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 SystemErrorLogWrite("ProcessWorkbook: "+err.StackTrace.ToString());
                 // The workbook is closed without saving and the exception is rethrown to the
                 // caller. The finally block still releases the COM objects.
@@ -252,7 +252,7 @@ namespace AutoMailer
             }
             catch (Exception Err)
             {
-                MessageBox.Show(Err.Message.ToString() , "Send Email Log", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(Err.Message, "Send Email Log", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 SystemErrorLogWrite("btnError_Click: "+Err.StackTrace.ToString());
             }
         }
@@ -281,8 +281,8 @@ namespace AutoMailer
                 // A finished step hides its button and shows its picture. A step outside the
                 // arrays is ignored by the empty catch.
                 wizardstep[step] = value;
-                btnStep[step].Visible = (wizardstep[step] == false ? true : false);
-                picWizard[step].Visible = (wizardstep[step] == false ? false : true);
+                btnStep[step].Visible = !wizardstep[step];
+                picWizard[step].Visible = wizardstep[step];
             }
             catch (Exception)
             { }
@@ -337,7 +337,7 @@ namespace AutoMailer
             }
             catch (Exception Err)
             {
-                MessageBox.Show(Err.Message.ToString(), "Retry Sending Emails", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(Err.Message, "Retry Sending Emails", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 SystemErrorLogWrite("btnRetry_Click: " + Err.StackTrace.ToString());
             }
             
@@ -510,8 +510,8 @@ namespace AutoMailer
             lstMaillingList.Items.Clear();
             lstMaillingList.Columns.Clear();
 
-            panelLoading_Filter.Left = (int)lstMaillingList.Left + lstMaillingList.Width / 2 - panelLoading_Filter.Width / 2;
-            panelLoading_Filter.Top = (int)lstMaillingList.Top + lstMaillingList.Height / 2 - panelLoading_Filter.Height / 2;
+            panelLoading_Filter.Left = lstMaillingList.Left + lstMaillingList.Width / 2 - panelLoading_Filter.Width / 2;
+            panelLoading_Filter.Top = lstMaillingList.Top + lstMaillingList.Height / 2 - panelLoading_Filter.Height / 2;
             lblFilter.Text = "Loading ... ";
             lblFilter.Left = pictureBox2.Width + (panelLoading_Filter.Width - pictureBox2.Width) / 2 - lblFilter.Width / 2;
             panelLoading_Filter.Visible = true;
@@ -655,13 +655,13 @@ namespace AutoMailer
                 lblTotalRecipients.Text = lstMaillingList.Items.Count.ToString();
                 panelLoading_Filter.Visible = false;
 
-                chkSelectAll.Visible = (lstMaillingList.Items.Count > 0 ? true : false);
+                chkSelectAll.Visible = (lstMaillingList.Items.Count > 0);
                 myWB.Close(Missing.Value, Missing.Value, Missing.Value);
                 myXLS.Quit();
             }
             catch (Exception err)
             {
-                MessageBox.Show(err.Message.ToString(), "Error Open Mailing List", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(err.Message, "Error Open Mailing List", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 SystemErrorLogWrite("ReadFromXLS: " + err.StackTrace.ToString());
                 myWB.Close(false, Missing.Value, Missing.Value);
                 myXLS.Quit();
