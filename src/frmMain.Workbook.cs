@@ -28,7 +28,6 @@ namespace AutoMailer
                 lstview_recipients.Items.Clear();
                 lstview_recipients.Columns.Clear();
             }
-            string FName = FileName;
             Excel.Application myXLS = new Excel.Application();
             if (myXLS == null)
             {
@@ -38,7 +37,7 @@ namespace AutoMailer
             Excel.Workbook myWB;
             try
             {
-                myWB = myXLS.Workbooks.Open(FName, Missing.Value, Missing.Value, true, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
+                myWB = myXLS.Workbooks.Open(FileName, Missing.Value, Missing.Value, true, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
             }
             catch (Exception)
             {
@@ -518,7 +517,6 @@ namespace AutoMailer
             // Lets the loading panel paint before the Excel work blocks the UI thread.
             Application.DoEvents();
 
-            string FName = FileName;
             Excel.Application myXLS = new Excel.Application();
             if (myXLS == null)
             {
@@ -528,7 +526,7 @@ namespace AutoMailer
             Excel.Workbook myWB;
             try
             {
-                myWB = myXLS.Workbooks.Open(FName, Missing.Value, Missing.Value, true, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
+                myWB = myXLS.Workbooks.Open(FileName, Missing.Value, Missing.Value, true, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
             }
             catch (Exception)
             {
