@@ -891,10 +891,10 @@ namespace AutoMailer
                 if (!(eror))
                 {
 
-                    string ftpurl = Path.GetDirectoryName(Application.ExecutablePath);
+                    string AppPath = Path.GetDirectoryName(Application.ExecutablePath);
                     // The file name is appended directly to this directory string, so the trailing
                     // separator in it is required.
-                    DirectoryInfo dir_ = new DirectoryInfo(ftpurl + "\\\\" + "settings" + @"\\");
+                    DirectoryInfo dir_ = new DirectoryInfo(AppPath + "\\\\" + "settings" + @"\\");
 
                     // Any existing blocked list is overwritten. Each field is quoted and the
                     // trailing comma removed, giving "email","status","reason","created".
@@ -1004,10 +1004,10 @@ namespace AutoMailer
                 if (!(eror))
                 {
 
-                    string ftpurl = Path.GetDirectoryName(Application.ExecutablePath);
+                    string AppPath = Path.GetDirectoryName(Application.ExecutablePath);
                     // The file name is appended directly to this directory string, so the trailing
                     // separator in it is required.
-                    DirectoryInfo dir_ = new DirectoryInfo(ftpurl + "\\\\" + "settings" + @"\\");
+                    DirectoryInfo dir_ = new DirectoryInfo(AppPath + "\\\\" + "settings" + @"\\");
 
                     // Any existing bounces list is overwritten. Each field is quoted and the
                     // trailing comma removed.
