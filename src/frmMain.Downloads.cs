@@ -63,8 +63,6 @@ namespace AutoMailer
                 // record does not change entries already in the list.
                 downloademail temp = new downloademail();
 
-                int countit = 0;
-
                 while (reader.Read())
                 {
                     if (reader.NodeType.ToString() == "Element")
@@ -136,8 +134,6 @@ namespace AutoMailer
                             getemail.Add(temp);
                             // The next record starts empty, so a field it lacks is not taken from this one.
                             temp = new downloademail();
-
-                            countit = countit + 1;
                         }
 
                         if (reader.Name == "error")
@@ -167,7 +163,6 @@ namespace AutoMailer
                         tr = tr.Substring(0, tr.Length - 1);
 
                         sw.WriteLine(tr);
-                        tr = "";
                     }
 
                     sw.Close();
@@ -200,8 +195,6 @@ namespace AutoMailer
 
                 List<downloademail> getemail = new List<downloademail>();
                 downloademail temp = new downloademail();
-
-                int countit = 0;
 
                 while (reader.Read())
                 {
@@ -250,8 +243,6 @@ namespace AutoMailer
                             getemail.Add(temp);
                             // The next record starts empty, so a field it lacks is not taken from this one.
                             temp = new downloademail();
-
-                            countit = countit + 1;
                         }
 
                         if (reader.Name == "error")
@@ -277,7 +268,6 @@ namespace AutoMailer
                         tr = tr.Substring(0, tr.Length - 1);
 
                         sw.WriteLine(tr);
-                        tr = "";
                     }
 
                     sw.Close();
@@ -306,8 +296,6 @@ namespace AutoMailer
 
                 List<downloademail> getemail = new List<downloademail>();
                 downloademail temp = new downloademail();
-
-                int countit = 0;
 
                 while (reader.Read())
                 {
@@ -357,8 +345,6 @@ namespace AutoMailer
                             getemail.Add(temp);
                             // The next record starts empty, so a field it lacks is not taken from this one.
                             temp = new downloademail();
-
-                            countit = countit + 1;
                         }
 
                         if (reader.Name == "error")
@@ -384,7 +370,6 @@ namespace AutoMailer
                         tr = tr.Substring(0, tr.Length - 1);
 
                         sw.WriteLine(tr);
-                        tr = "";
                     }
 
                     sw.Close();

@@ -823,7 +823,6 @@ namespace AutoMailer
 
                 List<downloademail> bounce_ = new List<downloademail>();
                 downloademail bounce = new downloademail();
-                int ctr = 0;
                 while (reader.Read())
                 {
                     // A value is taken only when a text node directly follows the element's start
@@ -879,7 +878,6 @@ namespace AutoMailer
                             bounce_.Add(bounce);
                             // The next record starts empty, so a field it lacks is not taken from this one.
                             bounce = new downloademail();
-                            ctr++;
                         }
                         if (reader.Name == "message")
                         {
@@ -909,7 +907,6 @@ namespace AutoMailer
                         line = line + quote + bounce_[i].created + quote + ",";
                         line = line.Substring(0, line.Length - 1);
                         SendTextFile.WriteLine(line);
-                        line = "";
                     }
                     SendTextFile.Close();
                 }
@@ -938,7 +935,6 @@ namespace AutoMailer
 
                 List<downloademail> bounce_ = new List<downloademail>();
                 downloademail bounce = new downloademail();
-                int ctr = 0;
                 while (reader.Read())
                 {
                     if (reader.NodeType.ToString() == "Element")
@@ -992,7 +988,6 @@ namespace AutoMailer
                             bounce_.Add(bounce);
                             // The next record starts empty, so a field it lacks is not taken from this one.
                             bounce = new downloademail();
-                            ctr++;
                         }
                         if (reader.Name == "error")
                         {
@@ -1022,7 +1017,6 @@ namespace AutoMailer
                         line = line + quote + bounce_[i].created + quote + ",";
                         line = line.Substring(0, line.Length - 1);
                         SendTextFile.WriteLine(line);
-                        line = "";
                     }
                     SendTextFile.Close();
                 }                
