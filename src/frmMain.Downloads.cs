@@ -149,20 +149,20 @@ namespace AutoMailer
                     string AppPath = System.IO.Path.GetDirectoryName(Application.ExecutablePath);
                     DirectoryInfo di = new DirectoryInfo(AppPath + "\\" + "\\settings\\\\");
                     StreamWriter sw = new StreamWriter(di + "invalidemail.CSV");
-                    string cc = System.Convert.ToString('"');
+                    string quote = System.Convert.ToString('"');
 
                     for (int i = 0; i < getemail.Count; i++)
                     {
-                        string tr = "";
-                        tr = tr + cc + getemail[i].email + cc + ",";
-                        tr = tr + cc + getemail[i].status + cc + ",";
-                        tr = tr + cc + getemail[i].reason + cc + ",";
-                        tr = tr + cc + getemail[i].created + cc + ",";
+                        string line = "";
+                        line = line + quote + getemail[i].email + quote + ",";
+                        line = line + quote + getemail[i].status + quote + ",";
+                        line = line + quote + getemail[i].reason + quote + ",";
+                        line = line + quote + getemail[i].created + quote + ",";
                         // Drops the comma after the last field, giving a line like
                         // "addr","status","reason","created".
-                        tr = tr.Substring(0, tr.Length - 1);
+                        line = line.Substring(0, line.Length - 1);
 
-                        sw.WriteLine(tr);
+                        sw.WriteLine(line);
                     }
 
                     sw.Close();
@@ -258,16 +258,16 @@ namespace AutoMailer
                     string AppPath = System.IO.Path.GetDirectoryName(Application.ExecutablePath);
                     DirectoryInfo di = new DirectoryInfo(AppPath + "\\" + "\\settings\\\\");
                     StreamWriter sw = new StreamWriter(di + "spamreports.CSV");
-                    string cc = System.Convert.ToString('"');
+                    string quote = System.Convert.ToString('"');
 
                     for (int i = 0; i < getemail.Count; i++)
                     {
-                        string tr = "";
-                        tr = tr + cc + getemail[i].email + cc + ",";
-                        tr = tr + cc + getemail[i].created + cc + ",";
-                        tr = tr.Substring(0, tr.Length - 1);
+                        string line = "";
+                        line = line + quote + getemail[i].email + quote + ",";
+                        line = line + quote + getemail[i].created + quote + ",";
+                        line = line.Substring(0, line.Length - 1);
 
-                        sw.WriteLine(tr);
+                        sw.WriteLine(line);
                     }
 
                     sw.Close();
@@ -360,16 +360,16 @@ namespace AutoMailer
                     string AppPath = System.IO.Path.GetDirectoryName(Application.ExecutablePath);
                     DirectoryInfo di = new DirectoryInfo(AppPath + "\\" + "\\settings\\\\");
                     StreamWriter sw = new StreamWriter(di + "unsubscribes.CSV");
-                    string cc = System.Convert.ToString('"');
+                    string quote = System.Convert.ToString('"');
 
                     for (int i = 0; i < getemail.Count; i++)
                     {
-                        string tr = "";
-                        tr = tr + cc + getemail[i].email + cc + ",";
-                        tr = tr + cc + getemail[i].created + cc + ",";
-                        tr = tr.Substring(0, tr.Length - 1);
+                        string line = "";
+                        line = line + quote + getemail[i].email + quote + ",";
+                        line = line + quote + getemail[i].created + quote + ",";
+                        line = line.Substring(0, line.Length - 1);
 
-                        sw.WriteLine(tr);
+                        sw.WriteLine(line);
                     }
 
                     sw.Close();
