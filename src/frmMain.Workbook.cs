@@ -69,14 +69,14 @@ namespace AutoMailer
                 // The column count runs to the last non-empty cell of the first used row, not to
                 // the used range's width. A first row of "Email", "Name", "", "" gives 2 columns
                 // even when the range is 4 wide, and "Email", "", "Name" gives 3.
-                int tall_ = 0;
+                int titlecols = 0;
                 for (int i = 0; i < literalArr.GetLength(1); i++)
                     if (literalArr[1, i + 1] != null)
                         if (literalArr[1, i + 1].ToString() != "")
-                            tall_ = i + 1;
+                            titlecols = i + 1;
 
-                if (cols != tall_)
-                    cols = tall_;
+                if (cols != titlecols)
+                    cols = titlecols;
                 int tall = 0;
                 List<string[]> idnlist_ = new List<string[]>();
                 bool flag_ = false;
