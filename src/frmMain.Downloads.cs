@@ -696,7 +696,7 @@ namespace AutoMailer
         {
             try
             {
-                bool DeleteHeader = true;
+                bool clearflag = true;
                 int LastRowCount = 0;
 
                 if (LastRowCount == 0)
@@ -724,7 +724,7 @@ namespace AutoMailer
                         toolStripRecipient.Enabled = false;
                         splitContainer1.Enabled = false;
 
-                        if (ext.ToUpper() == "CSV") Readrecipient(DeleteHeader, filename, false, 0, frm.RowTitleOpt); else ProcessWorkbook(DeleteHeader, filename, false, 0, frm.RowTitleOpt);
+                        if (ext.ToUpper() == "CSV") Readrecipient(clearflag, filename, false, 0, frm.RowTitleOpt); else ProcessWorkbook(clearflag, filename, false, 0, frm.RowTitleOpt);
 
                         // Length - 4 drops a dot plus a three-letter extension, so "list.csv" is
                         // shown as "list".
