@@ -1045,10 +1045,9 @@ namespace AutoMailer
         {
             if (lstview_recipients.Columns.Count > 1)
             {
-                int CurrCount = lstview_recipients.Items.Count;
                 frmColumn frmcolumn = new frmColumn();
 
-                frmcolumn.emailcol = ReturnEmailAddressColumn((ListView)lstview_recipients);
+                frmcolumn.emailcol = ReturnEmailAddressColumn(lstview_recipients);
                 frmcolumn.Key = new string[lstview_recipients.Columns.Count];
                 frmcolumn.Value = new string[lstview_recipients.Columns.Count];
 
@@ -1058,36 +1057,36 @@ namespace AutoMailer
                     frmcolumn.Value[i] = "";
                 }
 
-                bool boolloopyourself = false;
-                while (!boolloopyourself)
+                bool done = false;
+                while (!done)
                 {
                     if (frmcolumn.ShowDialog() == DialogResult.OK)
                     {
-                        int i1 = ReturnEmailAddressColumn((ListView)lstview_recipients);
-                        if (i1 >= 0)
+                        int emailcol = ReturnEmailAddressColumn(lstview_recipients);
+                        if (emailcol >= 0)
                         {
-                            if (ValidEmail.IsValidEmailAddress(frmcolumn.Value[i1]))
+                            if (ValidEmail.IsValidEmailAddress(frmcolumn.Value[emailcol]))
                             {
-                                boolloopyourself = true;
+                                done = true;
                             }
                             else
                             {
-                                boolloopyourself = false;
+                                done = false;
                             }
 
-                            int ik = 0;
+                            int atpos = 0;
 
-                            if (boolloopyourself)
+                            if (done)
                             {
-                                ik = frmcolumn.Value[i1].IndexOf("@");
-                                if (ik >= 0)
+                                atpos = frmcolumn.Value[emailcol].IndexOf("@");
+                                if (atpos >= 0)
                                 {
                                     // Besides the validator, an address with ".." anywhere after
                                     // the '@' is also treated as invalid.
-                                    int rlam = frmcolumn.Value[i1].IndexOf("..", ik);
-                                    if (rlam >= 0)
+                                    int dotspos = frmcolumn.Value[emailcol].IndexOf("..", atpos);
+                                    if (dotspos >= 0)
                                     {
-                                        boolloopyourself = false;
+                                        done = false;
                                     }
                                 }
                             }
@@ -1095,19 +1094,19 @@ namespace AutoMailer
                             // A failed check does not block the entry. The user can confirm and
                             // add it anyway. Answering No leaves the flag false, so the dialog
                             // opens again.
-                            if (!boolloopyourself)
+                            if (!done)
                             {
-                                if (System.Windows.Forms.MessageBox.Show("The email seems invalid, are you sure you want to add this recipient?", "Add Recipient", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes) boolloopyourself = true;
+                                if (System.Windows.Forms.MessageBox.Show("The email seems invalid, are you sure you want to add this recipient?", "Add Recipient", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes) done = true;
                             }
                         }
                         else
                         {
                             // When no column holds email addresses, the row is added without any
                             // address check.
-                            boolloopyourself = true;
+                            done = true;
                         }
 
-                        if (boolloopyourself)
+                        if (done)
                         {
                             ListViewItem Items = new ListViewItem(frmcolumn.Value[0]);
                             for (int i = 1; i < lstview_recipients.Columns.Count; i++)
@@ -1121,7 +1120,7 @@ namespace AutoMailer
                             lstview_recipients.Items[lstview_recipients.Items.Count - 1].Selected = true;
                         }
                     }
-                    else boolloopyourself = true;
+                    else done = true;
                 }
             }
             else
