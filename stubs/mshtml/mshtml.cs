@@ -12,7 +12,7 @@ namespace mshtml
         string bgColor { get; set; }
     }
 
-    /// The document class, named by an alias in frmMain.9.cs.
+    /// The document class, named by an alias in frmMain.RecipientTools.cs.
     public interface HTMLDocument : IHTMLDocument2
     {
     }
