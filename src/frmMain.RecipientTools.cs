@@ -9,7 +9,6 @@ using System.IO;
 using System.Net.Mail;
 using System.Web.Services;
 using System.Windows.Forms;
-using HtmlDocument = mshtml.HTMLDocument;
 using Microsoft.Win32; 
 
 namespace AutoMailer

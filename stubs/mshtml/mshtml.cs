@@ -12,11 +12,6 @@ namespace mshtml
         string bgColor { get; set; }
     }
 
-    /// The document class, named by an alias in frmMain.RecipientTools.cs.
-    public interface HTMLDocument : IHTMLDocument2
-    {
-    }
-
     /// An element of the document, such as its body.
     public interface IHTMLElement
     {
