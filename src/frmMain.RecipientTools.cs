@@ -148,7 +148,7 @@ namespace AutoMailer
             catch (Exception ex)
             {
                 // Only the stack trace is logged, not the exception message.
-                SystemErrorLogWrite("toolRecipient_Duplicate_Click: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("toolRecipient_Duplicate_Click: " + ex.StackTrace);
             }
         }
         private void toolRecipient_Suspicious_Click(object sender, EventArgs e)
@@ -198,7 +198,7 @@ namespace AutoMailer
                         }
                     }
                     if (!validemail)
-                        arrchecklist.Add(arrstr[i, EmailCol].ToString());
+                        arrchecklist.Add(arrstr[i, EmailCol]);
                 }
                 if (arrchecklist.Count > 0)
                 {
@@ -216,9 +216,9 @@ namespace AutoMailer
                         {
                             string strval = "";
                             if (EmailCol == 0)
-                                strval = lstview_recipients.Items[i].Text.ToString();
+                                strval = lstview_recipients.Items[i].Text;
                             else
-                                strval = lstview_recipients.Items[i].SubItems[EmailCol].Text.ToString();
+                                strval = lstview_recipients.Items[i].SubItems[EmailCol].Text;
                             // Every row whose address is in the confirmed list is removed,
                             // including repeated rows with the same address.
                             if (confirmchecklist.Contains(strval))
@@ -299,7 +299,7 @@ namespace AutoMailer
                                 // An address that matches several terms is added once per term.
                                 // Contains below is unaffected by the repeats.
                                 if (strval.IndexOf(strfindme) >= 0)
-                                    arrchecklist.Add(arrstr[i, EmailCol].ToString());
+                                    arrchecklist.Add(arrstr[i, EmailCol]);
                             }
                         }
                     }
@@ -325,9 +325,9 @@ namespace AutoMailer
                                 {
                                     string strval = "";
                                     if (EmailCol == 0)
-                                        strval = lstview_recipients.Items[i].Text.ToString();
+                                        strval = lstview_recipients.Items[i].Text;
                                     else
-                                        strval = lstview_recipients.Items[i].SubItems[EmailCol].Text.ToString();
+                                        strval = lstview_recipients.Items[i].SubItems[EmailCol].Text;
                                     if (confirmchecklist.Contains(strval))
                                     {
                                         lstview_recipients.Items.RemoveAt(i);
@@ -352,9 +352,9 @@ namespace AutoMailer
                             {
                                 string strval = "";
                                 if (EmailCol == 0)
-                                    strval = lstview_recipients.Items[i].Text.ToString();
+                                    strval = lstview_recipients.Items[i].Text;
                                 else
-                                    strval = lstview_recipients.Items[i].SubItems[EmailCol].Text.ToString();
+                                    strval = lstview_recipients.Items[i].SubItems[EmailCol].Text;
                                 if (arrchecklist.Contains(strval))
                                 {
                                     lstview_recipients.Items.RemoveAt(i);
@@ -570,7 +570,7 @@ namespace AutoMailer
             }
             catch (Exception ex)
             {
-                SystemErrorLogWrite("RemoveFromEmailList: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("RemoveFromEmailList: " + ex.StackTrace);
             }
         }
 
@@ -622,7 +622,7 @@ namespace AutoMailer
             }
             catch (Exception ex)
             {
-                SystemErrorLogWrite("toolRecipient_Import_Click: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("toolRecipient_Import_Click: " + ex.StackTrace);
             }
 
         }
@@ -701,7 +701,7 @@ namespace AutoMailer
             }
             catch (Exception ex)
             {
-                SystemErrorLogWrite("toolRecipient_Remove_Click: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("toolRecipient_Remove_Click: " + ex.StackTrace);
             }
         }
 
@@ -751,7 +751,7 @@ namespace AutoMailer
             }
             catch (Exception ex)
             {
-                SystemErrorLogWrite("toolRecipient_RemoveFromList_Click: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("toolRecipient_RemoveFromList_Click: " + ex.StackTrace);
             }
         }
 
