@@ -99,8 +99,7 @@ namespace AutoMailer
                         ListViewItem[] readylists = new ListViewItem[suplists.Count];
                         for (int i = 0; i < suplists.Count; i++)
                         {
-                            ListViewItem lstview = new ListViewItem();
-                            lstview = new ListViewItem(suplists[i].GetValue(0).ToString());
+                            ListViewItem lstview = new ListViewItem(suplists[i].GetValue(0).ToString());
                             for (int j = 1; j < lstview_recipients.Columns.Count; j++)
                             {
                                 lstview.SubItems.Add(suplists[i].GetValue(j).ToString());
@@ -172,7 +171,6 @@ namespace AutoMailer
                         arrstr[k, j] = lstview_recipients.Items[k].SubItems[j].Text;
                 }
                 int ItemCount = lstview_recipients.Items.Count;
-                int ColumnCount = lstview_recipients.Columns.Count;
                 for (int i = 0; i < ItemCount; i++)
                 {
                     bool validemail = false;
@@ -209,8 +207,7 @@ namespace AutoMailer
                     frmchecklist.DisplayType = 1;
                     if (frmchecklist.ShowDialog() == DialogResult.OK)
                     {
-                        List<string> confirmchecklist = new List<string>();
-                        confirmchecklist = frmchecklist.confirmchecklist;
+                        List<string> confirmchecklist = frmchecklist.confirmchecklist;
                         int count = 0;
                         for (int i = 0; i < lstview_recipients.Items.Count; i++)
                         {
@@ -284,7 +281,6 @@ namespace AutoMailer
                             arrstr[k, j] = lstview_recipients.Items[k].SubItems[j].Text;
                     }
                     int ItemCount = lstview_recipients.Items.Count;
-                    int ColumnCount = lstview_recipients.Columns.Count;
                     // The search text is a comma-separated list of terms. Empty terms, as in
                     // "spam,,test,", are ignored.
                     string[] arrstringfind = strfind.Split(',');
@@ -314,7 +310,7 @@ namespace AutoMailer
                             frmchecklist.arrchecklist = arrchecklist;
                             frmchecklist.DisplayType = 2;
                             frmchecklist.AlertFlag = AlertMatchedFlag;
-                            List<string> confirmchecklist = new List<string>();
+                            List<string> confirmchecklist;
                             if (frmchecklist.ShowDialog() == DialogResult.OK)
                             {
                                 // The dialog can change AlertMatchedFlag, and the new value
@@ -506,7 +502,6 @@ namespace AutoMailer
         private void RemoveFromEmailList(string FileName)
         {
             int ColCount = 0;
-            int ListCount = 0;
             List<string> arrstr = new List<string>();
             StreamReader sr = null;
             try
@@ -537,7 +532,6 @@ namespace AutoMailer
                             // place it differently.
                             int EmailCol = ReturnEmailAddressColumn(arrsplitstr);
                             arrstr.Add(arrsplitstr[EmailCol]);
-                            ListCount = ListCount + 1;
                         }
                     }
                     catch (Exception ex)
@@ -578,7 +572,6 @@ namespace AutoMailer
         {
             try
             {
-                string ImportLists = "";
                 openFileDialog1.Multiselect = true;
                 openFileDialog1.FileName = "";
                 openFileDialog1.Filter = "CSV (*.CSV)|*.CSV;*.csv|Excel Files (*.XLS)|*.XLS;*.xls";
@@ -598,7 +591,6 @@ namespace AutoMailer
                                 if (MessageBox.Show(fn + " is existed in system. Do you want to overwrite it?", "Import Mailing List to Repository", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                                 {
                                     System.IO.File.Copy(openFileDialog1.FileNames[i], _MapFilePath + "\\\\MailingList\\\\" + fn, true);
-                                    ImportLists = ImportLists + openFileDialog1.FileNames[i] + Environment.NewLine;
                                     MessageBox.Show("Successfully imported mailing list: '" + fn + "'", "Import Mailing List", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                     // The recipient list is opened again after each import, so a
                                     // multi-file import shows this step once per file.
@@ -608,7 +600,6 @@ namespace AutoMailer
                             else
                             {
                                 System.IO.File.Copy(openFileDialog1.FileNames[i], _MapFilePath + "\\\\MailingList\\\\" + fn, true);
-                                ImportLists = ImportLists + openFileDialog1.FileNames[i] + Environment.NewLine;
                                 MessageBox.Show("Successfully imported mailing list: '" + fn + "'", "Import Mailing List", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                 OpenRecipient();
                             }
