@@ -38,8 +38,7 @@ namespace AutoMailer
                     {
                         // Sorting on the email column puts equal addresses next to each other,
                         // because the pass below compares each row only with the one before it.
-                        // The 1 is SortOrder.Ascending.
-                        Sorting(EmailCol, lstview_recipients, 1);
+                        Sorting(EmailCol, lstview_recipients, (int)SortOrder.Ascending);
                         // The rows are copied out first because the list is cleared before it is
                         // rebuilt from the kept rows.
                         string[,] arrstr = new string[lstview_recipients.Items.Count, lstview_recipients.Columns.Count];
