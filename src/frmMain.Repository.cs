@@ -89,7 +89,7 @@ namespace AutoMailer
             }
             catch (Exception ex)
             {
-                SystemErrorLogWrite("CheckUpdate: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("CheckUpdate: " + ex.StackTrace);
                 System.Windows.Forms.MessageBox.Show(ex.Message);
             }
         }
@@ -142,7 +142,7 @@ namespace AutoMailer
             }
             catch (Exception ex)
             {
-                SystemErrorLogWrite("btnMessage_Click: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("btnMessage_Click: " + ex.StackTrace);
             }
         }
 
@@ -324,7 +324,7 @@ namespace AutoMailer
                     catch (IOException IO)
                     {
                         MessageBox.Show(IO.Message, "Import Mailing List", MessageBoxButtons.OK, MessageBoxIcon.Stop);
-                        SystemErrorLogWrite("btnDeleteFromRep_Click: " + IO.StackTrace.ToString());
+                        SystemErrorLogWrite("btnDeleteFromRep_Click: " + IO.StackTrace);
                     }
                 }
             }
@@ -382,7 +382,7 @@ namespace AutoMailer
             }
             catch (System.IO.IOException IO)
             {
-                SystemErrorLogWrite("ImportCSVFormat: " + IO.StackTrace.ToString());
+                SystemErrorLogWrite("ImportCSVFormat: " + IO.StackTrace);
                 if (rd != null)
                 {
                     rd.Close();
@@ -429,7 +429,7 @@ namespace AutoMailer
             }
             catch (Exception dr)
             {
-                SystemErrorLogWrite("btnDeleteFromRep_Click: " + dr.StackTrace.ToString());
+                SystemErrorLogWrite("btnDeleteFromRep_Click: " + dr.StackTrace);
             }
         }
         #endregion
@@ -464,7 +464,7 @@ namespace AutoMailer
             }
             catch (Exception dr)
             {
-                SystemErrorLogWrite("btnAppend_Click: " + dr.StackTrace.ToString());
+                SystemErrorLogWrite("btnAppend_Click: " + dr.StackTrace);
             }
         }
         #endregion
@@ -488,7 +488,7 @@ namespace AutoMailer
             }
             catch (Exception dr)
             {
-                SystemErrorLogWrite("btnDeleteFromMailingList_Click: " + dr.StackTrace.ToString());
+                SystemErrorLogWrite("btnDeleteFromMailingList_Click: " + dr.StackTrace);
             }
         }
         #endregion
@@ -531,7 +531,7 @@ namespace AutoMailer
             }
             catch (Exception dr)
             {
-                SystemErrorLogWrite("btnAddNotes_Click: " + dr.StackTrace.ToString());
+                SystemErrorLogWrite("btnAddNotes_Click: " + dr.StackTrace);
             }
         }
 
@@ -690,7 +690,7 @@ namespace AutoMailer
             }
             catch (Exception E)
             {
-                SystemErrorLogWrite("btnSendTestMessage_Click: " + E.StackTrace.ToString());
+                SystemErrorLogWrite("btnSendTestMessage_Click: " + E.StackTrace);
             }
         }
 
@@ -853,7 +853,7 @@ namespace AutoMailer
             }
             catch (Exception ex)
             {
-                SystemErrorLogWrite("btnSendSelected_Click: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("btnSendSelected_Click: " + ex.StackTrace);
             }
         }
 
@@ -950,7 +950,7 @@ namespace AutoMailer
             }
             catch (Exception ex)
             {
-                SystemErrorLogWrite("saveToolStripMenuItem_Click: " + ex.StackTrace.ToString());
+                SystemErrorLogWrite("saveToolStripMenuItem_Click: " + ex.StackTrace);
             }
         }
 
