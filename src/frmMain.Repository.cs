@@ -72,7 +72,7 @@ namespace AutoMailer
                     {
                         using (StreamReader sr = new StreamReader(commonFolder + "\\\\thundermailer\\\\com.db"))
                         {
-                            string strLine = sr.ReadToEnd();
+                            sr.ReadToEnd();
                             // The reader is closed here, before the Delete, because an open handle
                             // would keep the file from being deleted. The using block would only
                             // close it after the block ends.
@@ -345,9 +345,6 @@ namespace AutoMailer
                 noRow = lines.Length;
                 if (noRow > 0)
                 {
-                    ListViewItem[] items = new ListViewItem[noRow];
-                    List<string> newsplitstr = new List<string>();
-                    newsplitstr.CopyTo(splitstr);
                     for (int v = 0; v < noRow; v++)
                     {
                         string[] items2;
