@@ -410,13 +410,13 @@ namespace AutoMailer
                 if (fileSaveDialog.ShowDialog() == DialogResult.OK)
                 {
                     string exePath = Path.GetDirectoryName(Application.ExecutablePath);
-                    string sourceFolder = exePath + "\\\\MailingList\\\\" + fileSaveDialog.FileName;
+                    string filePath = exePath + "\\\\MailingList\\\\" + fileSaveDialog.FileName;
                     string fileName = fileSaveDialog.FileName.Substring(fileSaveDialog.FileName.LastIndexOf("\\") + 1, fileSaveDialog.FileName.Length - fileSaveDialog.FileName.LastIndexOf("\\") - 1);
                     if (MessageBox.Show("Are you sure you want to delete the mailing list: '" + fileName.Substring(0, fileName.Length - 4) + "'?", "Delete Mailing List From Repository", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
                     {
-                        if (System.IO.File.Exists(sourceFolder))
+                        if (System.IO.File.Exists(filePath))
                         {
-                            System.IO.File.Delete(sourceFolder);
+                            System.IO.File.Delete(filePath);
                         }
                         DeleteRecipientRemark(fileName);
                         MessageBox.Show("Successfully deleted mailing list: '" + fileName.Substring(0, fileName.Length - 4) + "'", "Delete Mailing List From Repository", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -450,13 +450,13 @@ namespace AutoMailer
                 if (fileSaveDialog.ShowDialog() == DialogResult.OK)
                 {
                     string exePath = Path.GetDirectoryName(Application.ExecutablePath);
-                    string sourceFolder = exePath + "\\\\MailingList\\\\" + fileSaveDialog.FileName;
+                    string filePath = exePath + "\\\\MailingList\\\\" + fileSaveDialog.FileName;
                     // Files ending in "CSV" (any case) go to Readrecipient and all others to
                     // ProcessWorkbook. Both get false as the first argument and the row-title
                     // option from the dialog.
                     string extname = fileSaveDialog.FileName.Substring(fileSaveDialog.FileName.Length - 3, 3);
-                    if (extname.ToUpper() == "CSV") Readrecipient(false, sourceFolder, false, 0, fileSaveDialog.RowTitleOpt);
-                    else ProcessWorkbook(false, sourceFolder, false, 0, fileSaveDialog.RowTitleOpt);
+                    if (extname.ToUpper() == "CSV") Readrecipient(false, filePath, false, 0, fileSaveDialog.RowTitleOpt);
+                    else ProcessWorkbook(false, filePath, false, 0, fileSaveDialog.RowTitleOpt);
                 }
             }
             catch (Exception dr)
@@ -476,9 +476,8 @@ namespace AutoMailer
                 if (fileSaveDialog.ShowDialog() == DialogResult.OK)
                 {
                     string exePath = Path.GetDirectoryName(Application.ExecutablePath);
-                    string sourceFolder;
-                    sourceFolder = exePath + "\\\\MailingList\\\\" + fileSaveDialog.FileName;
-                    RemoveFromEmailList(sourceFolder);
+                    string filePath = exePath + "\\\\MailingList\\\\" + fileSaveDialog.FileName;
+                    RemoveFromEmailList(filePath);
                     // Recipient buttons are disabled once the removal leaves the view empty.
                     if (lstview_recipients.Items.Count == 0) DisableButtons_Recipient(false);
                 }
@@ -922,9 +921,9 @@ namespace AutoMailer
                                 // Messages are stored as Messages\<name>.tmm under the executable
                                 // folder. CurrentOpenProject changes only after SaveMessage
                                 // returns, so a save that throws keeps the previous path.
-                                string sourceFolder = exePath + "\\\\Messages\\\\" + fileSaveDialog.FileName + ".tmm";
-                                SaveMessage(sourceFolder);
-                                CurrentOpenProject = sourceFolder;
+                                string filePath = exePath + "\\\\Messages\\\\" + fileSaveDialog.FileName + ".tmm";
+                                SaveMessage(filePath);
+                                CurrentOpenProject = filePath;
                             }
                         }
                     }
@@ -938,9 +937,9 @@ namespace AutoMailer
                         if (fileSaveDialog.FileName.Trim() != "")
                         {
                             string exePath = Path.GetDirectoryName(Application.ExecutablePath);
-                            string sourceFolder = exePath + "\\\\Messages\\\\" + fileSaveDialog.FileName + ".tmm";
-                            SaveMessage(sourceFolder);
-                            CurrentOpenProject = sourceFolder;
+                            string filePath = exePath + "\\\\Messages\\\\" + fileSaveDialog.FileName + ".tmm";
+                            SaveMessage(filePath);
+                            CurrentOpenProject = filePath;
                         }
                     }
                 }
