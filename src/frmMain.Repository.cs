@@ -109,21 +109,21 @@ namespace AutoMailer
         {
             try
             {
-                Boolean createnewmonitor = false;
+                Boolean overwriteRecipients = false;
                 if (!SendingFlag)
                 {
                     if (lstview_recipients.Items.Count > 0)
                     {
                         if (MessageBox.Show("Emails imported from Thunder Email Hunter, do you want to overwrite the current recipient list?", "Imported Emails from Thunder Email Hunter", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                         {
-                            createnewmonitor = true;
+                            overwriteRecipients = true;
                         }
                     }
                     else
                     {
-                        createnewmonitor = true;
+                        overwriteRecipients = true;
                     }
-                    if (createnewmonitor)
+                    if (overwriteRecipients)
                     {
                         ServerSend("Done");
                         panelRecipient.Visible = true;
