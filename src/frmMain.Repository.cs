@@ -183,7 +183,7 @@ namespace AutoMailer
                         SourceF = SourceF.ToLower();
                         // The extension is taken as the last three characters ("clients.csv" gives
                         // "csv"). A renamed copy gets the same extension.
-                        string tstr = SourceF.Substring(SourceF.Length - 3, 3);
+                        string extension = SourceF.Substring(SourceF.Length - 3, 3);
 
                         if (System.IO.File.Exists(exePath + "\\\\MailingList\\\\" + SourceF))
                         {
@@ -226,7 +226,7 @@ namespace AutoMailer
                                 // difnamefail is set true only when the chosen name already
                                 // exists, which repeats the loop. Cancel sets it false and skips
                                 // this file.
-                                string csvname = "";
+                                string newFileName = "";
                                 int countfail = 0;
                                 bool difnamefail = false;
                                 do
@@ -235,7 +235,7 @@ namespace AutoMailer
                                     OpenEnterFileName.Text = "Import Mailing List to Repositry";
                                     if (countfail == 0)
                                         OpenEnterFileName.InforString = "Please enter a name for your mailing list";
-                                    else OpenEnterFileName.InforString = "\"" + csvname + "\" is already in the system. Please enter a different name";
+                                    else OpenEnterFileName.InforString = "\"" + newFileName + "\" is already in the system. Please enter a different name";
                                     countfail++;
                                     OpenEnterFileName.sourceFolder = exePath + "\\\\MailingList\\\\";
                                     if (OpenEnterFileName.ShowDialog() == DialogResult.OK)
@@ -247,34 +247,34 @@ namespace AutoMailer
                                         {
                                             // Everything from the first dot of the typed name is
                                             // dropped and the source extension is appended, e.g.
-                                            // "march.list" with tstr "csv" becomes "march.csv".
+                                            // "march.list" with extension "csv" becomes "march.csv".
                                             if (OpenEnterFileName.filename.IndexOf(".") > -1)
-                                                csvname = OpenEnterFileName.filename.Substring(0, OpenEnterFileName.filename.IndexOf(".")) + "." + tstr;
-                                            else csvname = OpenEnterFileName.filename + "." + tstr;
-                                            csvname = csvname.ToLower();
-                                            if (!System.IO.File.Exists(OpenEnterFileName.sourceFolder + csvname))
+                                                newFileName = OpenEnterFileName.filename.Substring(0, OpenEnterFileName.filename.IndexOf(".")) + "." + extension;
+                                            else newFileName = OpenEnterFileName.filename + "." + extension;
+                                            newFileName = newFileName.ToLower();
+                                            if (!System.IO.File.Exists(OpenEnterFileName.sourceFolder + newFileName))
                                             {
                                                 difnamefail = false;
-                                                if (csvname.Substring(csvname.Length - 3, 3).ToUpper() == "CSV")
+                                                if (newFileName.Substring(newFileName.Length - 3, 3).ToUpper() == "CSV")
                                                 {
                                                     ImportCVSFormat F1 = new ImportCVSFormat();
                                                     F1.FileName = openFileDialog1.FileNames[i];
                                                     if (F1.ShowDialog() == DialogResult.OK)
                                                     {
-                                                        System.IO.File.Copy((openFileDialog1.FileNames[i]), exePath + "\\\\MailingList\\\\" + csvname, true);
-                                                        ImportCSVFormat(exePath + "\\\\MailingList\\\\" + csvname, exePath + "\\\\MailingList\\\\temp.csv", F1.splitstr, F1.firstRowTitle);
-                                                        System.IO.File.Delete(exePath + "\\\\MailingList\\\\" + csvname);
-                                                        System.IO.File.Copy(exePath + "\\\\MailingList\\\\temp.csv", exePath + "\\\\MailingList\\\\" + csvname);
+                                                        System.IO.File.Copy((openFileDialog1.FileNames[i]), exePath + "\\\\MailingList\\\\" + newFileName, true);
+                                                        ImportCSVFormat(exePath + "\\\\MailingList\\\\" + newFileName, exePath + "\\\\MailingList\\\\temp.csv", F1.splitstr, F1.firstRowTitle);
+                                                        System.IO.File.Delete(exePath + "\\\\MailingList\\\\" + newFileName);
+                                                        System.IO.File.Copy(exePath + "\\\\MailingList\\\\temp.csv", exePath + "\\\\MailingList\\\\" + newFileName);
                                                         System.IO.File.Delete(exePath + "\\\\MailingList\\\\temp.csv");
-                                                        MessageBox.Show("Successfully imported mailing list: '" + csvname + "'", "Import Mailing List", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                                        MessageBox.Show("Successfully imported mailing list: '" + newFileName + "'", "Import Mailing List", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                                         OpenRecipient();
 
                                                     }
                                                 }
                                                 else
                                                 {
-                                                    System.IO.File.Copy((openFileDialog1.FileNames[i]), exePath + "\\\\MailingList\\\\" + csvname, true);
-                                                    MessageBox.Show("Successfully imported mailing list: '" + csvname + "'", "Import Mailing List", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                                    System.IO.File.Copy((openFileDialog1.FileNames[i]), exePath + "\\\\MailingList\\\\" + newFileName, true);
+                                                    MessageBox.Show("Successfully imported mailing list: '" + newFileName + "'", "Import Mailing List", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                                     OpenRecipient();
                                                 }
                                             }
@@ -290,7 +290,7 @@ namespace AutoMailer
                                     }
                                     else
                                     {
-                                        csvname = "";
+                                        newFileName = "";
                                         difnamefail = false;
                                     }
                                 } while (difnamefail);
