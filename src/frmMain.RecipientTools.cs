@@ -98,12 +98,12 @@ namespace AutoMailer
                         ListViewItem[] readylists = new ListViewItem[suplists.Count];
                         for (int i = 0; i < suplists.Count; i++)
                         {
-                            ListViewItem lstview = new ListViewItem(suplists[i].GetValue(0).ToString());
+                            ListViewItem item = new ListViewItem(suplists[i].GetValue(0).ToString());
                             for (int j = 1; j < lstview_recipients.Columns.Count; j++)
                             {
-                                lstview.SubItems.Add(suplists[i].GetValue(j).ToString());
+                                item.SubItems.Add(suplists[i].GetValue(j).ToString());
                             }
-                            readylists[i] = lstview;
+                            readylists[i] = item;
                             //Check if no email item highlight in RED
                             if (EmailCol == 0)
                             {
