@@ -76,7 +76,7 @@ namespace AutoMailer
 
                                 if (reader.NodeType.ToString() == "Text")
                                 {
-                                    MessageBox.Show("Error downloading invalid emails: " + reader.Value.ToString(), "Error downloading", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                    MessageBox.Show("Error downloading invalid emails: " + reader.Value, "Error downloading", MessageBoxButtons.OK, MessageBoxIcon.Error);
                                     
                                 };
 
@@ -87,7 +87,7 @@ namespace AutoMailer
                                 reader.Read();
                                 if (reader.NodeType.ToString() == "Text")
                                 {
-                                    temp.email = reader.Value.ToString();
+                                    temp.email = reader.Value;
                                 }
 
                                 break;
@@ -97,7 +97,7 @@ namespace AutoMailer
 
                                 if (reader.NodeType.ToString() == "Text")
                                 {
-                                    temp.status = reader.Value.ToString();
+                                    temp.status = reader.Value;
                                 }
 
                                 break;
@@ -107,7 +107,7 @@ namespace AutoMailer
 
                                 if (reader.NodeType.ToString() == "Text")
                                 {
-                                    temp.reason = reader.Value.ToString();
+                                    temp.reason = reader.Value;
                                 }
 
                                 break;
@@ -117,7 +117,7 @@ namespace AutoMailer
 
                                 if (reader.NodeType.ToString() == "Text")
                                 {
-                                    temp.created = reader.Value.ToString();
+                                    temp.created = reader.Value;
                                 }
 
                                 break;
@@ -172,7 +172,7 @@ namespace AutoMailer
             {
                 MessageBox.Show("Error downloading invalid emails: " + ed.Message, "Error downloading", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 Error = true;
-                SystemErrorLogWrite("DownloadSendgridInvalid: " + ed.StackTrace.ToString());
+                SystemErrorLogWrite("DownloadSendgridInvalid: " + ed.StackTrace);
             }
 
             return Error;
@@ -207,7 +207,7 @@ namespace AutoMailer
 
                                 if (reader.NodeType.ToString() == "Text")
                                 {
-                                    MessageBox.Show("Error downloading spam reports: " + reader.Value.ToString(), "Error downloading", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                    MessageBox.Show("Error downloading spam reports: " + reader.Value, "Error downloading", MessageBoxButtons.OK, MessageBoxIcon.Error);
                                     
                                 };
 
@@ -218,7 +218,7 @@ namespace AutoMailer
                                 reader.Read();
                                 if (reader.NodeType.ToString() == "Text")
                                 {
-                                    temp.email = reader.Value.ToString();
+                                    temp.email = reader.Value;
                                 }
 
                                 break;
@@ -228,7 +228,7 @@ namespace AutoMailer
 
                                 if (reader.NodeType.ToString() == "Text")
                                 {
-                                    temp.created = reader.Value.ToString();
+                                    temp.created = reader.Value;
                                 }
 
                                 break;
@@ -277,7 +277,7 @@ namespace AutoMailer
             {
                 MessageBox.Show("Error downloading spam reports: " + ed.Message, "Error downloading", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 Error = true;
-                SystemErrorLogWrite("DownloadSendgridSpam: " + ed.StackTrace.ToString());
+                SystemErrorLogWrite("DownloadSendgridSpam: " + ed.StackTrace);
             }
 
             return Error;
@@ -308,7 +308,7 @@ namespace AutoMailer
 
                                 if (reader.NodeType.ToString() == "Text")
                                 {
-                                    MessageBox.Show("Error downloading unsubscribe emails: " + reader.Value.ToString(), "Error downloading", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                    MessageBox.Show("Error downloading unsubscribe emails: " + reader.Value, "Error downloading", MessageBoxButtons.OK, MessageBoxIcon.Error);
                                     
                                 };
 
@@ -320,7 +320,7 @@ namespace AutoMailer
 
                                 if (reader.NodeType.ToString() == "Text")
                                 {
-                                    temp.email = reader.Value.ToString();
+                                    temp.email = reader.Value;
                                 }
 
                                 break;
@@ -330,7 +330,7 @@ namespace AutoMailer
 
                                 if (reader.NodeType.ToString() == "Text")
                                 {
-                                    temp.created = reader.Value.ToString();
+                                    temp.created = reader.Value;
                                 }
 
                                 break;
@@ -379,7 +379,7 @@ namespace AutoMailer
             {
                 MessageBox.Show("Error downloading unsubscribe emails: " + ed.Message, "Error downloading", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 Error = true;
-                SystemErrorLogWrite("DownloadSendgridUnsubscribes: " + ed.StackTrace.ToString());
+                SystemErrorLogWrite("DownloadSendgridUnsubscribes: " + ed.StackTrace);
             }
 
             return Error;
@@ -419,7 +419,7 @@ namespace AutoMailer
             }
             catch (Exception et)
             {
-                SystemErrorLogWrite("toolbarLogs_Click: " + et.StackTrace.ToString());
+                SystemErrorLogWrite("toolbarLogs_Click: " + et.StackTrace);
             }
         }
 
@@ -486,7 +486,7 @@ namespace AutoMailer
             }
             catch (Exception et)
             {
-                SystemErrorLogWrite("exitToolStripMenuItem_Click: " + et.StackTrace.ToString());
+                SystemErrorLogWrite("exitToolStripMenuItem_Click: " + et.StackTrace);
             }
         }
 
@@ -582,7 +582,7 @@ namespace AutoMailer
                 catch (Exception ex)
                 {
                     MessageBox.Show(ex.Message);
-                    SystemErrorLogWrite("ShuffleList: " + ex.StackTrace.ToString());
+                    SystemErrorLogWrite("ShuffleList: " + ex.StackTrace);
 
                 }
             }
@@ -683,7 +683,7 @@ namespace AutoMailer
             }
             catch (Exception es)
             {
-                SystemErrorLogWrite("toolRecipient_Random_Click: " + es.StackTrace.ToString());
+                SystemErrorLogWrite("toolRecipient_Random_Click: " + es.StackTrace);
             }
         }
 
@@ -750,7 +750,7 @@ namespace AutoMailer
             catch (Exception ew)
             {
                 MessageBox.Show(ew.Message, "Open Mailing List", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                SystemErrorLogWrite("OpenRecipient: " + ew.StackTrace.ToString());
+                SystemErrorLogWrite("OpenRecipient: " + ew.StackTrace);
                 return false;
             }
         }
@@ -919,7 +919,7 @@ namespace AutoMailer
             }
             catch (Exception es)
             {
-                SystemErrorLogWrite("toolRecipient_save_Click: " + es.StackTrace.ToString());
+                SystemErrorLogWrite("toolRecipient_save_Click: " + es.StackTrace);
             }
         }
 
@@ -948,7 +948,7 @@ namespace AutoMailer
             catch (Exception et)
             {
                 MessageBox.Show(et.Message, "Update Recipient Properties Comments", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                SystemErrorLogWrite("UpdateRecipientProp: " + et.StackTrace.ToString());
+                SystemErrorLogWrite("UpdateRecipientProp: " + et.StackTrace);
             }
         }
 
@@ -977,7 +977,7 @@ namespace AutoMailer
             catch (Exception es)
             {
                 MessageBox.Show(es.Message, "Update Recipient Comments", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                SystemErrorLogWrite("UpdateRecipientComments: " + es.StackTrace.ToString());
+                SystemErrorLogWrite("UpdateRecipientComments: " + es.StackTrace);
             }
         }
 

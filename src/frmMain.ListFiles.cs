@@ -271,7 +271,7 @@ namespace AutoMailer
 			catch (IOException ex)
 			{
 				MessageBox.Show(ex.Message, "Open Mailing List from Repository", MessageBoxButtons.OK, MessageBoxIcon.Error);
-				SystemErrorLogWrite("Readrecipient: " + ex.StackTrace.ToString());
+				SystemErrorLogWrite("Readrecipient: " + ex.StackTrace);
 				
 				if (objrecipientsfile != null)
 				{
@@ -456,7 +456,7 @@ namespace AutoMailer
 			catch (IOException ex)
 			{
 				MessageBox.Show(ex.Message, "Open Mailing List from Repository", MessageBoxButtons.OK, MessageBoxIcon.Error);
-				SystemErrorLogWrite("ReadFromCSV: " + ex.StackTrace.ToString());
+				SystemErrorLogWrite("ReadFromCSV: " + ex.StackTrace);
 				if (objrecipientsfile != null)
 				{
 					panelLoading_Filter.Visible = false;
@@ -552,7 +552,7 @@ namespace AutoMailer
 			catch (Exception ex)
 			{
 				MessageBox.Show(ex.Message, "Filtering Spam email", MessageBoxButtons.OK, MessageBoxIcon.Error);
-				SystemErrorLogWrite("FilterSpam: " + ex.StackTrace.ToString());
+				SystemErrorLogWrite("FilterSpam: " + ex.StackTrace);
 				if (objSpamsfile != null)
 					objSpamsfile.Close();
 			}
@@ -632,7 +632,7 @@ namespace AutoMailer
 			catch (Exception ex)
 			{
 				MessageBox.Show(ex.Message, "Filtering unsubscribe email", MessageBoxButtons.OK, MessageBoxIcon.Error);
-				SystemErrorLogWrite("FilterUnsubscribe: " + ex.StackTrace.ToString());
+				SystemErrorLogWrite("FilterUnsubscribe: " + ex.StackTrace);
 				if (objUnsubscribesfile != null)
 					objUnsubscribesfile.Close();
 			}
@@ -712,7 +712,7 @@ namespace AutoMailer
 			catch (Exception ex)
 			{
 				MessageBox.Show(ex.Message, "Filtering Blocked email", MessageBoxButtons.OK, MessageBoxIcon.Error);
-				SystemErrorLogWrite("FilterBlocked: " + ex.StackTrace.ToString());
+				SystemErrorLogWrite("FilterBlocked: " + ex.StackTrace);
 				if (objBlockedsfile != null)
 					objBlockedsfile.Close();
 			}
@@ -780,7 +780,7 @@ namespace AutoMailer
 					catch (Exception ex)
 					{
 						MessageBox.Show(ex.Message, "Filtering Bounces email", MessageBoxButtons.OK, MessageBoxIcon.Error);
-						SystemErrorLogWrite("FilterBounces-1: " + ex.StackTrace.ToString());
+						SystemErrorLogWrite("FilterBounces-1: " + ex.StackTrace);
 					}
 				}
 				objBounces.Close();
@@ -826,7 +826,7 @@ namespace AutoMailer
 			catch (Exception ex)
 			{
 				MessageBox.Show(ex.Message, "Filtering Bounces email", MessageBoxButtons.OK, MessageBoxIcon.Error);
-				SystemErrorLogWrite("FilterBounces-2: " + ex.StackTrace.ToString());
+				SystemErrorLogWrite("FilterBounces-2: " + ex.StackTrace);
 			}
 		}
 
@@ -916,7 +916,7 @@ namespace AutoMailer
 			catch (Exception ex)
 			{
 				MessageBox.Show(ex.Message, "Filtering invalid email", MessageBoxButtons.OK, MessageBoxIcon.Error);
-				SystemErrorLogWrite("FilterInvalid: " + ex.StackTrace.ToString());
+				SystemErrorLogWrite("FilterInvalid: " + ex.StackTrace);
 				if (objInvalidsfile != null)
 					objInvalidsfile.Close();
 			}
@@ -959,7 +959,7 @@ namespace AutoMailer
 			catch (Exception ex)
 			{
 				MessageBox.Show(ex.Message, "Update Recipient Comments", MessageBoxButtons.OK, MessageBoxIcon.Error);
-				SystemErrorLogWrite("UpdateRecipientComments: " + ex.StackTrace.ToString());
+				SystemErrorLogWrite("UpdateRecipientComments: " + ex.StackTrace);
 			}
 		}
 
@@ -1022,7 +1022,7 @@ namespace AutoMailer
 			catch (Exception ex)
 			{
 				MessageBox.Show(ex.Message, "Update Settings", MessageBoxButtons.OK, MessageBoxIcon.Error);
-				SystemErrorLogWrite("UpdateSettings: " + ex.StackTrace.ToString());
+				SystemErrorLogWrite("UpdateSettings: " + ex.StackTrace);
 			}
 		}
 
@@ -1064,7 +1064,7 @@ namespace AutoMailer
 			catch (Exception ex)
 			{
 				MessageBox.Show(ex.Message, "Update Default Settings", MessageBoxButtons.OK, MessageBoxIcon.Error);
-				SystemErrorLogWrite("UpdateDefaultSettings: " + ex.StackTrace.ToString());
+				SystemErrorLogWrite("UpdateDefaultSettings: " + ex.StackTrace);
 			}
 		}
 

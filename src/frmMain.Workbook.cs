@@ -210,7 +210,7 @@ namespace AutoMailer
             catch (Exception err)
             { 
                 MessageBox.Show(err.Message, "Error Open Mailing List", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                SystemErrorLogWrite("ProcessWorkbook: "+err.StackTrace.ToString());
+                SystemErrorLogWrite("ProcessWorkbook: "+err.StackTrace);
                 // The workbook is closed without saving and the exception is rethrown to the
                 // caller. The finally block still releases the COM objects.
                 myWB.Close(false, Missing.Value, Missing.Value);
@@ -252,7 +252,7 @@ namespace AutoMailer
             catch (Exception Err)
             {
                 MessageBox.Show(Err.Message, "Send Email Log", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                SystemErrorLogWrite("btnError_Click: "+Err.StackTrace.ToString());
+                SystemErrorLogWrite("btnError_Click: "+Err.StackTrace);
             }
         }
 
@@ -337,7 +337,7 @@ namespace AutoMailer
             catch (Exception Err)
             {
                 MessageBox.Show(Err.Message, "Retry Sending Emails", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                SystemErrorLogWrite("btnRetry_Click: " + Err.StackTrace.ToString());
+                SystemErrorLogWrite("btnRetry_Click: " + Err.StackTrace);
             }
             
         }
@@ -660,7 +660,7 @@ namespace AutoMailer
             catch (Exception err)
             {
                 MessageBox.Show(err.Message, "Error Open Mailing List", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                SystemErrorLogWrite("ReadFromXLS: " + err.StackTrace.ToString());
+                SystemErrorLogWrite("ReadFromXLS: " + err.StackTrace);
                 myWB.Close(false, Missing.Value, Missing.Value);
                 myXLS.Quit();
                 panelLoading_Filter.Visible = false;
@@ -753,7 +753,7 @@ namespace AutoMailer
             }
             catch (Exception Err)
             {
-                SystemErrorLogWrite("ReturnEmailAddressColumn->listview: "+ Err.StackTrace.ToString());
+                SystemErrorLogWrite("ReturnEmailAddressColumn->listview: "+ Err.StackTrace);
             }
             return emailaddresscol;
         }
@@ -787,7 +787,7 @@ namespace AutoMailer
             }
             catch (Exception err)
             {
-                SystemErrorLogWrite("ReturnEmailAddressColumn->string: "+err.StackTrace.ToString());
+                SystemErrorLogWrite("ReturnEmailAddressColumn->string: "+err.StackTrace);
             }
             return emailaddresscol;
         }
@@ -834,35 +834,35 @@ namespace AutoMailer
                             case "message":
                                 reader.Read();
                                 if (reader.NodeType.ToString() == "Text")
-                                    MessageBox.Show("Error downloading blocked emails: " + reader.Value.ToString(), "Error downloading", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                    MessageBox.Show("Error downloading blocked emails: " + reader.Value, "Error downloading", MessageBoxButtons.OK, MessageBoxIcon.Error);
                                 eror = true;
                                 break;
                             case "email":
                                 reader.Read();
                                 if (reader.NodeType.ToString() == "Text")
                                 {
-                                    bounce.email = reader.Value.ToString();
+                                    bounce.email = reader.Value;
                                 }
                                 break;
                             case "status":
                                 reader.Read();
                                 if (reader.NodeType.ToString() == "Text")
                                 {
-                                    bounce.status = reader.Value.ToString();
+                                    bounce.status = reader.Value;
                                 }
                                 break;
                             case "reason":
                                 reader.Read();
                                 if (reader.NodeType.ToString() == "Text")
                                 {
-                                    bounce.reason = reader.Value.ToString();
+                                    bounce.reason = reader.Value;
                                 }
                                 break;
                             case "created":
                                 reader.Read();
                                 if (reader.NodeType.ToString() == "Text")
                                 {
-                                    bounce.created = reader.Value.ToString();
+                                    bounce.created = reader.Value;
                                 }
                                 break;
                             default:
@@ -915,7 +915,7 @@ namespace AutoMailer
             {
                 MessageBox.Show("Error downloading blocked emails: " + err.Message, "Error downloading", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 eror = true;
-                SystemErrorLogWrite("DownloadSendgridBlocked: " + err.StackTrace.ToString());
+                SystemErrorLogWrite("DownloadSendgridBlocked: " + err.StackTrace);
             }
             return eror;
         }
@@ -944,35 +944,35 @@ namespace AutoMailer
                             case "error":
                                 reader.Read();
                                 if (reader.NodeType.ToString() == "Text")
-                                    MessageBox.Show("Error downloading bounces emails: " + reader.Value.ToString(), "Error downloading", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                    MessageBox.Show("Error downloading bounces emails: " + reader.Value, "Error downloading", MessageBoxButtons.OK, MessageBoxIcon.Error);
                                 eror = true;
                                 break;
                             case "email":
                                 reader.Read();
                                 if (reader.NodeType.ToString() == "Text")
                                 {
-                                    bounce.email = reader.Value.ToString();
+                                    bounce.email = reader.Value;
                                 }
                                 break;
                             case "status":
                                 reader.Read();
                                 if (reader.NodeType.ToString() == "Text")
                                 {
-                                    bounce.status = reader.Value.ToString();
+                                    bounce.status = reader.Value;
                                 }
                                 break;
                             case "reason":
                                 reader.Read();
                                 if (reader.NodeType.ToString() == "Text")
                                 {
-                                    bounce.reason = reader.Value.ToString();
+                                    bounce.reason = reader.Value;
                                 }
                                 break;
                             case "created":
                                 reader.Read();
                                 if (reader.NodeType.ToString() == "Text")
                                 {
-                                    bounce.created = reader.Value.ToString();
+                                    bounce.created = reader.Value;
                                 }
                                 break;
                             default:
@@ -1025,7 +1025,7 @@ namespace AutoMailer
             {
                 MessageBox.Show("Error downloading bounces emails: " + Err.Message, "Error downloading", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 eror = true;
-                SystemErrorLogWrite("DownloadSendgridBounces: " + Err.StackTrace.ToString());
+                SystemErrorLogWrite("DownloadSendgridBounces: " + Err.StackTrace);
             }
             return eror;
         }
