@@ -665,7 +665,7 @@ namespace AutoMailer
 
                 // Editor index 0 means HTML: the body's OuterHtml is sent. Any other index sends
                 // OuterText.
-                frm.HTMLFlag = ((cmbHTML.SelectedIndex == 0) ? true : false);
+                frm.HTMLFlag = cmbHTML.SelectedIndex == 0;
                 frm.wordlistgroup = wordlistgroup;
                 frm.wordlist2d = wordlist2d;
                 frm.maxitemno = maxitemno;

@@ -671,7 +671,7 @@ namespace AutoMailer
 
                             // Retry is offered only when at least one recipient failed in this
                             // run.
-                            btnRetry.Visible = (TotalBad > 0 ? true : false);
+                            btnRetry.Visible = TotalBad > 0;
 
 
                             pictureBox1.Visible = false;
@@ -704,7 +704,7 @@ namespace AutoMailer
                         sendSelectedToolStripMenuItem1.Enabled = true;
 
 
-                        btnRetry.Visible = (TotalBad > 0 ? true : false);
+                        btnRetry.Visible = TotalBad > 0;
                         btnError.Enabled = true;
                         pictureBox1.Visible = false;
                         tmrWait.Enabled = false;

@@ -226,10 +226,10 @@ namespace AutoMailer
                     {
                         // The filtering toolbar is enabled, and the warning and connection links
                         // hidden, only when the server at the returned index is smtp.sendgrid.net.
-                        lblFiltering_Warning.Visible = (listsmtpserver[index].SmtpServer == "smtp.sendgrid.net") ? false : true;
-                        lblGetConnection.Visible = (listsmtpserver[index].SmtpServer == "smtp.sendgrid.net") ? false : true;
-                        lblGotoSendgrid.Visible = (listsmtpserver[index].SmtpServer == "smtp.sendgrid.net") ? false : true;
-                        toolstripFiltering.Enabled = (listsmtpserver[index].SmtpServer == "smtp.sendgrid.net") ? true : false;
+                        lblFiltering_Warning.Visible = listsmtpserver[index].SmtpServer != "smtp.sendgrid.net";
+                        lblGetConnection.Visible = listsmtpserver[index].SmtpServer != "smtp.sendgrid.net";
+                        lblGotoSendgrid.Visible = listsmtpserver[index].SmtpServer != "smtp.sendgrid.net";
+                        toolstripFiltering.Enabled = listsmtpserver[index].SmtpServer == "smtp.sendgrid.net";
                     }
                     else
                     {
@@ -491,7 +491,7 @@ namespace AutoMailer
                     sp = sp + txtAttachment.Items[k].Text + ";";
                 }
                 lblMessageAttachment.Text = sp;
-                lblMessageAttachment.Visible = (sp != "") ? true : false;
+                lblMessageAttachment.Visible = sp != "";
                 lstMonitor.Items.Clear();
                 monitorList = lstview_recipients;
                 if (lstview_recipients.Items.Count > 0)
@@ -652,7 +652,7 @@ namespace AutoMailer
                     sp = sp + txtAttachment.Items[k].Text + ";";
                 }
                 lblMessageAttachment.Text = sp;
-                lblMessageAttachment.Visible = (sp != "") ? true : false;
+                lblMessageAttachment.Visible = sp != "";
                 lstMonitor.Items.Clear();
                 monitorList = lstMaillingList;
                 if (lstMaillingList.Items.Count > 0)
@@ -764,7 +764,7 @@ namespace AutoMailer
                     sp = sp + txtAttachment.Items[i].Text + ";";
                 }
                 lblMessageAttachment.Text = sp;
-                lblMessageAttachment.Visible = (sp != "") ? true : false;
+                lblMessageAttachment.Visible = sp != "";
                 lstMonitor.Items.Clear();
                 monitorList = lstview_recipients;
                 if (lstview_recipients.Items.Count > 0)

@@ -184,7 +184,7 @@ namespace AutoMailer
                                 smtpclient[j] = new SmtpClient(listsmtpserver[selectedconnection[j]].SmtpServer, listsmtpserver[selectedconnection[j]].SmtpPort);
                                 smtpclient[j].Credentials = basicAuthenticationInfo;
                                 // SSL is enabled on every port except 25.
-                                smtpclient[j].EnableSsl = (smtpclient[j].Port == 25 ? false : true);
+                                smtpclient[j].EnableSsl = smtpclient[j].Port != 25;
                             }
 
                             lstLogView.Items.Clear();
@@ -769,7 +769,7 @@ namespace AutoMailer
                             sendMailToolStripMenuItem.Enabled = true;
                             sendTestMessageToolStripMenuItem1.Enabled = true;
                             sendSelectedToolStripMenuItem1.Enabled = true;
-                            btnRetry.Visible = (BadCount > 0 ? true : false);
+                            btnRetry.Visible = BadCount > 0;
                             pictureBox1.Visible = false;
                             btnError.Enabled = true;
 
@@ -795,7 +795,7 @@ namespace AutoMailer
                         sendMailToolStripMenuItem.Enabled = true;
                         sendTestMessageToolStripMenuItem1.Enabled = true;
                         sendSelectedToolStripMenuItem1.Enabled = true;
-                        btnRetry.Visible = (BadCount > 0 ? true : false);
+                        btnRetry.Visible = BadCount > 0;
                         btnError.Enabled = true;
                         pictureBox1.Visible = false;
                         tmrWait.Enabled = false;
